@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DontMaptool : MonoBehaviour {
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

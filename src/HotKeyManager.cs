@@ -1,0 +1,23 @@
+using UnityEngine;
+using System;
+using UniRx;
+
+public class HotKeyManager : Singleton<HotKeyManager>
+{
+    protected HotKeyManager() { }
+    
+    void Awake()
+    {
+        // Ctrl+S键
+        var spold = Observable.EveryUpdate()
+            .Where(_ => (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl)
+                || Input.GetKey(KeyCode.LeftCommand) || Input.GetKey(KeyCode.RightCommand)) && Input.GetKeyUp(KeyCode.S));
+
+        spold.Buffer(spold.Throttle(TimeSpan.FromMilliseconds(100))).First()
+            .Subscribe(_ =>
+            {
+                MapToolManager.Instance.Log("HOTKEY[Ctrl+S] Pressed.");
+                MapToolManager.Instance.SaveMap();
+            });
+    }
+}

@@ -1,0 +1,839 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class MatchManager : Singleton<MatchManager>
+{
+	private List<Data_SpecialMatch> CompareSpecialBlock(List<Data_SpecialMatch> specialTypes)
+	{
+		List<Data_SpecialMatch> list = new List<Data_SpecialMatch>();
+		int i;
+		if (specialTypes.Count > 1)
+		{
+			for (i = 0; i < specialTypes.Count - 1; i++)
+			{
+				if (i + 1 < specialTypes.Count)
+				{
+					for (int j = i + 1; j < specialTypes.Count; j++)
+					{
+						int num = 0;
+						if (specialTypes[i].sourceBlocks != null && specialTypes[j].sourceBlocks != null)
+						{
+							for (int k = 0; k < specialTypes[i].sourceBlocks.Count; k++)
+							{
+								for (int l = 0; l < specialTypes[j].sourceBlocks.Count; l++)
+								{
+									// Each pair of blocks can add up to two here: once for sharing
+									// grid coordinates and once for being the same object, so num
+									// counts overlap strength, and any overlap at all means the
+									// two shapes share blocks.
+									if (specialTypes[i].sourceBlocks[k].hexaObjectAttribute.x == specialTypes[j].sourceBlocks[l].hexaObjectAttribute.x && specialTypes[i].sourceBlocks[k].hexaObjectAttribute.y == specialTypes[j].sourceBlocks[l].hexaObjectAttribute.y)
+									{
+										num++;
+									}
+									if (specialTypes[i].sourceBlocks[k] == specialTypes[j].sourceBlocks[l])
+									{
+										num++;
+									}
+								}
+							}
+							if (num > 0)
+							{
+								// When two shapes overlap, the loser chosen by priority is queued
+								// for removal; a shape can be queued more than once if it overlaps
+								// several others, and List.Remove then simply finds nothing for
+								// the repeats.
+								list.Add(CompareSpecialBlock1(specialTypes[i], specialTypes[j]));
+							}
+						}
+					}
+				}
+			}
+		}
+		if (list.Count > 0)
+		{
+			for (i = 0; i < list.Count; i++)
+			{
+				// Removes the losing shapes from the caller's list in place, so the returned list
+				// and the argument are the same object.
+				specialTypes.Remove(list[i]);
+			}
+		}
+		return specialTypes;
+	}
+
+	private Data_SpecialMatch CompareSpecialBlock1(Data_SpecialMatch compare1, Data_SpecialMatch compare2)
+	{
+		Data_SpecialMatch result;
+		// Priority is the position of the type in compareSpecial; a type absent from it gets -1
+		// and so always counts as the higher-priority one and survives.
+		int num = compareSpecial.IndexOf((int)compare1.specialMatchType);
+		int num2 = compareSpecial.IndexOf((int)compare2.specialMatchType);
+		// Returns the shape whose type sits later in compareSpecial, meaning the earlier-listed
+		// type is the one dropped; on a tie the first argument is dropped.
+		if (num > num2)
+		{
+			result = compare2;
+		}
+		else
+		{
+			result = compare1;
+		}
+		return result;
+	}
+
+	public void CheckMatchByDrop()
+	{
+		Singleton<TimelineManager>.Instance.SetEventType(TimelineManager.EventType.CheckMatch_Start);
+		specialMatchList.Clear();
+		matchList.Clear();
+		List<Data_SpecialMatch> list = new List<Data_SpecialMatch>();
+		for (int i = 0; i < changedPositionList.Count; i++)
+		{
+			HexaObject hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(changedPositionList[i].x, changedPositionList[i].y);
+			// A position with no block still runs the checks, which then find nothing there; only
+			// a present block whose colour is None is skipped.
+			if (!(hexaObject != null) || hexaObject.hexaObjectAttribute.colorType != HexaObjectDefine.ColorType.None)
+			{
+				Data_SpecialMatch resultType = null;
+				// Checks run from the largest shape down, and each one returns at once once
+				// resultType is set, so the first shape found at a position wins and smaller
+				// shapes there are not recorded.
+				CheckMatch_5LineMatch_re(ref matchList, changedPositionList[i], ref resultType);
+				CheckMatchYType(ref matchList, changedPositionList[i], ref resultType);
+				CheckMatchXType(ref matchList, changedPositionList[i], ref resultType);
+				CheckMatchVType_re(ref matchList, changedPositionList[i], ref resultType);
+				CheckMatchTType(ref matchList, changedPositionList[i], ref resultType);
+				Check4Line_re(ref matchList, changedPositionList[i], ref resultType);
+				CheckMatchTwoByTwo(ref matchList, changedPositionList[i], ref resultType);
+				if (resultType != null)
+				{
+					list.Add(resultType);
+					// Rainbow and Triangle shapes stand alone; after a Star or an empty-typed
+					// shape the plain three-in-a-row scan still runs so that extra blocks in line
+					// with the position are also cleared.
+					if (resultType.specialMatchType != HexaObjectDefine.BlockType.Rainbow && resultType.specialMatchType != HexaObjectDefine.BlockType.Triangle)
+					{
+						if (resultType.specialMatchType == HexaObjectDefine.BlockType.Star)
+						{
+							CheckMatch_3LineMatch(ref matchList, changedPositionList[i]);
+						}
+						else if (resultType.specialMatchType == HexaObjectDefine.BlockType.empty)
+						{
+							CheckMatch_3LineMatch(ref matchList, changedPositionList[i]);
+						}
+					}
+				}
+				else
+				{
+					// No special shape here, so only an ordinary line of three or more can match
+					// at this position.
+					CheckMatch_3LineMatch(ref matchList, changedPositionList[i]);
+				}
+			}
+		}
+		// Overlap resolution only matters when two or more positions each produced a shape.
+		if (list.Count > 1)
+		{
+			list = CompareSpecialBlock(list);
+		}
+		// Changed positions are consumed by this pass; anything that moves later must add itself
+		// again with AddChangedPosition.
+		ResetChangedPosition();
+		if (allMatched)
+		{
+			Singleton<HintManager>.Instance.ResetHintList();
+			// Flags and scoring below apply only to a plain match; special shapes are scored
+			// elsewhere, through the list handed to DestroyManager.
+			if (list.Count == 0)
+			{
+				bool flag = false;
+				for (int j = 0; j < matchList.Count; j++)
+				{
+					if (matchList[j].hexaObjectAttribute.isSpecialBlock)
+					{
+						flag = true;
+					}
+					if (matchList[j].hexaObjectAttribute.isPoint)
+					{
+						// Clears the point marker on every matched block so it is not counted
+						// again.
+						matchList[j].hexaObjectAttribute.isPoint = false;
+					}
+				}
+				if (!flag)
+				{
+					// Scores a flat 60 only when no special shape formed and no special block was
+					// matched; the block at index 1 is passed as the score anchor, so this assumes
+					// at least two matched blocks, which any match that sets allMatched supplies.
+					Singleton<ScoreManager>.Instance.AddScore(60, matchList[1], false, null, false, 0);
+				}
+			}
+			Singleton<DestroyManager>.Instance.DestoryBlocks_re(matchList, list, true, null);
+			// Reset here so the next pass starts with no match recorded; the check functions only
+			// ever set this to true.
+			allMatched = false;
+		}
+		else
+		{
+			// Nothing matched, so the timeline is told the check has ended with no removal.
+			Singleton<TimelineManager>.Instance.SetEventType(TimelineManager.EventType.CheckMatch_End);
+		}
+	}
+
+	/// <summary>
+	/// Marks every removable block on the board as changed and runs a full pass; the board is
+	/// scanned as columns 0 to 4 and rows 0 to maxPositionY inclusive.
+	/// </summary>
+	public void AllMatchCheck()
+	{
+		for (int i = 0; i < 5; i++)
+		{
+			for (int j = 0; j < Singleton<CreateManager>.Instance.maxPositionY + 1; j++)
+			{
+				// SelectBlockData is called twice for the same cell; both calls must return the
+				// same block for this test to be consistent.
+				if (null != Singleton<CreateManager>.Instance.SelectBlockData(i, j) && Singleton<CreateManager>.Instance.SelectBlockData(i, j).hexaObjectAttribute.isRemoveAble)
+				{
+					AddChangedPosition(i, j);
+				}
+			}
+		}
+		CheckMatchByDrop();
+	}
+
+	/// <summary>
+	/// A swap that produced no match plays the miss sound and swaps the two blocks back.
+	/// </summary>
+	public void MatchMiss()
+	{
+		AudioManager.PlayEffect(SoundCommon.MISS_MATCH, false);
+		Singleton<TimelineManager>.Instance.SetEventType(TimelineManager.EventType.MatchMiss_Start);
+		Singleton<MoveManager>.Instance.RevertSwapBlock();
+	}
+
+	public void ResetChangedPosition()
+	{
+		changedPositionList.Clear();
+	}
+
+	public void AddChangedPosition(int _x, int _y)
+	{
+		changedPositionList.Add(new DataPos
+		{
+			x = _x,
+			y = _y
+		});
+	}
+
+	/// <summary>
+	/// Collects every non-null block in the five columns and hands all of them to DestroyManager
+	/// with no special shapes, clearing the board.
+	/// </summary>
+	public void AllBlockRemve()
+	{
+		Singleton<HintManager>.Instance.ResetHintList();
+		matchList.Clear();
+		for (int i = 0; i < 5; i++)
+		{
+			for (int j = 0; j < Singleton<CreateManager>.Instance.maxPositionY + 1; j++)
+			{
+				if (Singleton<GlobalDataManager>.Instance.BlockDataList.ContainsKey(Singleton<CreateManager>.Instance.XYString(i, j)) && Singleton<GlobalDataManager>.Instance.BlockDataList[Singleton<CreateManager>.Instance.XYString(i, j)] != null)
+				{
+					matchList.Add(Singleton<GlobalDataManager>.Instance.BlockDataList[Singleton<CreateManager>.Instance.XYString(i, j)]);
+				}
+			}
+		}
+		// Set and then tested straight away, so the removal always runs and the flag ends up
+		// false.
+		allMatched = true;
+		if (allMatched)
+		{
+			Singleton<DestroyManager>.Instance.DestoryBlocks_re(matchList, null, false, null);
+			allMatched = false;
+		}
+	}
+
+	private bool Check5LineByDrop(ref List<HexaObject> mainMatchList, HexaObject block)
+	{
+		return false;
+	}
+
+	private void Line5Check_1(HexaObject block)
+	{
+	}
+
+	/// <summary>
+	/// Finds a straight line of exactly four through the position along one of the three hex axes,
+	/// giving Stripe1 for the vertical axis, Stripe2 for RightTop to LeftDown and Stripe3 for
+	/// LeftTop to RightDown.
+	/// </summary>
+	public void Check4Line_re(ref List<HexaObject> mainMatchList, DataPos pos, ref Data_SpecialMatch resultType)
+	{
+		if (resultType != null)
+		{
+			return;
+		}
+		HexaObject hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(pos.x, pos.y);
+		if (hexaObject != null)
+		{
+			// Colourless or empty cells never start a line, since every neighbour would then match
+			// on a meaningless colour.
+			if (hexaObject.hexaObjectAttribute.colorType == HexaObjectDefine.ColorType.None || hexaObject.hexaObjectAttribute.colorType == HexaObjectDefine.ColorType.empty)
+			{
+				return;
+			}
+			// Axes are tried in this order, and the first line of four found fixes the stripe
+			// direction.
+			colStreak(ref mainMatchList, pos.x, pos.y, hexaObject, ref resultType);
+			rowStreak_1(ref mainMatchList, pos.x, pos.y, hexaObject, ref resultType);
+			rowStreak_2(ref mainMatchList, pos.x, pos.y, hexaObject, ref resultType);
+		}
+	}
+
+	private void colStreak(ref List<HexaObject> mainMatchList, int _x, int _y, HexaObject block, ref Data_SpecialMatch resultType)
+	{
+		if (resultType != null)
+		{
+			return;
+		}
+		List<HexaObject> list = new List<HexaObject>();
+		list.Add(block);
+		DataPos dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.Top);
+		HexaObject hexaObject = null;
+		DataPos dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.Down);
+		HexaObject hexaObject2 = null;
+		// Walks outward from the block in both directions along the axis while neighbours are
+		// removable and the same colour; a null position ends the walk at the board edge.
+		while (dataPos != null)
+		{
+			hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(dataPos.x, dataPos.y);
+			if (hexaObject != null && hexaObject.hexaObjectAttribute.isRemoveAble && hexaObject.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			{
+				list.Add(hexaObject);
+				dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos.x, dataPos.y, ObjectUtils.PositionType.Top);
+				continue;
+			}
+			break;
+		}
+		while (dataPos2 != null)
+		{
+			hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(dataPos2.x, dataPos2.y);
+			if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && hexaObject2.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			{
+				list.Add(hexaObject2);
+				dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos2.x, dataPos2.y, ObjectUtils.PositionType.Down);
+				continue;
+			}
+			break;
+		}
+		// Exactly four is required: a run of five or more on this axis makes no stripe here, since
+		// such runs are left to the five-line check that runs earlier.
+		if (list.Count == 4)
+		{
+			for (int i = 0; i < list.Count; i++)
+			{
+				if (!mainMatchList.Contains(list[i]))
+				{
+					// Contains keeps a block out of the shared match list when it was already
+					// added by another shape or position.
+					mainMatchList.Add(list[i]);
+				}
+			}
+			allMatched = true;
+			resultType = new Data_SpecialMatch();
+			resultType.sourceBlocks = new List<HexaObject>();
+			resultType.sourceBlocks.AddRange(list);
+			// The special block is placed at the checked position, not at the end of the run.
+			resultType.posX = _x;
+			resultType.posY = _y;
+			resultType.specialMatchColorType = block.hexaObjectAttribute.colorType;
+			resultType.specialMatchType = HexaObjectDefine.BlockType.Stripe1;
+		}
+	}
+
+	private void rowStreak_1(ref List<HexaObject> mainMatchList, int _x, int _y, HexaObject block, ref Data_SpecialMatch resultType)
+	{
+		if (resultType != null)
+		{
+			return;
+		}
+		List<HexaObject> list = new List<HexaObject>();
+		list.Add(block);
+		DataPos dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.RightTop);
+		HexaObject hexaObject = null;
+		DataPos dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.LeftDown);
+		HexaObject hexaObject2 = null;
+		while (dataPos != null)
+		{
+			hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(dataPos.x, dataPos.y);
+			if (hexaObject != null && hexaObject.hexaObjectAttribute.isRemoveAble && hexaObject.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			{
+				list.Add(hexaObject);
+				dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos.x, dataPos.y, ObjectUtils.PositionType.RightTop);
+				continue;
+			}
+			break;
+		}
+		while (dataPos2 != null)
+		{
+			hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(dataPos2.x, dataPos2.y);
+			if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && hexaObject2.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			{
+				list.Add(hexaObject2);
+				dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos2.x, dataPos2.y, ObjectUtils.PositionType.LeftDown);
+				continue;
+			}
+			break;
+		}
+		if (list.Count == 4)
+		{
+			for (int i = 0; i < list.Count; i++)
+			{
+				if (!mainMatchList.Contains(list[i]))
+				{
+					mainMatchList.Add(list[i]);
+				}
+			}
+			allMatched = true;
+			resultType = new Data_SpecialMatch();
+			resultType.sourceBlocks = new List<HexaObject>();
+			resultType.sourceBlocks.AddRange(list);
+			resultType.posX = _x;
+			resultType.posY = _y;
+			resultType.specialMatchColorType = block.hexaObjectAttribute.colorType;
+			resultType.specialMatchType = HexaObjectDefine.BlockType.Stripe2;
+		}
+	}
+
+	private void rowStreak_2(ref List<HexaObject> mainMatchList, int _x, int _y, HexaObject block, ref Data_SpecialMatch resultType)
+	{
+		if (resultType != null)
+		{
+			return;
+		}
+		List<HexaObject> list = new List<HexaObject>();
+		list.Add(block);
+		DataPos dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.LeftTop);
+		HexaObject hexaObject = null;
+		DataPos dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.RightDown);
+		HexaObject hexaObject2 = null;
+		while (dataPos != null)
+		{
+			hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(dataPos.x, dataPos.y);
+			if (hexaObject != null && hexaObject.hexaObjectAttribute.isRemoveAble && hexaObject.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			{
+				list.Add(hexaObject);
+				dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos.x, dataPos.y, ObjectUtils.PositionType.LeftTop);
+				continue;
+			}
+			break;
+		}
+		while (dataPos2 != null)
+		{
+			hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(dataPos2.x, dataPos2.y);
+			if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && hexaObject2.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			{
+				list.Add(hexaObject2);
+				dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos2.x, dataPos2.y, ObjectUtils.PositionType.RightDown);
+				continue;
+			}
+			break;
+		}
+		if (list.Count == 4)
+		{
+			for (int i = 0; i < list.Count; i++)
+			{
+				if (!mainMatchList.Contains(list[i]))
+				{
+					mainMatchList.Add(list[i]);
+				}
+			}
+			allMatched = true;
+			resultType = new Data_SpecialMatch();
+			resultType.sourceBlocks = new List<HexaObject>();
+			resultType.sourceBlocks.AddRange(list);
+			resultType.posX = _x;
+			resultType.posY = _y;
+			resultType.specialMatchColorType = block.hexaObjectAttribute.colorType;
+			resultType.specialMatchType = HexaObjectDefine.BlockType.Stripe3;
+		}
+	}
+
+	/// <summary>
+	/// Tries every Y-shaped pattern anchored at the position; each variant returns at once once a
+	/// shape is found, so their order sets which one wins.
+	/// </summary>
+	public void CheckMatchYType(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		if (resultType != null)
+		{
+			return;
+		}
+		CheckMatchYType_1_1(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_1_2(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_1_3(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_1_4(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_1_5(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_1_6(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_2_1(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_2_2(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_2_3(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_3_1(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_3_2(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_3_3(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_3_4(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_3_5(ref mainMatchList, data, ref resultType);
+		CheckMatchYType_3_6(ref mainMatchList, data, ref resultType);
+	}
+
+	/// <summary>
+	/// Y shape: two more blocks straight upward from the anchor, then the two blocks diagonally
+	/// above the far one, five in all, giving a Star.
+	/// </summary>
+	private void CheckMatchYType_3_1(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		if (resultType != null)
+		{
+			return;
+		}
+		List<HexaObject> list = new List<HexaObject>();
+		HexaObject hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
+		HexaObjectDefine.ColorType colorType = HexaObjectDefine.ColorType.None;
+		if (hexaObject != null)
+		{
+			colorType = hexaObject.hexaObjectAttribute.colorType;
+			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.empty)
+			{
+				return;
+			}
+			list.Add(hexaObject);
+			DataPos positionType = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Top);
+			DataPos positionType2 = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Topx2);
+			// Any missing position or any block that is not removable or not the anchor's colour
+			// ends the check with no match.
+			if (positionType != null && positionType2 != null)
+			{
+				HexaObject hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y);
+				HexaObject hexaObject3 = Singleton<CreateManager>.Instance.SelectBlockData(positionType2.x, positionType2.y);
+				if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && colorType == hexaObject2.hexaObjectAttribute.colorType && hexaObject3 != null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType)
+				{
+					list.Add(hexaObject2);
+					list.Add(hexaObject3);
+					// The branch positions are taken from the third block's stored coordinates,
+					// not from the anchor.
+					DataPos positionType3 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
+					DataPos positionType4 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTop);
+					if (positionType3 != null && positionType4 != null)
+					{
+						HexaObject hexaObject4 = Singleton<CreateManager>.Instance.SelectBlockData(positionType3.x, positionType3.y);
+						HexaObject hexaObject5 = Singleton<CreateManager>.Instance.SelectBlockData(positionType4.x, positionType4.y);
+						if (hexaObject4 != null && hexaObject4.hexaObjectAttribute.isRemoveAble && colorType == hexaObject4.hexaObjectAttribute.colorType && hexaObject5 != null && hexaObject5.hexaObjectAttribute.isRemoveAble && colorType == hexaObject5.hexaObjectAttribute.colorType)
+						{
+							list.Add(hexaObject4);
+							list.Add(hexaObject5);
+						}
+						else
+						{
+							list = null;
+							return;
+						}
+					}
+					else
+					{
+						list = null;
+						return;
+					}
+				}
+				else
+				{
+					list = null;
+					return;
+				}
+			}
+			else
+			{
+				list = null;
+				return;
+			}
+		}
+		// With a null anchor the list stays empty and nothing is recorded; otherwise reaching here
+		// means all five blocks matched.
+		if (list.Count >= 5)
+		{
+			for (int i = 0; i < list.Count; i++)
+			{
+				if (!mainMatchList.Contains(list[i]))
+				{
+					mainMatchList.Add(list[i]);
+				}
+			}
+			allMatched = true;
+			resultType = new Data_SpecialMatch();
+			resultType.sourceBlocks = new List<HexaObject>();
+			resultType.sourceBlocks.AddRange(list);
+			resultType.posX = data.x;
+			resultType.posY = data.y;
+			resultType.specialMatchColorType = colorType;
+			resultType.specialMatchType = HexaObjectDefine.BlockType.Star;
+		}
+	}
+
+	/// <summary>
+	/// Same as 3_1 with the stem running toward RightTop and the branches being Top and RightDown
+	/// of the far block.
+	/// </summary>
+	private void CheckMatchYType_3_2(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		if (resultType != null)
+		{
+			return;
+		}
+		List<HexaObject> list = new List<HexaObject>();
+		HexaObject hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
+		HexaObjectDefine.ColorType colorType = HexaObjectDefine.ColorType.None;
+		if (hexaObject != null)
+		{
+			colorType = hexaObject.hexaObjectAttribute.colorType;
+			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.empty)
+			{
+				return;
+			}
+			list.Add(hexaObject);
+			DataPos positionType = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
+			DataPos positionType2 = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTopx2);
+			if (positionType != null && positionType2 != null)
+			{
+				HexaObject hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y);
+				HexaObject hexaObject3 = Singleton<CreateManager>.Instance.SelectBlockData(positionType2.x, positionType2.y);
+				if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && colorType == hexaObject2.hexaObjectAttribute.colorType && hexaObject3 != null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType)
+				{
+					list.Add(hexaObject2);
+					list.Add(hexaObject3);
+					DataPos positionType3 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.Top);
+					DataPos positionType4 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
+					if (positionType3 != null && positionType4 != null)
+					{
+						HexaObject hexaObject4 = Singleton<CreateManager>.Instance.SelectBlockData(positionType3.x, positionType3.y);
+						HexaObject hexaObject5 = Singleton<CreateManager>.Instance.SelectBlockData(positionType4.x, positionType4.y);
+						if (hexaObject4 != null && hexaObject4.hexaObjectAttribute.isRemoveAble && colorType == hexaObject4.hexaObjectAttribute.colorType && hexaObject5 != null && hexaObject5.hexaObjectAttribute.isRemoveAble && colorType == hexaObject5.hexaObjectAttribute.colorType)
+						{
+							list.Add(hexaObject4);
+							list.Add(hexaObject5);
+						}
+						else
+						{
+							list = null;
+							return;
+						}
+					}
+					else
+					{
+						list = null;
+						return;
+					}
+				}
+				else
+				{
+					list = null;
+					return;
+				}
+			}
+			else
+			{
+				list = null;
+				return;
+			}
+		}
+		if (list.Count >= 5)
+		{
+			for (int i = 0; i < list.Count; i++)
+			{
+				if (!mainMatchList.Contains(list[i]))
+				{
+					mainMatchList.Add(list[i]);
+				}
+			}
+			allMatched = true;
+			resultType = new Data_SpecialMatch();
+			resultType.sourceBlocks = new List<HexaObject>();
+			resultType.sourceBlocks.AddRange(list);
+			resultType.posX = data.x;
+			resultType.posY = data.y;
+			resultType.specialMatchColorType = colorType;
+			resultType.specialMatchType = HexaObjectDefine.BlockType.Star;
+		}
+	}
+
+	/// <summary>
+	/// Same as 3_1 with the stem running toward RightDown and the branches being RightTop and Down
+	/// of the far block.
+	/// </summary>
+	private void CheckMatchYType_3_3(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		if (resultType != null)
+		{
+			return;
+		}
+		List<HexaObject> list = new List<HexaObject>();
+		HexaObject hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
+		HexaObjectDefine.ColorType colorType = HexaObjectDefine.ColorType.None;
+		if (hexaObject != null)
+		{
+			colorType = hexaObject.hexaObjectAttribute.colorType;
+			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.empty)
+			{
+				return;
+			}
+			list.Add(hexaObject);
+			DataPos positionType = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
+			DataPos positionType2 = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDownx2);
+			if (positionType != null && positionType2 != null)
+			{
+				HexaObject hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y);
+				HexaObject hexaObject3 = Singleton<CreateManager>.Instance.SelectBlockData(positionType2.x, positionType2.y);
+				if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && colorType == hexaObject2.hexaObjectAttribute.colorType && hexaObject3 != null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType)
+				{
+					list.Add(hexaObject2);
+					list.Add(hexaObject3);
+					DataPos positionType3 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
+					DataPos positionType4 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
+					if (positionType3 != null && positionType4 != null)
+					{
+						HexaObject hexaObject4 = Singleton<CreateManager>.Instance.SelectBlockData(positionType3.x, positionType3.y);
+						HexaObject hexaObject5 = Singleton<CreateManager>.Instance.SelectBlockData(positionType4.x, positionType4.y);
+						if (hexaObject4 != null && hexaObject4.hexaObjectAttribute.isRemoveAble && colorType == hexaObject4.hexaObjectAttribute.colorType && hexaObject5 != null && hexaObject5.hexaObjectAttribute.isRemoveAble && colorType == hexaObject5.hexaObjectAttribute.colorType)
+						{
+							list.Add(hexaObject4);
+							list.Add(hexaObject5);
+						}
+						else
+						{
+							list = null;
+							return;
+						}
+					}
+					else
+					{
+						list = null;
+						return;
+					}
+				}
+				else
+				{
+					list = null;
+					return;
+				}
+			}
+			else
+			{
+				list = null;
+				return;
+			}
+		}
+		if (list.Count >= 5)
+		{
+			for (int i = 0; i < list.Count; i++)
+			{
+				if (!mainMatchList.Contains(list[i]))
+				{
+					mainMatchList.Add(list[i]);
+				}
+			}
+			allMatched = true;
+			resultType = new Data_SpecialMatch();
+			resultType.sourceBlocks = new List<HexaObject>();
+			resultType.sourceBlocks.AddRange(list);
+			resultType.posX = data.x;
+			resultType.posY = data.y;
+			resultType.specialMatchColorType = colorType;
+			resultType.specialMatchType = HexaObjectDefine.BlockType.Star;
+		}
+	}
+
+	/// <summary>
+	/// Same as 3_1 with the stem running downward and the branches being LeftDown and RightDown of
+	/// the far block.
+	/// </summary>
+	private void CheckMatchYType_3_4(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		if (resultType != null)
+		{
+			return;
+		}
+		List<HexaObject> list = new List<HexaObject>();
+		HexaObject hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
+		HexaObjectDefine.ColorType colorType = HexaObjectDefine.ColorType.None;
+		if (hexaObject != null)
+		{
+			colorType = hexaObject.hexaObjectAttribute.colorType;
+			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.empty)
+			{
+				return;
+			}
+			list.Add(hexaObject);
+			DataPos positionType = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Down);
+			DataPos positionType2 = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Downx2);
+			if (positionType != null && positionType2 != null)
+			{
+				HexaObject hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y);
+				HexaObject hexaObject3 = Singleton<CreateManager>.Instance.SelectBlockData(positionType2.x, positionType2.y);
+				if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && colorType == hexaObject2.hexaObjectAttribute.colorType && hexaObject3 != null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType)
+				{
+					list.Add(hexaObject2);
+					list.Add(hexaObject3);
+					DataPos positionType3 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDown);
+					DataPos positionType4 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
+					if (positionType3 != null && positionType4 != null)
+					{
+						HexaObject hexaObject4 = Singleton<CreateManager>.Instance.SelectBlockData(positionType3.x, positionType3.y);
+						HexaObject hexaObject5 = Singleton<CreateManager>.Instance.SelectBlockData(positionType4.x, positionType4.y);
+						if (hexaObject4 != null && hexaObject4.hexaObjectAttribute.isRemoveAble && colorType == hexaObject4.hexaObjectAttribute.colorType && hexaObject5 != null && hexaObject5.hexaObjectAttribute.isRemoveAble && colorType == hexaObject5.hexaObjectAttribute.colorType)
+						{
+							list.Add(hexaObject4);
+							list.Add(hexaObject5);
+						}
+						else
+						{
+							list = null;
+							return;
+						}
+					}
+					else
+					{
+						list = null;
+						return;
+					}
+				}
+				else
+				{
+					list = null;
+					return;
+				}
+			}
+			else
+			{
+				list = null;
+				return;
+			}
+		}
+		if (list.Count >= 5)
+		{
+			for (int i = 0; i < list.Count; i++)
+			{
+				if (!mainMatchList.Contains(list[i]))
+				{
+					mainMatchList.Add(list[i]);
+				}
+			}
+			allMatched = true;
+			resultType = new Data_SpecialMatch();
+			resultType.sourceBlocks = new List<HexaObject>();
+			resultType.sourceBlocks.AddRange(list);
+			resultType.posX = data.x;
+			resultType.posY = data.y;
+			resultType.specialMatchColorType = colorType;
+			resultType.specialMatchType = HexaObjectDefine.BlockType.Star;
+		}
+	}
+}
