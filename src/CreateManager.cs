@@ -4,9 +4,7 @@ using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using Unity.Linq;
 using Random = UnityEngine.Random;
-using CodeStage.AntiCheat.ObscuredTypes;
 using UniRx;
 using PathologicalGames;
 
@@ -877,7 +875,7 @@ public class CreateManager : Singleton<CreateManager> {
             GameGlobalData.quest_tnt_remove++;
         } else if (block.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star) {
             GameGlobalData.quest_turtle_remove++;
-        } else if (block.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Boomerang) {
+        } else if (block.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly) {
             GameGlobalData.quest_boomerang_remove++;
         } else if (block.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow) {
             GameGlobalData.quest_ufo_remove++;
@@ -1192,7 +1190,7 @@ public class CreateManager : Singleton<CreateManager> {
                     PoolManager.Pools["PoolManager_GameEffect"].Despawn(createFX); 
                 }
             });
-        } else if (blockType == HexaObjectDefine.BlockType.Boomerang) { //Mover+Boomerang (과녁)
+        } else if (blockType == HexaObjectDefine.BlockType.Fly) { //Mover+Boomerang (과녁)
             GameGlobalData.quest_boomerang_create++;
             AudioManager.PlayEffect(SoundCommon.ROCKET_CREATIVE);
 

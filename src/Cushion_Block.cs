@@ -35,7 +35,7 @@ public class Cushion_Block : MonoBehaviour
         if (isFlag) return;
         // 장애물로 사용하지 않는 경우에만 체크
         if (GetComponent<HexaObject>().hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-            GetComponent<HexaObject>().hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Default)
+            GetComponent<HexaObject>().hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)
         {
             Singleton<DestroyManager>.Instance.DeleteImmediately(GetComponent<HexaObject>());
             Singleton<ScoreManager>.Instance.AddScore(800, this.GetComponent<HexaObject>(), true);

@@ -66,7 +66,7 @@ public class DestroyManager : Singleton<DestroyManager>
     public void DeleteBlock_LogicEffect(HexaObject block)
     {
         // Neighbours are hit only when the destroyed block is not a box and has isAround set.
-        if (block.hexaObjectAttribute.obstacleType != HexaObjectDefine.ObstacleType.Box && block.hexaObjectAttribute.isAround)
+        if (block.hexaObjectAttribute.obstacleType != HexaObjectDefine.ObstacleType.Lego && block.hexaObjectAttribute.isAround)
         {
             List<DataPos> temp1 = Singleton<ObjectUtils>.Instance.GetAroundPositionList(
                 block.hexaObjectAttribute.x, block.hexaObjectAttribute.y);
@@ -88,7 +88,7 @@ public class DestroyManager : Singleton<DestroyManager>
                         {
                             delayBlock.SetLayerDelete();
                         }
-                        else if (delayBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Box)
+                        else if (delayBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Lego)
                         {
                             delayBlock.GetComponent<Lego_Block>().SetState(false);
                         }
@@ -886,7 +886,7 @@ public class DestroyManager : Singleton<DestroyManager>
         }
 
         // 블록 상태일 때는 pass
-        if ((block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Box || block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Pierrot 
+        if ((block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Lego || block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Pierrot 
             || block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.TopSpin || block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Pack))
         {
             return;
@@ -2660,7 +2660,7 @@ public class DestroyManager : Singleton<DestroyManager>
     /// <param name="specialMatchList">파괴 후 변환되야 할 등록된 특수블록</param>
     /// <param name="isAround">파괴된 블럭을 삭제 예약할지 여부(즉시 파괴는 false)</param>
     public IEnumerator DestoryBlocks_reByRainBow(List<HexaObject> matchList,
-                                        List<Data_SpecialMatch> specialMatchList, bool isAround = false)
+                                        List<Data_SpecialMatch> specialMatchList = null, bool isAround = false)
     {
         // This coroutine version mirrors DestoryBlocks_re, with three differences. It waits 0.5 s
         // after each special block it triggers. It raises ComboCount on every call, even when
@@ -2898,7 +2898,7 @@ public class DestroyManager : Singleton<DestroyManager>
     /// <param name="specialMatchList">파괴 후 변환되야 할 등록된 특수블록</param>
     /// <param name="isAround">파괴된 블럭을 삭제 예약할지 여부(즉시 파괴는 false)</param>
     public void DestoryBlocks_re(List<HexaObject> matchList,
-                                        List<Data_SpecialMatch> specialMatchList, bool isAround = false ,HexaObject pogoOBject = null)
+                                        List<Data_SpecialMatch> specialMatchList = null, bool isAround = false ,HexaObject pogoOBject = null)
     {
         Singleton<TimelineManager>.Instance.SetEventType(TimelineManager.EventType.Destroy_Start);
 
@@ -3263,7 +3263,7 @@ public class DestroyManager : Singleton<DestroyManager>
                 }
             }
 
-            else if (block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Box)
+            else if (block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Lego)
             {
                 block.GetComponent<Lego_Block>().SetState(false);
                 block.gameObject.transform.localPosition = new Vector3(

@@ -151,7 +151,7 @@ public class DropManager : Singleton<DropManager>
 
                 // Only droppable blocks with a move controller count; fixed blocks never hold up
                 // the end of the turn.
-                if (_cht != null && _cht.hexaObjectMoveController != null && _cht.hexaObjectAttribute.isDropAble && _cht.hexaObjectMoveController.currentStateType != HexaObjectMoveController.State.Wait)
+                if (_cht != null && _cht.hexaObjectMoveController != null && _cht.hexaObjectAttribute.isDropAble && _cht.hexaObjectMoveController.currentStateType != HexaObjectMoveController.State.None)
                 {
                     _isCanNextTurn = true;
                 }

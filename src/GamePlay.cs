@@ -6,7 +6,6 @@ using UnityEngine.SceneManagement;
 using DG.Tweening;
 using System;
 using JsonFx.Json;
-using UnityEngine.Networking;
 
 public class GamePlay : Singleton<GamePlay>
 {

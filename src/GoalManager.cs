@@ -126,7 +126,7 @@ public class GoalManager : Singleton<GoalManager> {
 		if (blockType == HexaObjectDefine.BlockType.Normal) {
 			targetImage = Singleton<ImageManager>.Instance.NormalBlock[ (int) color];
 		}
-		if (blockType == HexaObjectDefine.BlockType.Bomb) {
+		if (blockType == HexaObjectDefine.BlockType.Fly) {
 			targetImage = Singleton<ImageManager>.Instance.SpecialBlock[0 + (int) color];
 		}
 		if (blockType == HexaObjectDefine.BlockType.Star) {
@@ -151,7 +151,7 @@ public class GoalManager : Singleton<GoalManager> {
 		if (obstacleType == HexaObjectDefine.ObstacleType.PocketBall) {
 			targetImage = Singleton<ImageManager>.Instance.GoalUIImage[1];
 		}
-		if (obstacleType == HexaObjectDefine.ObstacleType.Tree) {
+		if (obstacleType == HexaObjectDefine.ObstacleType.Lego) {
 			targetImage = Singleton<ImageManager>.Instance.GoalUIImage[3];
 		}
 		if (obstacleType == HexaObjectDefine.ObstacleType.Pierrot) {
@@ -191,7 +191,7 @@ public class GoalManager : Singleton<GoalManager> {
 		for (int i = 0; i < _collectList.Count; i++) {
 			if (_collectList [i].collectObjectType.obstacleType == HexaObjectDefine.ObstacleType.Pierrot) {
 				hasJackCollect = true;
-			} else if (_collectList [i].collectObjectType.obstacleType == HexaObjectDefine.ObstacleType.Tree) {
+			} else if (_collectList [i].collectObjectType.obstacleType == HexaObjectDefine.ObstacleType.Lego) {
 				hasLegoCollect = true;
 			} else if (_collectList [i].collectObjectType.obstacleType == HexaObjectDefine.ObstacleType.TopSpin) {
 				hasTopSpinCollect = true;
@@ -1542,7 +1542,7 @@ public class GoalManager : Singleton<GoalManager> {
 			jewelTrs.Find ("Block").GetComponent<SpriteRenderer> ().sprite = block.LayerImg.sprite;
 		} else if (obstacleType == HexaObjectDefine.ObstacleType.Bubble) {
 			jewelTrs.Find ("Block").GetComponent<SpriteRenderer> ().sprite = block.LayerImg.sprite;
-		} else if (obstacleType == HexaObjectDefine.ObstacleType.Tree) {
+		} else if (obstacleType == HexaObjectDefine.ObstacleType.Lego) {
 			jewelTrs.Find ("Block").GetComponent<SpriteRenderer> ().sprite = block.IdleObj.GetComponent<SpriteRenderer> ().sprite;
 		} else if (obstacleType == HexaObjectDefine.ObstacleType.Bunny) {
 			jewelTrs.Find ("Block").GetComponent<SpriteRenderer> ().sprite = Singleton<ImageManager>.Instance.BunnyImage;
@@ -1744,7 +1744,7 @@ public class GoalManager : Singleton<GoalManager> {
 					// Only these obstacle kinds fly an icon from here. Pierrot, TopSpin and
 					// PocketBall are counted here but ticked on screen by the ChangeGoalTextFor*
 					// methods.
-					if (obstacleType == HexaObjectDefine.ObstacleType.Tick || obstacleType == HexaObjectDefine.ObstacleType.Pack || obstacleType == HexaObjectDefine.ObstacleType.Tree || obstacleType == HexaObjectDefine.ObstacleType.Cushion || obstacleType == HexaObjectDefine.ObstacleType.Bubble || obstacleType == HexaObjectDefine.ObstacleType.Bunny) {
+					if (obstacleType == HexaObjectDefine.ObstacleType.Tick || obstacleType == HexaObjectDefine.ObstacleType.Pack || obstacleType == HexaObjectDefine.ObstacleType.Lego || obstacleType == HexaObjectDefine.ObstacleType.Cushion || obstacleType == HexaObjectDefine.ObstacleType.Bubble || obstacleType == HexaObjectDefine.ObstacleType.Bunny) {
 						// Uses >= 0, so these obstacles still fly an icon after the goal reaches
 						// 0. AnimateCollect skips the label once it is empty.
 						if (colCount [idx] >= 0) {
@@ -1964,7 +1964,7 @@ public class GoalManager : Singleton<GoalManager> {
 					// Unlike the collect-mode version, tile mode stops flying obstacle icons once
 					// the goal reaches 0.
 					if (colCount [idx + 1 + tileOffset] > 0) {
-						if (obstacleType == HexaObjectDefine.ObstacleType.Tick || obstacleType == HexaObjectDefine.ObstacleType.Pack || obstacleType == HexaObjectDefine.ObstacleType.Tree || obstacleType == HexaObjectDefine.ObstacleType.Cushion || obstacleType == HexaObjectDefine.ObstacleType.Bubble || obstacleType == HexaObjectDefine.ObstacleType.Bunny) {
+						if (obstacleType == HexaObjectDefine.ObstacleType.Tick || obstacleType == HexaObjectDefine.ObstacleType.Pack || obstacleType == HexaObjectDefine.ObstacleType.Lego || obstacleType == HexaObjectDefine.ObstacleType.Cushion || obstacleType == HexaObjectDefine.ObstacleType.Bubble || obstacleType == HexaObjectDefine.ObstacleType.Bunny) {
 							if (collectList.Count == 1) {
 								if (idx == 0) {
 									if (tileOffset > 0) {

@@ -70,7 +70,7 @@ public class InGameStartPopup : PopupSingleton<InGameStartPopup>
         {
             sp = ImageManager.Instance.NormalBlock[(int)color];
         }
-        else if (blockType == HexaObjectDefine.BlockType.Rocket)
+        else if (blockType == HexaObjectDefine.BlockType.Fly)
         {
             sp = ImageManager.Instance.SpecialBlock[(int)color];
         }
@@ -105,7 +105,7 @@ public class InGameStartPopup : PopupSingleton<InGameStartPopup>
         {
             sp = ImageManager.Instance.GoalUIImage[1];
         }
-        else if (obstacleType == HexaObjectDefine.ObstacleType.Rock)
+        else if (obstacleType == HexaObjectDefine.ObstacleType.Lego)
         {
             sp = ImageManager.Instance.GoalUIImage[3];
         }

@@ -119,6 +119,28 @@ public class ItemList_Json
 	public int bundle_3_price;
 	public int bundle_3_sale_rate;
 	public int time_limit;
+
+	/// <summary>
+	/// Ids of the goods that EarnItemByIID does not add to the local inventory; they stay clear
+	/// of the booster ids (2, 3, 4, 5, 15) that are counted locally.
+	/// </summary>
+	public enum ITEM_ID {
+		HEART = 100,
+		INFINITY_1,
+		INFINITY_2,
+		INFINITY_3,
+		MEDAL,
+		CROWN_RANDOM_BOX,
+		CROWN_RANDOM_BOX_2,
+		LIMITED_PACK,
+		LIMITED_PACK_2,
+		LIMITED_PACK_3,
+		COSTUME_CAT,
+		COSTUME_COW,
+		COSTUME_DINO,
+		RANDOM_BOX,
+		RANDOM_BOX_2
+	}
 }
 
 [System.Serializable]

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using UnityEngine.SceneManagement;
 using System.Xml.Serialization;
-using CI.QuickSave;
 using System.Collections.Generic;
 using JsonFx.Json;
 using System;

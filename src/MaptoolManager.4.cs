@@ -1,7 +1,6 @@
 using JsonFx.Json;
 using UnityEngine;
 using UnityEngine.UI;
-using UI_Global;
 
 public partial class MaptoolManager : Singleton<MaptoolManager>
 {

@@ -767,13 +767,13 @@ public partial class MatchManager : Singleton<MatchManager>
     private void checkDeleteColorTile(HexaObject block)
     {
         // A block with an obstacle layer other than None or Back does not colour its tile.
-        if (block.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && block.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Back)
+        if (block.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && block.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank)
         {
             return;
         }
 
         // These obstacle types never mark the tile under them, whatever their layer.
-        if (block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Clown ||
+        if (block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Lego ||
             block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Pierrot ||
             block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.TopSpin ||
             block.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Pack)

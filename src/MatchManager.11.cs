@@ -2,12 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Events;
 
-using StageType = ObjectUtils.StageType;
-using MoaProp = ObjectUtils.MoaPropertyType;
 using PositionType = ObjectUtils.PositionType;
-using Mode = SoundManager.Mode;
-using Type = SoundManager.Type;
-using SubTitleType = TutorialUIPopup.SubTitleType;
 
 public partial class MatchManager : Singleton<MatchManager> {
 	/// <summary>

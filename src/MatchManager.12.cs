@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using HexaObjectDefine;
+using static HexaObjectDefine;
 using PathologicalGames;
 using UniRx;
 using UnityEngine;
@@ -72,7 +72,7 @@ public partial class MatchManager : Singleton<MatchManager>
 		if (tmpTile != null && tmpTile.isPaperTile)
 		{
 			checkDeleteColorTile_ByTile(tmpTile, block1.hexaObjectAttribute.colorType, block2.hexaObjectAttribute.colorType);
-			tmpTile.SetSandTile(ColorType.None, innerEffect: false);
+			tmpTile.SetSandTile(ColorType.None, isClearTile: false);
 		}
 	}
 
@@ -88,8 +88,8 @@ public partial class MatchManager : Singleton<MatchManager>
 		// The blocker stays active while the effect plays; both source blocks are hidden so they
 		// take no part in the clear.
 		Singleton<DestroyManager>.Instance.BlockBlocker.SetActive(value: true);
-		block.SetActive(value: false);
-		block1.SetActive(value: false);
+		block.SetActive(false);
+		block1.SetActive(false);
 		// The even direction values 0, 2, 4, 6, 8 and 10 give the six hex directions; each pass
 		// adds its block type, i/2 + 2, so the types run from 2 for i = 0 to 7 for i = 10.
 		for (int i = 0; i <= 10; i += 2)
@@ -194,8 +194,8 @@ public partial class MatchManager : Singleton<MatchManager>
 		List<DataPos> list = new List<DataPos>();
 		List<HexaObject> list2 = new List<HexaObject>();
 		Singleton<DestroyManager>.Instance.BlockBlocker.SetActive(value: true);
-		stripeBlock.SetActive(value: false);
-		movedBlock.SetActive(value: false);
+		stripeBlock.SetActive(false);
+		movedBlock.SetActive(false);
 		HexaObject hexaObject = null;
 		// list is cleared at the end of each direction pass, so the inner loop only sees the cells
 		// of the current direction.
@@ -408,8 +408,8 @@ public partial class MatchManager : Singleton<MatchManager>
 		List<HexaObject> list = new List<HexaObject>();
 		List<DataPos> list2 = new List<DataPos>();
 		Singleton<DestroyManager>.Instance.BlockBlocker.SetActive(value: true);
-		block.SetActive(value: false);
-		block1.SetActive(value: false);
+		block.SetActive(false);
+		block1.SetActive(false);
 		// The centre cell itself only has its fence cleared; it is never added to the cell list.
 		CheckDeleteFenceType(new DataPos(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y), 16);
 		DataPos positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Top);

@@ -4,9 +4,7 @@ using PathologicalGames;
 using UniRx;
 using UnityEngine;
 
-public class MatchManager : Singleton<MatchManager> {
-	public bool allMatched;
-	private float delay = 0f;
+public partial class MatchManager : Singleton<MatchManager> {
 
 	private float GetStarXStripeBlock(HexaObject stripeBlock, HexaObject movedBlock,ref List<HexaObject> mainMatchList) {
 		delay = 0;

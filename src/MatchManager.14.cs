@@ -1,7 +1,4 @@
-using Com.LuisPedroFonseca.ProCamera2D;
 using DG.Tweening;
-using Doozy.Engine.Extensions;
-using Firebase.Analytics;
 using Newtonsoft.Json.Linq;
 using PathologicalGames;
 using System;
@@ -100,7 +97,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         // other layer type does not stop the line.
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -116,7 +113,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
                         if (tmp != null)
@@ -162,7 +159,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -174,7 +171,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -235,7 +232,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -247,7 +244,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -290,7 +287,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -302,7 +299,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -358,7 +355,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -370,7 +367,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -411,7 +408,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -423,7 +420,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -476,7 +473,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -488,7 +485,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -530,7 +527,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -542,7 +539,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -603,7 +600,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -615,7 +612,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -658,7 +655,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -670,7 +667,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -727,7 +724,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -739,7 +736,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -781,7 +778,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -793,7 +790,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -846,7 +843,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -858,7 +855,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -900,7 +897,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -912,7 +909,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -969,7 +966,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -981,7 +978,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -1024,7 +1021,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -1036,7 +1033,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -1091,7 +1088,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -1103,7 +1100,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 
@@ -1145,7 +1142,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         tmpDelBlockList.Add(tmp);
                         if (tmp.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
                             (tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Type1))
+                             tmp.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             //블록 장애물이 뽁뽁이면 더이상 체크하지않는다.
                             break;
@@ -1157,7 +1154,7 @@ public partial class MatchManager : Singleton<MatchManager>
                     if (tmp != null && tmp.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
                         && tmp.hexaObjectAttribute.obstacleLayerType !=
                         HexaObjectDefine.ObstacleLayerType.None && tmp.hexaObjectAttribute.obstacleLayerType !=
-                        HexaObjectDefine.ObstacleLayerType.Type1 && !tmpDelBlockList.Contains(tmp))
+                        HexaObjectDefine.ObstacleLayerType.Blank && !tmpDelBlockList.Contains(tmp))
                     {
                         tmpDelBlockList.Add(tmp);
 

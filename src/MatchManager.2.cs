@@ -118,7 +118,7 @@ public partial class MatchManager : Singleton<MatchManager>
 						{
 							CheckMatch_3LineMatch(ref matchList, changedPositionList[i]);
 						}
-						else if (resultType.specialMatchType == HexaObjectDefine.BlockType.empty)
+						else if (resultType.specialMatchType == HexaObjectDefine.BlockType.Fly)
 						{
 							CheckMatch_3LineMatch(ref matchList, changedPositionList[i]);
 						}
@@ -279,7 +279,7 @@ public partial class MatchManager : Singleton<MatchManager>
 		{
 			// Colourless or empty cells never start a line, since every neighbour would then match
 			// on a meaningless colour.
-			if (hexaObject.hexaObjectAttribute.colorType == HexaObjectDefine.ColorType.None || hexaObject.hexaObjectAttribute.colorType == HexaObjectDefine.ColorType.empty)
+			if (hexaObject.hexaObjectAttribute.colorType == HexaObjectDefine.ColorType.None || hexaObject.hexaObjectAttribute.colorType == HexaObjectDefine.ColorType.Random)
 			{
 				return;
 			}
@@ -487,6 +487,102 @@ public partial class MatchManager : Singleton<MatchManager>
 		CheckMatchYType_3_6(ref mainMatchList, data, ref resultType);
 	}
 
+	// Star with the anchor at the centre and the long arm Down, LeftDown or LeftTop; the other
+	// three long-arm directions are CheckMatchYType_1_4 to 1_6.
+	private void CheckMatchYType_1_1(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		CheckMatchYShape(ref mainMatchList, data, ref resultType, new[] { ObjectUtils.PositionType.LeftTop }, new[] { ObjectUtils.PositionType.RightTop }, new[] { ObjectUtils.PositionType.Down }, new[] { ObjectUtils.PositionType.Downx2 });
+	}
+
+	private void CheckMatchYType_1_2(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		CheckMatchYShape(ref mainMatchList, data, ref resultType, new[] { ObjectUtils.PositionType.Top }, new[] { ObjectUtils.PositionType.RightDown }, new[] { ObjectUtils.PositionType.LeftDown }, new[] { ObjectUtils.PositionType.LeftDownx2 });
+	}
+
+	private void CheckMatchYType_1_3(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		CheckMatchYShape(ref mainMatchList, data, ref resultType, new[] { ObjectUtils.PositionType.Down }, new[] { ObjectUtils.PositionType.RightTop }, new[] { ObjectUtils.PositionType.LeftTop }, new[] { ObjectUtils.PositionType.LeftTopx2 });
+	}
+
+	// Star with the anchor in the middle of the long arm (long arm Top, RightTop, RightDown from
+	// the centre): the centre one step back, the arm's end one step on, the short arms beside the
+	// centre.
+	private void CheckMatchYType_2_1(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		CheckMatchYShape(ref mainMatchList, data, ref resultType, new[] { ObjectUtils.PositionType.Down }, new[] { ObjectUtils.PositionType.Top }, new[] { ObjectUtils.PositionType.RightDownDown }, new[] { ObjectUtils.PositionType.LeftDownDown });
+	}
+
+	private void CheckMatchYType_2_2(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		CheckMatchYShape(ref mainMatchList, data, ref resultType, new[] { ObjectUtils.PositionType.LeftDown }, new[] { ObjectUtils.PositionType.RightTop }, new[] { ObjectUtils.PositionType.LeftDownDown }, new[] { ObjectUtils.PositionType.LeftX2 });
+	}
+
+	private void CheckMatchYType_2_3(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		CheckMatchYShape(ref mainMatchList, data, ref resultType, new[] { ObjectUtils.PositionType.LeftTop }, new[] { ObjectUtils.PositionType.RightDown }, new[] { ObjectUtils.PositionType.LeftTopTop }, new[] { ObjectUtils.PositionType.LeftX2 });
+	}
+
+	// Same as 3_1 with the stem running toward LeftDown (branches Down and LeftTop of the far
+	// block) and toward LeftTop (branches LeftDown and Top).
+	private void CheckMatchYType_3_5(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		CheckMatchYShape(ref mainMatchList, data, ref resultType, new[] { ObjectUtils.PositionType.LeftDown }, new[] { ObjectUtils.PositionType.LeftDownx2 }, new[] { ObjectUtils.PositionType.LeftDownx2, ObjectUtils.PositionType.Down }, new[] { ObjectUtils.PositionType.LeftDownx2, ObjectUtils.PositionType.LeftTop });
+	}
+
+	private void CheckMatchYType_3_6(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType)
+	{
+		CheckMatchYShape(ref mainMatchList, data, ref resultType, new[] { ObjectUtils.PositionType.LeftTop }, new[] { ObjectUtils.PositionType.LeftTopx2 }, new[] { ObjectUtils.PositionType.LeftTopx2, ObjectUtils.PositionType.LeftDown }, new[] { ObjectUtils.PositionType.LeftTopx2, ObjectUtils.PositionType.Top });
+	}
+
+	/// <summary>
+	/// The rule of every Y check: the anchor and the four cells reached by the given steps must be
+	/// removable blocks of the anchor's colour; then the five are matched and a Star is recorded at
+	/// the anchor.
+	/// </summary>
+	private void CheckMatchYShape(ref List<HexaObject> mainMatchList, DataPos data, ref Data_SpecialMatch resultType, params ObjectUtils.PositionType[][] paths)
+	{
+		if (resultType != null)
+		{
+			return;
+		}
+		HexaObject anchor = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
+		if (anchor == null || anchor.hexaObjectAttribute.colorType == HexaObjectDefine.ColorType.None)
+		{
+			return;
+		}
+		HexaObjectDefine.ColorType colorType = anchor.hexaObjectAttribute.colorType;
+		List<HexaObject> list = new List<HexaObject> { anchor };
+		foreach (ObjectUtils.PositionType[] path in paths)
+		{
+			DataPos pos = data;
+			for (int i = 0; i < path.Length && pos != null; i++)
+			{
+				pos = Singleton<ObjectUtils>.Instance.GetPositionType(pos.x, pos.y, path[i]);
+			}
+			HexaObject block = pos == null ? null : Singleton<CreateManager>.Instance.SelectBlockData(pos.x, pos.y);
+			if (block == null || !block.hexaObjectAttribute.isRemoveAble || block.hexaObjectAttribute.colorType != colorType)
+			{
+				return;
+			}
+			list.Add(block);
+		}
+		for (int i = 0; i < list.Count; i++)
+		{
+			if (!mainMatchList.Contains(list[i]))
+			{
+				mainMatchList.Add(list[i]);
+			}
+		}
+		allMatched = true;
+		resultType = new Data_SpecialMatch();
+		resultType.sourceBlocks = new List<HexaObject>();
+		resultType.sourceBlocks.AddRange(list);
+		resultType.posX = data.x;
+		resultType.posY = data.y;
+		resultType.specialMatchColorType = colorType;
+		resultType.specialMatchType = HexaObjectDefine.BlockType.Star;
+	}
+
 	/// <summary>
 	/// Y shape: two more blocks straight upward from the anchor, then the two blocks diagonally
 	/// above the far one, five in all, giving a Star.
@@ -503,7 +599,7 @@ public partial class MatchManager : Singleton<MatchManager>
 		if (hexaObject != null)
 		{
 			colorType = hexaObject.hexaObjectAttribute.colorType;
-			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.empty)
+			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 			{
 				return;
 			}
@@ -595,7 +691,7 @@ public partial class MatchManager : Singleton<MatchManager>
 		if (hexaObject != null)
 		{
 			colorType = hexaObject.hexaObjectAttribute.colorType;
-			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.empty)
+			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 			{
 				return;
 			}
@@ -681,7 +777,7 @@ public partial class MatchManager : Singleton<MatchManager>
 		if (hexaObject != null)
 		{
 			colorType = hexaObject.hexaObjectAttribute.colorType;
-			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.empty)
+			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 			{
 				return;
 			}
@@ -767,7 +863,7 @@ public partial class MatchManager : Singleton<MatchManager>
 		if (hexaObject != null)
 		{
 			colorType = hexaObject.hexaObjectAttribute.colorType;
-			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.empty)
+			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 			{
 				return;
 			}

@@ -22,7 +22,7 @@ public partial class MatchManager : Singleton<MatchManager>
             // Colourless anchors (None or None_Broken) can never start a shape, so the check stops
             // before any neighbour lookup.
             HexaObjectDefine.ColorType tmpColorType = selectHexa.hexaObjectAttribute.colorType;
-            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.None_Broken)
+            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.Random)
                 return;
 
             // The anchor's own isRemoveAble is not tested here. Only the four neighbours are
@@ -116,7 +116,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             HexaObjectDefine.ColorType tmpColorType = selectHexa.hexaObjectAttribute.colorType;
             // Colourless anchors cannot form a star.
-            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.None_Broken)
+            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.Random)
                 return;
 
             tmpMatchList.Add(selectHexa);
@@ -199,7 +199,7 @@ public partial class MatchManager : Singleton<MatchManager>
         if (selectHexa != null)
         {
             HexaObjectDefine.ColorType tmpColorType = selectHexa.hexaObjectAttribute.colorType;
-            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.None_Broken)
+            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.Random)
                 return;
 
             tmpMatchList.Add(selectHexa);
@@ -302,7 +302,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             HexaObjectDefine.ColorType tmpColorType = selectHexa.hexaObjectAttribute.colorType;
             // Colourless anchors cannot start a triangle.
-            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.None_Broken)
+            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.Random)
                 return;
 
             tmpMatchList.Add(selectHexa);
@@ -455,7 +455,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             HexaObjectDefine.ColorType tmpColorType = selectHexa.hexaObjectAttribute.colorType;
             // Colourless anchors cannot start a triangle.
-            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.None_Broken)
+            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.Random)
                 return;
 
             tmpMatchList.Add(selectHexa);
@@ -602,7 +602,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             HexaObjectDefine.ColorType tmpColorType = selectHexa.hexaObjectAttribute.colorType;
             // Colourless anchors cannot start a triangle.
-            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.None_Broken)
+            if (tmpColorType == HexaObjectDefine.ColorType.None || tmpColorType == HexaObjectDefine.ColorType.Random)
                 return;
 
             tmpMatchList.Add(selectHexa);

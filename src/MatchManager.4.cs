@@ -6,12 +6,8 @@ using UnityEngine;
 /// adds its blocks to the shared match list, sets allMatched and fills a Data_SpecialMatch that
 /// describes the special block to create.
 /// </summary>
-public class MatchManager : Singleton<MatchManager>
+public partial class MatchManager : Singleton<MatchManager>
 {
-/// <summary>
-/// Set to true whenever any Triangle check succeeds. These checks never reset it to false.
-/// </summary>
-public bool allMatched;
     /// <summary>
     /// Checks for a Triangle anchored at data. The cells two steps down (Downx2) and one step down
     /// (Down) are required. After that, the method tries the pairs RightTop/RightTopx2 taken from
@@ -29,7 +25,7 @@ public bool allMatched;
             if (blockData != null)
             {
                 HexaObjectDefine.ColorType myColorType = blockData.hexaObjectAttribute.colorType;
-                if (myColorType == HexaObjectDefine.ColorType.None || myColorType == HexaObjectDefine.ColorType.End)
+                if (myColorType == HexaObjectDefine.ColorType.None || myColorType == HexaObjectDefine.ColorType.Random)
                     return;
                 findList.Add(blockData);
 
@@ -210,7 +206,7 @@ public bool allMatched;
             HexaObjectDefine.ColorType myColorType = blockData.hexaObjectAttribute.colorType;
             // None and End are colour values that cannot form a match, so a block with either
             // colour is never the centre of a shape.
-            if (myColorType == HexaObjectDefine.ColorType.None || myColorType == HexaObjectDefine.ColorType.End)
+            if (myColorType == HexaObjectDefine.ColorType.None || myColorType == HexaObjectDefine.ColorType.Random)
                 return;
             findList.Add(blockData);
 
@@ -308,7 +304,7 @@ public bool allMatched;
             if (blockData != null)
             {
                 HexaObjectDefine.ColorType myColorType = blockData.hexaObjectAttribute.colorType;
-                if (myColorType == HexaObjectDefine.ColorType.None || myColorType == HexaObjectDefine.ColorType.End)
+                if (myColorType == HexaObjectDefine.ColorType.None || myColorType == HexaObjectDefine.ColorType.Random)
                     return;
                 findList.Add(blockData);
 
@@ -396,7 +392,7 @@ public bool allMatched;
             if (blockData != null)
             {
                 HexaObjectDefine.ColorType myColorType = blockData.hexaObjectAttribute.colorType;
-            if (myColorType == HexaObjectDefine.ColorType.None || myColorType == HexaObjectDefine.ColorType.End)
+            if (myColorType == HexaObjectDefine.ColorType.None || myColorType == HexaObjectDefine.ColorType.Random)
                 return;
                 findList.Add(blockData);
 
@@ -572,7 +568,7 @@ public bool allMatched;
             if (blockData != null)
             {
                 HexaObjectDefine.ColorType myColorType = blockData.hexaObjectAttribute.colorType;
-                if (myColorType == HexaObjectDefine.ColorType.None || myColorType == HexaObjectDefine.ColorType.End)
+                if (myColorType == HexaObjectDefine.ColorType.None || myColorType == HexaObjectDefine.ColorType.Random)
                     return;
                 findList.Add(blockData);
 

@@ -1,31 +1,16 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using HexaObjectDefine;
-using KitchenQueen.Blocks;
+using static HexaObjectDefine;
 using System;
-using KitchenQueen.System;
-using KitchenQueen.Functional;
 using DG.Tweening;
-using EazyTools;
-using Services.Definition;
-using Services.Manager;
-using KitchenQueen.Script.Gameplay.TimeRelated;
-using KitchenQueen.Script.Gameplay;
-using KitchenQueen.Script.Toppings;
-using KitchenQueen.Popup;
 
 /// <summary>
 /// Looks for V-shaped (triangle) matches of five same-coloured blocks around a given cell. Each
 /// check adds the matched blocks to the caller's match list and fills in a special-match record.
 /// </summary>
-public class MatchManager : Singleton<MatchManager>
+public partial class MatchManager : Singleton<MatchManager>
 {
-	/// <summary>
-	/// Set to true by any successful triangle check. Nothing in this class resets it, so it stays
-	/// true until something else clears it.
-	/// </summary>
-	public bool allMatched = false;
 
 	/// <summary>
 	/// Triangle check whose first arm runs straight through the cell: its LeftTop neighbour, the
@@ -51,7 +36,7 @@ public class MatchManager : Singleton<MatchManager>
 			checkType = hexaBlock.hexaObjectAttribute.colorType;
 			// Empty (None) and Null colours never form a pattern. Without this test, empty cells
 			// next to each other could match on their shared "no colour".
-			if (checkType == HexaObjectDefine.ColorType.None || checkType == HexaObjectDefine.ColorType.Null) {
+			if (checkType == HexaObjectDefine.ColorType.None || checkType == HexaObjectDefine.ColorType.Random) {
 				return;
 			}
 			// The cell itself is always the first entry, so a successful match lists the anchor
@@ -243,7 +228,7 @@ public class MatchManager : Singleton<MatchManager>
 		if (hexaBlock) {
 			checkType = hexaBlock.hexaObjectAttribute.colorType;
 			// Empty (None) and Null colours never start a pattern.
-			if (checkType == HexaObjectDefine.ColorType.None || checkType == HexaObjectDefine.ColorType.Null) {
+			if (checkType == HexaObjectDefine.ColorType.None || checkType == HexaObjectDefine.ColorType.Random) {
 				return;
 			}
 			subMatchList.Add (hexaBlock);
@@ -415,7 +400,7 @@ public class MatchManager : Singleton<MatchManager>
 		if (hexaBlock) {
 			checkType = hexaBlock.hexaObjectAttribute.colorType;
 			// Empty (None) and Null colours never start a pattern.
-			if (checkType == HexaObjectDefine.ColorType.None || checkType == HexaObjectDefine.ColorType.Null) {
+			if (checkType == HexaObjectDefine.ColorType.None || checkType == HexaObjectDefine.ColorType.Random) {
 				return;
 			}
 			subMatchList.Add (hexaBlock);

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class MatchManager : Singleton<MatchManager> {
-	public bool allMatched;
+public partial class MatchManager : Singleton<MatchManager> {
 
 /// <summary>
 /// Looks for a V of five same-coloured tiles with its corner at data: a fixed Top arm of two tiles
@@ -25,7 +24,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 				// Empty and JoyStickHoldEmpty cells have a colour value that must not start a
 				// match. The corner tile itself is never tested for isRemoveAble; only the four
 				// arm tiles are.
-				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.JoyStickHoldEmpty)
+				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 					return;
 				list.Add(hexaObject);
 				DataPos positionType1 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Top);
@@ -186,7 +185,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 				HexaObjectDefine.ColorType colorType = hexaObject.hexaObjectAttribute.colorType;
 				// Empty and JoyStickHoldEmpty colours never start a V. The corner is not tested
 				// for isRemoveAble.
-				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.JoyStickHoldEmpty)
+				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 					return;
 				list.Add(hexaObject);
 				DataPos positionType1 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
@@ -333,7 +332,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 				HexaObjectDefine.ColorType colorType = hexaObject.hexaObjectAttribute.colorType;
 				// Empty and JoyStickHoldEmpty colours cannot form a V. The corner's isRemoveAble
 				// flag is not checked.
-				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.JoyStickHoldEmpty)
+				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 					return;
 				list.Add(hexaObject);
 				DataPos positionType1 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
@@ -481,7 +480,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 				HexaObjectDefine.ColorType colorType = hexaObject.hexaObjectAttribute.colorType;
 				// Empty and JoyStickHoldEmpty colours never form a V. Only the four arm tiles must
 				// be removable.
-				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.JoyStickHoldEmpty)
+				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 					return;
 				list.Add(hexaObject);
 				DataPos positionType1 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Down);

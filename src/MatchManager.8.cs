@@ -23,7 +23,7 @@ public partial class MatchManager : Singleton<MatchManager>
             colorType = sourceBlock.hexaObjectAttribute.colorType;
             // None and All colours cannot anchor a pattern. Comparing neighbours against them
             // would either never match or match anything, so the method stops before any lookup.
-            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.All)
+            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
                 return;
             // The source tile goes in first because it is not tested for isRemoveAble here. Only
             // the neighbours have to pass that check.
@@ -202,7 +202,7 @@ public partial class MatchManager : Singleton<MatchManager>
             colorType = sourceBlock.hexaObjectAttribute.colorType;
             // None and All colours cannot anchor a pattern, so the method stops before any
             // neighbour is looked up.
-            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.All)
+            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
                 return;
             sourceBlocks.Add(sourceBlock);
             //LeftTop 확인하기
@@ -393,7 +393,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             colorType = sourceBlock.hexaObjectAttribute.colorType;
             // None and All colours cannot anchor a pattern.
-            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.All)
+            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
                 return;
             // The source is added without an isRemoveAble test. Only the four neighbours are
             // checked.
@@ -521,7 +521,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             colorType = sourceBlock.hexaObjectAttribute.colorType;
             // None and All colours cannot anchor a pattern.
-            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.All)
+            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
                 return;
             sourceBlocks.Add(sourceBlock);
             //LeftTop 확인하기
@@ -641,7 +641,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             colorType = sourceBlock.hexaObjectAttribute.colorType;
             // None and All colours cannot anchor a pattern.
-            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.All)
+            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
                 return;
             sourceBlocks.Add(sourceBlock);
             //LeftDown 확인하기
@@ -761,7 +761,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             colorType = sourceBlock.hexaObjectAttribute.colorType;
             // None and All colours cannot anchor a pattern.
-            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.All)
+            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
                 return;
             sourceBlocks.Add(sourceBlock);
             //RightDown 확인하기

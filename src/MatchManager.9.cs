@@ -1,5 +1,4 @@
 using System;
-using Firebase.Analytics;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,14 +7,6 @@ using UnityEngine;
 #pragma warning disable CS0661 // 형식이 System.Object.Equals(object o)를 재정의하지 않지만 == 및 != 연산자를 재정의합니다.
 public partial class MatchManager : Singleton<MatchManager>
 {
-    /// <summary>
-    /// Set to true whenever any check finds a match. It is never cleared in these methods, so the
-    /// caller must reset it between passes.
-    /// </summary>
-    public bool allMatched;
-
-    private List<HexaObject> matchList;
-
     #region X타입 매치
     /// <summary>
     /// Checks one of five cross shapes centred on (data.x, data.y): the centre plus four fixed
@@ -44,7 +35,7 @@ public partial class MatchManager : Singleton<MatchManager>
 
             // A centre with no real colour can never form a shape, so the neighbour lookups are
             // skipped.
-            if (matchColor == HexaObjectDefine.ColorType.None || matchColor == HexaObjectDefine.ColorType.Empty)
+            if (matchColor == HexaObjectDefine.ColorType.None || matchColor == HexaObjectDefine.ColorType.Random)
                 return;
 
             // The centre goes in first, so sourceBlocks[0] is always the centre tile of the shape.
@@ -187,7 +178,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             matchColor = selectBlock.hexaObjectAttribute.colorType;
 
-            if (matchColor == HexaObjectDefine.ColorType.None || matchColor == HexaObjectDefine.ColorType.Empty)
+            if (matchColor == HexaObjectDefine.ColorType.None || matchColor == HexaObjectDefine.ColorType.Random)
                 return;
 
             resultList.Add(selectBlock);
@@ -324,7 +315,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             matchColor = selectBlock.hexaObjectAttribute.colorType;
 
-            if (matchColor == HexaObjectDefine.ColorType.None || matchColor == HexaObjectDefine.ColorType.Empty)
+            if (matchColor == HexaObjectDefine.ColorType.None || matchColor == HexaObjectDefine.ColorType.Random)
                 return;
 
             resultList.Add(selectBlock);
@@ -461,7 +452,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             matchColor = selectBlock.hexaObjectAttribute.colorType;
 
-            if (matchColor == HexaObjectDefine.ColorType.None || matchColor == HexaObjectDefine.ColorType.Empty)
+            if (matchColor == HexaObjectDefine.ColorType.None || matchColor == HexaObjectDefine.ColorType.Random)
                 return;
 
             resultList.Add(selectBlock);
@@ -597,7 +588,7 @@ public partial class MatchManager : Singleton<MatchManager>
         {
             matchColor = selectBlock.hexaObjectAttribute.colorType;
 
-            if (matchColor == HexaObjectDefine.ColorType.None || matchColor == HexaObjectDefine.ColorType.Empty)
+            if (matchColor == HexaObjectDefine.ColorType.None || matchColor == HexaObjectDefine.ColorType.Random)
                 return;
 
             resultList.Add(selectBlock);
@@ -745,7 +736,7 @@ public partial class MatchManager : Singleton<MatchManager>
 
         HexaObjectDefine.ColorType colorType = thisBlock.hexaObjectAttribute.colorType;
 
-        if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Empty)
+        if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
             return;
 
         List<HexaObject> resultList = new List<HexaObject>();
@@ -835,10 +826,10 @@ public partial class MatchManager : Singleton<MatchManager>
 
         HexaObjectDefine.ColorType colorType = thisBlock.hexaObjectAttribute.colorType;
 
-        if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Empty)
+        if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
             return;
 
-        if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Empty)
+        if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
             return;
 
         List<HexaObject> resultList = new List<HexaObject>();
@@ -923,7 +914,7 @@ public partial class MatchManager : Singleton<MatchManager>
 
         HexaObjectDefine.ColorType colorType = thisBlock.hexaObjectAttribute.colorType;
 
-        if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Empty)
+        if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
             return;
 
         List<HexaObject> resultList = new List<HexaObject>();

@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using PathologicalGames;
 using DG.Tweening;
 using UniRx;
-using StageInfoDefine;
 
 public partial class MatchManager : Singleton<MatchManager> 
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using DG.Tweening;
-using OutGameScripts.Common;
 using UniRx;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
@@ -48,14 +47,14 @@ public partial class MatchManager : Singleton<MatchManager>
                             // Rainbow blocks on the board are taken only when they carry an
                             // obstacle layer other than R or None, which leaves plain rainbows in
                             // place.
-                            if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.R && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None){
+                            if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None){
                                 matchList.Add(tempBlock);
                             }
                         }
                     }
                     else
                     {
-                        if (tempBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Sand_RP)
+                        if (tempBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Lego)
                         {
                             matchList.Add(tempBlock);
                         }
@@ -83,7 +82,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             // Other non-removable obstacles are taken only when their layer type
                             // is neither R nor None.
-                            if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.R && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
+                            if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
                             {
                                 tempBlock.isDeleteColorTile = true;
                                 matchList.Add(tempBlock);

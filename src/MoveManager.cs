@@ -397,8 +397,8 @@ public class MoveManager : Singleton<MoveManager>
         // Rainbow without an obstacle layer swapped with a normal block, PocketBall or RandomBox.
         // The check runs in both directions because either side may be the rainbow.
         if (
-            (srcHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && (srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.LayerNone) && (dstHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || dstHexaObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall || dstHexaObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.RandomBox)) ||
-            (dstHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && (dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.LayerNone) && (srcHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || srcHexaObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall || srcHexaObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.RandomBox))
+            (srcHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && (srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank) && (dstHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || dstHexaObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall || dstHexaObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.RandomBox)) ||
+            (dstHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && (dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank) && (srcHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || srcHexaObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall || srcHexaObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.RandomBox))
             )
         {
             BlockMovePosition(srcHexaObject.hexaObjectAttribute.x, srcHexaObject.hexaObjectAttribute.y, BlockMovePositionType.RainBowSwap);
@@ -406,9 +406,9 @@ public class MoveManager : Singleton<MoveManager>
         }
         else if (
             // 레인보우 특수블럭 x 펑션, 펑션 x 레인보우 특수블럭
-                (srcHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && (srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.LayerNone) &&
+                (srcHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && (srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank) &&
                     (dstHexaObject.hexaObjectAttribute.isSpecialBlock == true && dstHexaObject.hexaObjectAttribute.blockType != HexaObjectDefine.BlockType.Rainbow && dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Bubble)) ||
-             (dstHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && (dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.LayerNone) &&
+             (dstHexaObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && (dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank) &&
                     (srcHexaObject.hexaObjectAttribute.isSpecialBlock == true && srcHexaObject.hexaObjectAttribute.blockType != HexaObjectDefine.BlockType.Rainbow && srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Bubble))
             )
         {
@@ -419,8 +419,8 @@ public class MoveManager : Singleton<MoveManager>
         {
             // Non-short-circuit & is used, but both operands are plain bool compares, so the
             // result matches &&.
-            if((srcHexaObject.hexaObjectAttribute.isSpecialBlock == true & (srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.LayerNone)) &&
-                (dstHexaObject.hexaObjectAttribute.isSpecialBlock == true & (dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.LayerNone)))
+            if((srcHexaObject.hexaObjectAttribute.isSpecialBlock == true & (srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || srcHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)) &&
+                (dstHexaObject.hexaObjectAttribute.isSpecialBlock == true & (dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || dstHexaObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)))
             {
                 // Both blocks report Special_SwapEnd only from the first call; the second skips
                 // the scale and move tween and only raises z, with a timer for its own end event.

@@ -3,29 +3,16 @@ using UnityEngine;
 using System;
 using System.Security;
 using System.Xml.Serialization;
-using CI.QuickSave;
 
 using LitJson;
 using JsonFx.Json;
 using System.Collections;									// required to use IEnumerator
 using System.Collections.Generic;							// required to use List
-using AssetBundles;
 
 using UnityEngine.SceneManagement;
-using Definitions;
-using BestHTTP.Errors;
 using Newtonsoft.Json;
 using UniRx;
 using Newtonsoft.Json.Linq;
-
-/// <summary>
-/// Public fields so the JSON readers can fill them by name.
-/// </summary>
-public class GameOptionInfo_List
-{
-	public string optionCode;
-	public string optionValue;
-}
 
 /// <summary>
 /// Holds the startup data parsed from the server and the per-session counters.

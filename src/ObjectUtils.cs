@@ -29,6 +29,30 @@ public class ObjectUtils : Singleton<ObjectUtils> {
 
     }
     /// <summary>
+    /// The six sides of a tile in the order of TileObject.isFence: Top, RightTop, RightDown,
+    /// Down, LeftDown, LeftTop.
+    /// </summary>
+    public enum ComponentDirectionType {
+        TOP,
+        RIGHT_TOP,
+        RIGHT_DOWN,
+        DOWN,
+        LEFT_DOWN,
+        LEFT_TOP
+    }
+    /// <summary>
+    /// Hint kinds as numbered in a hint order; the built-in order searches 7 down to 1.
+    /// </summary>
+    public enum HintType {
+        NormalMatch = 1,
+        Match_2X2 = 2,
+        Match4 = 3,
+        Match_T_X_V = 4,
+        MatchY = 5,
+        Match5 = 6,
+        Special_X_Special = 7
+    }
+    /// <summary>
     /// The protected constructor leaves Singleton as the only way to get an instance.
     /// </summary>
     protected ObjectUtils() { }
@@ -186,7 +210,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
     }
 
     // 배경 Paper
-    public Vector3 GetPosFX_TilePaper(int x, int y, float offsetY) {
+    public Vector3 GetPosFX_TilePaper(int x, int y, float offsetY = 0f) {
         float _x = 0;
         float _y = 0;
 
@@ -209,7 +233,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
     /// <param name="x">The x coordinate.</param>
     /// <param name="y">The y coordinate.</param>
     /// <param name="offsetY"></param>
-    public Vector3 GetPosFX(int x, int y, float offsetY) {
+    public Vector3 GetPosFX(int x, int y, float offsetY = 0f) {
         float _x = 0;
         float _y = 0;
 
@@ -232,7 +256,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
     /// <param name="x">The x coordinate.</param>
     /// <param name="y">The y coordinate.</param>
     /// <param name="offsetY"></param>
-    public Vector3 GetPosFXForGoal(int x, int y, float offsetY) {
+    public Vector3 GetPosFXForGoal(int x, int y, float offsetY = 0f) {
         float _x = 0;
         float _y = 0;
 
@@ -290,7 +314,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
     /// <param name="x">The x coordinate.</param>
     /// <param name="y">The y coordinate.</param>
     /// <param name="offsetY"></param>
-    public Vector3 GetPosCollectFX(int x, int y, float offsetY) {
+    public Vector3 GetPosCollectFX(int x, int y, float offsetY = 0f) {
         float _x = 0;
         float _y = 0;
 

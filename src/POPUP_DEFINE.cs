@@ -13,6 +13,16 @@ public class POPUP_DEFINE
     /// </summary>
     public static int POPUP_STATE = 0;
 
+    /// <summary>
+    /// The POPUP_STATE value for "no popup shown".
+    /// </summary>
+    public static class POPUP_LAYER {
+        public const int NONE = 0;
+    }
+    public static class PopupState {
+        public const int None = 0;
+    }
+
     // 우선순위 숫자의 역순으로 Hide되어야 한다.
     public static int POPUP_NONE = -1; 
 	public static int POPUP_LEVELINFO = 1;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Core;
 
 /// <summary>
 /// Singleton holding the dead-end check for the hexagonal board. Every check reads the board
@@ -49,7 +48,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                         // A rainbow only counts as usable when it is uncovered or carries a
                         // HorizontalChain. Any other obstacle layer stops it from being swapped
                         // here.
-                        if (hexa.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || hexa.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.HorizontalChain)
+                        if (hexa.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || hexa.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)
                         {
                             if (CheckUseRainBow(hexa))
                             {
@@ -62,7 +61,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     // other layer cannot pair with a neighbour.
                     if (hexa.hexaObjectAttribute.isSpecialBlock)
                     {
-                        if (hexa.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || hexa.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.HorizontalChain)
+                        if (hexa.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || hexa.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)
                         {
                             if (CheckUseSpecialXSpecial(hexa))
                             {
@@ -234,7 +233,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     {
                         // The neighbour has to pass the same obstacle rule as the source block:
                         // uncovered or HorizontalChain only.
-                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.HorizontalChain)
+                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)
                         {
                             result = true;
                             return result;
@@ -256,7 +255,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     // RightTop uses slot 1 here and slot 4 on the neighbour.
                     if (target.hexaObjectAttribute.isSwapAble && targetTile.isFence[4] == false && target.hexaObjectAttribute.isSpecialBlock)
                     {
-                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.HorizontalChain)
+                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)
                         {
                             result = true;
                             return result;
@@ -279,7 +278,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     // RightDown uses slot 2 here and slot 5 on the neighbour.
                     if (target.hexaObjectAttribute.isSwapAble && targetTile.isFence[5] == false && target.hexaObjectAttribute.isSpecialBlock)
                     {
-                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.HorizontalChain)
+                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)
                         {
                             result = true;
                             return result;
@@ -301,7 +300,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     // Down uses slot 3 here and slot 0 on the neighbour.
                     if (target.hexaObjectAttribute.isSwapAble && targetTile.isFence[0] == false && target.hexaObjectAttribute.isSpecialBlock)
                     {
-                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.HorizontalChain)
+                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)
                         {
                             result = true;
                             return result;
@@ -324,7 +323,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     // LeftDown uses slot 4 here and slot 1 on the neighbour.
                     if (target.hexaObjectAttribute.isSwapAble && targetTile.isFence[1] == false && target.hexaObjectAttribute.isSpecialBlock)
                     {
-                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.HorizontalChain)
+                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)
                         {
                             result = true;
                             return result;
@@ -346,7 +345,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     // LeftTop uses slot 5 here and slot 2 on the neighbour.
                     if (target.hexaObjectAttribute.isSwapAble && targetTile.isFence[2] == false && target.hexaObjectAttribute.isSpecialBlock)
                     {
-                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.HorizontalChain)
+                        if (target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || target.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)
                         {
                             result = true;
                             return result;
@@ -387,7 +386,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                         // only fetched when the obstacle type is PocketBall, because || and &&
                         // short-circuit. Any type not listed makes this direction fail even if the
                         // block is swappable.
-                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.None || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
+                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
                         {
                             result = true;
                             return result;
@@ -409,7 +408,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     // RightTop uses slot 1 here and slot 4 on the neighbour.
                     if (target.hexaObjectAttribute.isSwapAble && targetTile.isFence[4] == false)
                     {
-                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.None || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
+                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
                         {
                             result = true;
                             return result;
@@ -432,7 +431,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     // RightDown uses slot 2 here and slot 5 on the neighbour.
                     if (target.hexaObjectAttribute.isSwapAble && targetTile.isFence[5] == false)
                     {
-                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.None || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
+                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
                         {
                             result = true;
                             return result;
@@ -454,7 +453,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     // Down uses slot 3 here and slot 0 on the neighbour.
                     if (target.hexaObjectAttribute.isSwapAble && targetTile.isFence[0] == false)
                     {
-                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.None || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
+                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
                         {
                             result = true;
                             return result;
@@ -477,7 +476,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     // LeftDown uses slot 4 here and slot 1 on the neighbour.
                     if (target.hexaObjectAttribute.isSwapAble && targetTile.isFence[1] == false)
                     {
-                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.None || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
+                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
                         {
                             result = true;
                             return result;
@@ -499,7 +498,7 @@ public class SwapAbleManager : Singleton<SwapAbleManager>
                     // LeftTop uses slot 5 here and slot 2 on the neighbour.
                     if (target.hexaObjectAttribute.isSwapAble && targetTile.isFence[2] == false)
                     {
-                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.None || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
+                        if (target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3 || target.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle || (target.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall && target.GetComponent<Pocket_Block>().isActive))
                         {
                             result = true;
                             return result;

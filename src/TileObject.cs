@@ -10,6 +10,18 @@ using DG.Tweening;
 /// </summary>
 public class TileObject : MonoBehaviour
 {
+    /// <summary>
+    /// The six sides of a tile in the order of isFence and fenceType.
+    /// </summary>
+    public enum Direction {
+        Top,
+        RightTop,
+        RightBottom,
+        Bottom,
+        LeftBottom,
+        LeftTop
+    }
+
     public TileObjectAttribute tileObjectAttribute;
 
     public GameObject IdleObj;

@@ -76,7 +76,7 @@ public class TopSpinBlock : MonoBehaviour
         // A tile under any obstacle layer other than None or SquareBox ignores hits, so the layer
         // has to be cleared first.
         if (GetComponent<HexaObject>().hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
-            && GetComponent<HexaObject>().hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.SquareBox)
+            && GetComponent<HexaObject>().hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank)
         {
             return;
         }
