@@ -282,16 +282,16 @@ public class CreateManager : Singleton<CreateManager> {
         // Picks one entry uniformly from the level's random block list.
         var randomObject = Singleton<GameManager>.Instance.randomBlockList[Random.Range(0, Singleton<GameManager>.Instance.randomBlockList.Count)];
 
-        // A Stripe1 entry becomes Stripe1, Stripe2 or Stripe3 with equal odds. The chosen type is
-        // written back onto the list entry itself.
-        if (randomObject.blockType == HexaObjectDefine.BlockType.Stripe1) {
+        // A Stripe1 entry becomes Stripe1, Stripe2 or Stripe3 with equal odds, for this block only.
+        var blockType = randomObject.blockType;
+        if (blockType == HexaObjectDefine.BlockType.Stripe1) {
             int randomIndex = Random.Range(0, 3);
             if (randomIndex == 0)
-                randomObject.blockType = HexaObjectDefine.BlockType.Stripe1;
+                blockType = HexaObjectDefine.BlockType.Stripe1;
             else if (randomIndex == 1)
-                randomObject.blockType = HexaObjectDefine.BlockType.Stripe2;
+                blockType = HexaObjectDefine.BlockType.Stripe2;
             else
-                randomObject.blockType = HexaObjectDefine.BlockType.Stripe3;
+                blockType = HexaObjectDefine.BlockType.Stripe3;
         }
 
         // Only obstacle-free picks get a random layer from randomLayerList. Obstacle picks use the
@@ -299,7 +299,7 @@ public class CreateManager : Singleton<CreateManager> {
         if (randomObject.obstacleType == HexaObjectDefine.ObstacleType.None) {
             HexaObjectDefine.ObstacleLayerType layerType = Singleton<GameManager>.Instance.randomLayerList[Random.Range(0, Singleton<GameManager>.Instance.randomLayerList.Count)];
             if (Singleton<GameManager>.Instance.showedSubLevelCount == 0)
-                createBlock = SpawnBlocks(posX, posY, colorType, randomObject.blockType, randomObject.obstacleType, randomObject.modeIndex, true, true, true, false, layerType, Blocks);
+                createBlock = SpawnBlocks(posX, posY, colorType, blockType, randomObject.obstacleType, randomObject.modeIndex, true, true, true, false, layerType, Blocks);
             // Layers that leave the block matchable mark the cell as changed, so MatchManager
             // re-checks it. Other layers skip that.
             switch (layerType) {
@@ -313,7 +313,7 @@ public class CreateManager : Singleton<CreateManager> {
             }
         } else {
             if (Singleton<GameManager>.Instance.showedSubLevelCount == 0)
-                createBlock = SpawnBlocks(posX, posY, colorType, randomObject.blockType, randomObject.obstacleType, randomObject.modeIndex, true, true, true, false, randomObject.obstacleLayrtType, Blocks);
+                createBlock = SpawnBlocks(posX, posY, colorType, blockType, randomObject.obstacleType, randomObject.modeIndex, true, true, true, false, randomObject.obstacleLayrtType, Blocks);
         }
 
         // Blue is the fallback effect for any color not listed below.

@@ -1042,7 +1042,7 @@ public class DestroyManager : Singleton<DestroyManager>
         TileObject selectTile = null;
         // Fence slots 0 to 5 are the six sides of a cell. Clearing a side also clears the
         // neighbour's slot that faces back: 0 pairs with the Top neighbour's 3, 1 with RightTop's
-        // 4, 2 with LeftTop's 5. Only slots whose fenceType is 1 are opened.
+        // 4, 2 with RightDown's 5. Only slots whose fenceType is 1 are opened.
         TileObject selectNear = null;
         TileObject selectNear1 = null;
         DataPos pos1 = null;
@@ -1826,7 +1826,7 @@ public class DestroyManager : Singleton<DestroyManager>
                 }
 
                 // left
-                pos1 = Singleton<ObjectUtils>.Instance.GetPositionType(pos.x, pos.y, ObjectUtils.PositionType.LeftTop);
+                pos1 = Singleton<ObjectUtils>.Instance.GetPositionType(pos.x, pos.y, ObjectUtils.PositionType.RightDown);
                 if (pos1 != null)
                 {
                     selectNear = Singleton<CreateManager>.Instance.SelectTileData(pos1.x, pos1.y);
@@ -3362,9 +3362,9 @@ public class DestroyManager : Singleton<DestroyManager>
     /// <param name="block">대상 블록</param>
     void GetBlockBySpecialBlock(HexaObject block)
     {
-        // The returned delay decides when the hit blocks are destroyed. A delay of 0 means no
-        // follow-up destroy pass is scheduled at all, which is the case for a Fly with no target
-        // or a Rainbow with no colour left.
+        // The returned delay decides when the hit blocks are destroyed. A delay of 0 (a Fly with
+        // no target or a Rainbow with no colour left) runs no effect; the follow-up pass then
+        // comes after deleteSpeed.
         float delay = 0;
         // Normal blocks have no effect, so the method returns without queuing them.
         if (block == null || block.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal)
@@ -3594,6 +3594,10 @@ public class DestroyManager : Singleton<DestroyManager>
                 }
 
             });
+        }
+        else
+        {
+            Observable.Timer(TimeSpan.FromSeconds(Singleton<PublishSetting>.Instance.deleteSpeed)).Subscribe((_) => DestoryBlocks_re(bucketList));
         }
 
         # endregion Logic

@@ -54,6 +54,7 @@ public class DropManager : Singleton<DropManager>
 
         //블럭, 타일 수 초기화				
         Singleton<UIManager>.Instance.BotUIInit();
+        Singleton<HintManager>.Instance.initHintManager();
 
         if (Singleton<GameManager>.Instance.CoinUI.activeSelf)
         {

@@ -18,6 +18,8 @@ public static class GameConstant
     public const double NETWORK_DEFAULT_TIMEOUT = 15.0;
     public const double NETWORK_CHECK_AUTH_CONNECTION_TIMEOUT = 5.0;
     public const int NETWORK_CHECK_INITIAL_VERSION_CHECK_RETRY_COUNT = 1;
+    // Game server address (ServerProxy), from the environment; unset means offline.
+    public static string NETWORK_SERVER_URL => System.Environment.GetEnvironmentVariable("GAME_SERVER_URL");
 
     // Locale: {0} is the LocaleManager.LOCALE_CODE name.
     public const int LOCALE_NOT_EXIST = -1;

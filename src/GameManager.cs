@@ -429,6 +429,10 @@ public class GameManager : Singleton<GameManager> {
                         }
                     }
                 }
+                // The clear is saved: the next level unlocks and the best trophy is kept.
+                GameGlobalData.isClear = true;
+                Singleton<LocalDataManager>.Instance.SetMyLevelNum(Math.Max(GameGlobalData.NowPlayLevel + 1, Singleton<LocalDataManager>.Instance.GetMyLevelNum()));
+                Singleton<LocalDataManager>.Instance.SetUserTrophy(GameGlobalData.NowPlayLevel, Math.Max(ScoreManager.Instance.TrophyIndex, Singleton<LocalDataManager>.Instance.GetUserTrophy(GameGlobalData.NowPlayLevel)));
                 StartCoroutine("ShowClearPopup");
             }
             else if (x == TimelineManager.EventType.GameFailEnd)
@@ -1524,6 +1528,35 @@ public class GameManager : Singleton<GameManager> {
 			}
 			CreateManager.Instance.DeleteFakeBlocks();
 		}
+	}
+
+	/// <summary>
+	/// A tap on a block lifted by SetItemUse spends one of the armed booster and ends its use: the
+	/// sand shovel swaps the block with the lifted dst, the others send it down the destroy path.
+	/// isCheckItemTurn stays set so this turn skips the bunny move.
+	/// </summary>
+	public void UseItemOnBlock(HexaObject block, HexaObject dst = null)
+	{
+		GlobalDataManager g = Singleton<GlobalDataManager>.Instance;
+		LocalDataManager l = Singleton<LocalDataManager>.Instance;
+		if (block.transform.localPosition.z != -500 || g.isSapButton && (dst == null || dst.transform.localPosition.z != -500))
+			return;
+		bool isSap = g.isSapButton;
+		if (isSap) l.SetMySandShovel(-1);
+		else if (g.isPunchGunButton) l.SetMyPunchGun(-1);
+		else if (g.isDartButton) l.SetMyDart(-1);
+		else if (g.isNetButton) l.SetMyNetgun(-1);
+		else if (g.isScssorsButton) l.SetMyScissor(-1);
+		Singleton<ItemUsePopup>.Instance.Close();
+		GameGlobalData.isCheckItemTurn = true;
+		UIManager.Instance.BotUIInit();
+		if (isSap)
+		{
+			TimelineManager.Instance.SetEventType(TimelineManager.EventType.Sap_Start);
+			MoveManager.Instance.SwapBlockForSap(block, dst);
+		}
+		else
+			DestroyManager.Instance.DestoryBlocks_re(new List<HexaObject> { block });
 	}
 
     public void ReTryTBoxResult()
@@ -2690,6 +2723,12 @@ public class GameManager : Singleton<GameManager> {
 						return;
 					}
 					else {
+						// Bombs count down once a turn; one that goes off clears its cells and the
+						// turn goes on from that destroy.
+						if (AdvanceBombs())
+						{
+							return;
+						}
 						if (SwapAbleManager.Instance.CheckRemoveAble())
 						{
 							
@@ -2741,6 +2780,25 @@ public class GameManager : Singleton<GameManager> {
 			}
 		}
 	}
+	/// <summary>
+	/// Advances every bomb one stage (Bomb_Block re-arms itself at Swap_End and Making_End) and
+	/// tells whether one reached Destroy.
+	/// </summary>
+	bool AdvanceBombs()
+	{
+		bool isExploded = false;
+		foreach (HexaObject block in new List<HexaObject>(GlobalDataManager.Instance.BlockDataList.Values))
+		{
+			Bomb_Block bomb = block != null ? block.GetComponent<Bomb_Block>() : null;
+			if (bomb != null && bomb.addTrigger)
+			{
+				bomb.AddState();
+				isExploded |= bomb.currentState == Bomb_Block.State.Destroy;
+			}
+		}
+		return isExploded;
+	}
+
 	/// <summary>
 	/// Returns true and detonates every special block on the board if any remain. Used to clear
 	/// leftovers before the finale.
@@ -2977,6 +3035,7 @@ public class GameManager : Singleton<GameManager> {
 			else {
 				GlobalDataManager.Instance.TileDataList = new Dictionary<string, TileObject>();
 			}
+			GlobalDataManager.Instance.StartWarp.Clear();
 			
 			CreateManager.Instance.SetBackgroundTiles(resultTileDataList);
 			
@@ -3495,12 +3554,11 @@ public class GameManager : Singleton<GameManager> {
 			}
 		}
 
-		// The layer list is padded with None toward 100 entries so that, as a pick table, the
-		// layer counts read roughly as percentages. The loop bound shrinks as entries are added,
-		// so the padding stops short of 100.
+		// The layer list is padded with None to 100 entries so that, as a pick table, the layer
+		// counts read as percentages.
 		if (randomLayerList != null && randomLayerList.Count < 100)
 		{
-			for (int k = 0; k < 100 - randomLayerList.Count; k++)
+			for (int k = randomLayerList.Count; k < 100; k++)
 			{
 				HexaObjectDefine.ObstacleLayerType tempLayer = HexaObjectDefine.ObstacleLayerType.None;
 

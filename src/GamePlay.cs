@@ -547,11 +547,10 @@ public class GamePlay : Singleton<GamePlay>
             // values they read.
             Singleton<MoveManager>.Instance.InitMoveCount();
             Singleton<ScoreManager>.Instance.Init();
+            GameGlobalData.GAME_MODE = int.Parse(gameData["game_mode"]);
             Singleton<GameManager>.Instance.GameStart(blocks, tiles, gameData["drop_rate"], gameData["random_data"], null);
             
-            // GAME_MODE and collectList are set after GameStart here but before it in
-            // LoadMapDataToShow. GoalManager.Init must still come after collectList.
-            GameGlobalData.GAME_MODE = int.Parse(gameData["game_mode"]);
+            // GoalManager.Init must come after collectList.
 			GameGlobalData.collectList = Singleton<DataParsingManager>.Instance.ConvertCollectObjectString(gameData["collect_data"]);
 
             Singleton<GoalManager>.Instance.Init(GameGlobalData.collectList);
@@ -559,6 +558,8 @@ public class GamePlay : Singleton<GamePlay>
 		else
 		{
 			LoadMapDataToShow();
+			// The level's ranking, which the level-end trophy check reads.
+			Singleton<NetworkManager>.Instance.proxy.send_game_level_rank(GameGlobalData.NowPlayLevel).Subscribe(code => {}, e => {});
 		}
 
 		GameGlobalData.isClearLevel = false;
@@ -1018,6 +1019,10 @@ public class GamePlay : Singleton<GamePlay>
 					gameData.Add(key, j.str);
 				}
 				if (key == "block_data_add")
+				{
+					gameData.Add(key, j.str);
+				}
+				if (key == "random_data")
 				{
 					gameData.Add(key, j.str);
 				}

@@ -748,7 +748,7 @@ public class GoalManager : Singleton<GoalManager> {
 							collectList [1].collectCount = (short) GameGlobalData.pocketBallCount;
 							colT3_3.text = (collectList [1].collectCount).ToString ();
 							GameGlobalData.PocketBallDestinationPosition = col3_3.GetComponent<RectTransform>();
-							colCount [1] = (collectList [1].collectCount);
+							colCount [2] = (collectList [1].collectCount);
 							pocketBallIndex = 2;
 						}
 

@@ -736,14 +736,14 @@ public class HintManager : Singleton<HintManager>
 
 		// The fence is checked on both tiles: this tile's RightTop edge here, and the neighbour's
 		// matching LeftDown edge in the next condition.
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightTop])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightTop])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
 			// Swapping two blocks of the same colour leaves the board unchanged, so such pairs are
 			// skipped. The neighbour must also be swappable.
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftDown])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftBottom])
 			{
 				// ConvertBlockData changes the live board data. Every path out of this block must
 				// reach RevertBlockData, including the early return below. Otherwise the board
@@ -819,12 +819,12 @@ public class HintManager : Singleton<HintManager>
 		/// 우하단
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightDown])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightBottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftTop])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftTop])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -878,12 +878,12 @@ public class HintManager : Singleton<HintManager>
 		/// 아래
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.Down])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.Bottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.Top])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.Top])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -959,12 +959,12 @@ public class HintManager : Singleton<HintManager>
 		/// 우상단
 		DataPos tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightTop])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightTop])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftDown])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftBottom])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1019,12 +1019,12 @@ public class HintManager : Singleton<HintManager>
 		/// 우하단
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightDown])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightBottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftTop])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftTop])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1078,12 +1078,12 @@ public class HintManager : Singleton<HintManager>
 		/// 아래
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.Down])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.Bottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.Top])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.Top])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1159,12 +1159,12 @@ public class HintManager : Singleton<HintManager>
 		/// 우상단
 		DataPos tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightTop])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightTop])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftDown])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftBottom])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1222,12 +1222,12 @@ public class HintManager : Singleton<HintManager>
 		/// 우하단
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightDown])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightBottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftTop])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftTop])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1283,12 +1283,12 @@ public class HintManager : Singleton<HintManager>
 		/// 아래
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.Down])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.Bottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.Top])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.Top])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1364,12 +1364,12 @@ public class HintManager : Singleton<HintManager>
 		/// 우상단
 		DataPos tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightTop])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightTop])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftDown])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftBottom])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1422,12 +1422,12 @@ public class HintManager : Singleton<HintManager>
 		/// 우하단
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightDown])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightBottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftTop])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftTop])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1480,12 +1480,12 @@ public class HintManager : Singleton<HintManager>
 		/// 아래
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.Down])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.Bottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.Top])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.Top])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1559,12 +1559,12 @@ public class HintManager : Singleton<HintManager>
 		/// 우상단
 		DataPos tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightTop])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightTop])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftDown])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftBottom])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1619,12 +1619,12 @@ public class HintManager : Singleton<HintManager>
 		/// 우하단
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightDown])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightBottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftTop])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftTop])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1677,12 +1677,12 @@ public class HintManager : Singleton<HintManager>
 		/// 아래
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.Down])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.Bottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.Top])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.Top])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1758,12 +1758,12 @@ public class HintManager : Singleton<HintManager>
 		/// 우상단
 		DataPos tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightTop])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightTop])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftDown])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftBottom])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1811,12 +1811,12 @@ public class HintManager : Singleton<HintManager>
 		/// 우하단
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.RightDown])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.RightBottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.LeftTop])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.LeftTop])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1868,12 +1868,12 @@ public class HintManager : Singleton<HintManager>
 		/// 아래
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
 
-		if (tmpPos != null && !NowTile.isFence[(int)ObjectUtils.PositionType.Down])
+		if (tmpPos != null && !NowTile.isFence[(int)TileObject.Direction.Bottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)ObjectUtils.PositionType.Top])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble && block.hexaObjectAttribute.colorType != block2.hexaObjectAttribute.colorType) && !tmpTile.isFence[(int)TileObject.Direction.Top])
 			{
 				Singleton<CreateManager>.Instance.ConvertBlockData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, block2.hexaObjectAttribute.x, block2.hexaObjectAttribute.y);
 
@@ -1938,7 +1938,7 @@ public class HintManager : Singleton<HintManager>
 		/// 우상단
 		DataPos tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
 
-		if (tmpPos != null && !_nowTile.isFence[(int)ObjectUtils.PositionType.RightTop])
+		if (tmpPos != null && !_nowTile.isFence[(int)TileObject.Direction.RightTop])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			_tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
@@ -1947,7 +1947,7 @@ public class HintManager : Singleton<HintManager>
 			{
 				if (block2.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || block2.hexaObjectAttribute.obstacleLayerType == 0)
 				{
-					if (!_tmpTile.isFence[(int)ObjectUtils.PositionType.LeftDown])
+					if (!_tmpTile.isFence[(int)TileObject.Direction.LeftBottom])
 					{
 						HintList _hintList = new HintList();
 						_hintList.setHintAbleBlock(block);
@@ -1965,7 +1965,7 @@ public class HintManager : Singleton<HintManager>
 		}
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
 
-		if (tmpPos != null && !_nowTile.isFence[(int)ObjectUtils.PositionType.RightDown])
+		if (tmpPos != null && !_nowTile.isFence[(int)TileObject.Direction.RightBottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			_tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
@@ -1974,7 +1974,7 @@ public class HintManager : Singleton<HintManager>
 			{
 				if (block2.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || block2.hexaObjectAttribute.obstacleLayerType == 0)
 				{
-					if (!_tmpTile.isFence[(int)ObjectUtils.PositionType.LeftTop])
+					if (!_tmpTile.isFence[(int)TileObject.Direction.LeftTop])
 					{
 						HintList _hintList = new HintList();
 						_hintList.setHintAbleBlock(block);
@@ -1990,7 +1990,7 @@ public class HintManager : Singleton<HintManager>
 		}
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
 
-		if (tmpPos != null && !_nowTile.isFence[(int)ObjectUtils.PositionType.Down])
+		if (tmpPos != null && !_nowTile.isFence[(int)TileObject.Direction.Bottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			_tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
@@ -1999,7 +1999,7 @@ public class HintManager : Singleton<HintManager>
 			{
 				if (block2.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || block2.hexaObjectAttribute.obstacleLayerType == 0)
 				{
-					if (!_tmpTile.isFence[(int)ObjectUtils.PositionType.Top])
+					if (!_tmpTile.isFence[(int)TileObject.Direction.Top])
 					{
 						HintList _hintList = new HintList();
 						_hintList.setHintAbleBlock(block);
@@ -2032,14 +2032,14 @@ public class HintManager : Singleton<HintManager>
 		/// 스왑
 		DataPos tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Top);
 
-		if (tmpPos != null && !_nowTile.isFence[(int)ObjectUtils.PositionType.Top])
+		if (tmpPos != null && !_nowTile.isFence[(int)TileObject.Direction.Top])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			_tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
 			// Both sides of the edge are tested: this tile's Top fence and the neighbour's Down
 			// fence. Either one blocks the swap.
-			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble) && !_tmpTile.isFence[(int)ObjectUtils.PositionType.Down])
+			if (block2 != null && (block2.hexaObjectAttribute.isSwapAble) && !_tmpTile.isFence[(int)TileObject.Direction.Bottom])
 			{
 				if (block2.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal)
 				{
@@ -2073,12 +2073,12 @@ public class HintManager : Singleton<HintManager>
 		#region 우상단
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
 
-		if (tmpPos != null && !_nowTile.isFence[(int)ObjectUtils.PositionType.RightTop])
+		if (tmpPos != null && !_nowTile.isFence[(int)TileObject.Direction.RightTop])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			_tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && block2.hexaObjectAttribute.isSwapAble && !_tmpTile.isFence[(int)ObjectUtils.PositionType.LeftDown])
+			if (block2 != null && block2.hexaObjectAttribute.isSwapAble && !_tmpTile.isFence[(int)TileObject.Direction.LeftBottom])
 			{
 				if (block2.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal)
 				{
@@ -2110,12 +2110,12 @@ public class HintManager : Singleton<HintManager>
 		#region 우하단
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
 
-		if (tmpPos != null && !_nowTile.isFence[(int)ObjectUtils.PositionType.RightDown])
+		if (tmpPos != null && !_nowTile.isFence[(int)TileObject.Direction.RightBottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			_tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && block2.hexaObjectAttribute.isSwapAble && !_tmpTile.isFence[(int)ObjectUtils.PositionType.LeftTop])
+			if (block2 != null && block2.hexaObjectAttribute.isSwapAble && !_tmpTile.isFence[(int)TileObject.Direction.LeftTop])
 			{
 				if (block2.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal)
 				{
@@ -2148,12 +2148,12 @@ public class HintManager : Singleton<HintManager>
 		/// 스왑
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
 
-		if (tmpPos != null && !_nowTile.isFence[(int)ObjectUtils.PositionType.Down])
+		if (tmpPos != null && !_nowTile.isFence[(int)TileObject.Direction.Bottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			_tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && block2.hexaObjectAttribute.isSwapAble && !_tmpTile.isFence[(int)ObjectUtils.PositionType.Top])
+			if (block2 != null && block2.hexaObjectAttribute.isSwapAble && !_tmpTile.isFence[(int)TileObject.Direction.Top])
 			{
 				if (block2.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal)
 				{
@@ -2185,12 +2185,12 @@ public class HintManager : Singleton<HintManager>
 		#region 좌하단
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDown);
 
-		if (tmpPos != null && !_nowTile.isFence[(int)ObjectUtils.PositionType.LeftDown])
+		if (tmpPos != null && !_nowTile.isFence[(int)TileObject.Direction.LeftBottom])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			_tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && block2.hexaObjectAttribute.isSwapAble && !_tmpTile.isFence[(int)ObjectUtils.PositionType.RightTop])
+			if (block2 != null && block2.hexaObjectAttribute.isSwapAble && !_tmpTile.isFence[(int)TileObject.Direction.RightTop])
 			{
 				if (block2.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal)
 				{
@@ -2222,12 +2222,12 @@ public class HintManager : Singleton<HintManager>
 		#region 좌상단
 		tmpPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTop);
 
-		if (tmpPos != null && !_nowTile.isFence[(int)ObjectUtils.PositionType.LeftTop])
+		if (tmpPos != null && !_nowTile.isFence[(int)TileObject.Direction.LeftTop])
 		{
 			HexaObject block2 = Singleton<CreateManager>.Instance.SelectBlockData(tmpPos.x, tmpPos.y);
 			_tmpTile = Singleton<CreateManager>.Instance.SelectTileData(tmpPos.x, tmpPos.y);
 
-			if (block2 != null && block2.hexaObjectAttribute.isSwapAble && !_tmpTile.isFence[(int)ObjectUtils.PositionType.RightDown])
+			if (block2 != null && block2.hexaObjectAttribute.isSwapAble && !_tmpTile.isFence[(int)TileObject.Direction.RightBottom])
 			{
 				if (block2.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal)
 				{

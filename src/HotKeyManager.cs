@@ -13,7 +13,7 @@ public class HotKeyManager : Singleton<HotKeyManager>
             .Where(_ => (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl)
                 || Input.GetKey(KeyCode.LeftCommand) || Input.GetKey(KeyCode.RightCommand)) && Input.GetKeyUp(KeyCode.S));
 
-        spold.Buffer(spold.Throttle(TimeSpan.FromMilliseconds(100))).First()
+        spold.Buffer(spold.Throttle(TimeSpan.FromMilliseconds(100)))
             .Subscribe(_ =>
             {
                 MapToolManager.Instance.Log("HOTKEY[Ctrl+S] Pressed.");

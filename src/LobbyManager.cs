@@ -67,6 +67,12 @@ public class LobbyManager : Singleton<LobbyManager> {
         {
             GameGlobalData.isShowFirst = true;
 
+            // Start-up server check (version, auth, options); a newer version opens the update popup.
+            Singleton<NetworkManager>.Instance.proxy.send_check_version_auth_option().Subscribe(code => {
+                if (code == NETWORK_ERROR_CODE.SUCCESS && Singleton<NetworkManager>.Instance.forceUpdate != null && Singleton<NetworkManager>.Instance.forceUpdate.version > Singleton<Version_TP>.Instance.GetVersion())
+                    Singleton<PopupManager>.Instance.Showpopup(POPUP_DEFINE.POPUP_FORCEUPDATE);
+            }, e => {});
+
             //Daily Reward Popup
             if (Singleton<LocalDataManager>.Instance.GetAllSession() % 2 == 0 && Singleton<LocalDataManager>.Instance.GetDailyItem() == 0)
             {

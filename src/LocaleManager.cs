@@ -49,7 +49,7 @@ public class LocaleManager : Singleton<LocaleManager>
     [SerializeField] TextAsset embededLocale_ZH;
 
     /// <summary>
-    /// Starts as UNKNOWN, so fontIndex stays 0 until the property setter runs.
+    /// Starts as UNKNOWN; LoadDefaultLocale sets it, which also picks the font.
     /// </summary>
     LOCALE_CODE _localeCode = LOCALE_CODE.UNKNOWN;
     /// <summary>
@@ -147,6 +147,7 @@ public class LocaleManager : Singleton<LocaleManager>
         // active language.
         LoadEmbededLocale(ref dicEmbededLocale, LOCALE_CODE.en); // 반드시 한번은 로케일로드 해야함 
         LoadEmbededLocale(ref dicLocale, deviceSaved);
+        LocaleCode = deviceSaved;
     }
 
     /// <summary>
@@ -235,8 +236,8 @@ public class LocaleManager : Singleton<LocaleManager>
     }
 
     /// <summary>
-    /// Unlike GetStr, this returns null or empty when the key is absent and does not convert
-    /// newline escapes.
+    /// Unlike GetStr, this returns string.Empty when the key is absent (LocalPushManager compares
+    /// with it) and does not convert newline escapes.
     /// </summary>
     public string GetStringLocalPush(string key)
     {
@@ -247,7 +248,7 @@ public class LocaleManager : Singleton<LocaleManager>
         if (string.IsNullOrEmpty(value))
             dicEmbededLocale.TryGetValue(key, out value);
 
-        return value;
+        return value ?? string.Empty;
     }
 
     public void ChangeLocale(LOCALE_CODE newCode, bool checkServer = false)

@@ -39,7 +39,7 @@ public class MapToolManager : Singleton<MapToolManager>
     [SerializeField] public Transform mapViewContent;
     [SerializeField] public List<List<MapBoardDropInput>> extraLineMapBoard = new List<List<MapBoardDropInput>>();
     // menu check
-    public int currentLevel = 1;
+    public int currentLevel = 0;
     public bool isDB_A;
     public Text maptoolVersionText;
 
@@ -2920,7 +2920,7 @@ public class MapToolManager : Singleton<MapToolManager>
         Debug.Log("string : " + jsonString);
         Dictionary<string, string> value = new Dictionary<string, string>();
         value.Add("commands", jsonString);
-        CallforGameDataByBestHTTP1(value);
+        CallforAllGameDataByBestHTTP(value);
 
         SetLevelDropDown();
     }
@@ -3333,8 +3333,7 @@ public class MapToolManager : Singleton<MapToolManager>
         objParams3.AddField("star_point_2", starSecondInputField.text);
         objParams3.AddField("star_point_3", starThirdInputField.text);
         objParams3.AddField("moves", movesInputField.text);
-        // is_drop is sent as a boolean, while loading compares the value with "1".
-        objParams3.AddField("is_drop", toggleIsDrop.isOn);
+        objParams3.AddField("is_drop", toggleIsDrop.isOn ? "1" : "0");
         objParams.AddField("datas", objParams3);
         obj.AddField("params", objParams);
 
@@ -3407,7 +3406,8 @@ public class MapToolManager : Singleton<MapToolManager>
         objParams3.AddField("star_point_2", starSecondInputField.text);
         objParams3.AddField("star_point_3", starThirdInputField.text);
         objParams3.AddField("moves", movesInputField.text);
-        objParams3.AddField("is_drop", toggleIsDrop.isOn);
+        objParams3.AddField("is_drop", toggleIsDrop.isOn ? "1" : "0");
+        objParams3.AddField("random_data", string.Empty);
         objParams.AddField("datas", objParams3);
         obj.AddField("params", objParams);
 

@@ -784,13 +784,9 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
             level = totalLevel[currentLevel - 1].subLevel[selectedSubLevel - 2];
         }
 
-        // Exactly 9 lines are written. An empty line adds no "&" of its own, so the output does
-        // not keep a fixed 9-field shape.
+        // Exactly 9 lines are written; an empty line is an empty field.
         for (int i = 0; i < 9; i++)
         {
-            if (level.line[i].blocks.Count == 0)
-                continue;
-
             for (int j = 0; j < level.line[i].blocks.Count; j++)
             {
                 DropObjectItem t = new DropObjectItem();

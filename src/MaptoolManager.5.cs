@@ -202,7 +202,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
     /// </summary>
     public void LoadMap(int level)
     {
-        // isServerNetworking is set here and is not cleared in the code shown.
+        // isServerNetworking is set here and cleared when the answer has been handled.
         if (isServerNetworking)
             return;
         
@@ -430,6 +430,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
         else
         {
             Debug.Log("error");
+            isServerNetworking = false;
         }
     }
 
@@ -724,7 +725,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
         datasObj.AddField("star_point_2", level.scoreGoal[1].ToString());
         datasObj.AddField("star_point_3", level.scoreGoal[2].ToString());
         datasObj.AddField("moves", level.leftMove.ToString());
-        datasObj.AddField("is_drop", level.dropAtStart);
+        datasObj.AddField("is_drop", level.dropAtStart ? "1" : "0");
         // sub_cnt counts the main level's sub-levels even while a sub-level is selected.
         datasObj.AddField("sub_cnt", totalLevel[currentLevel - 1].subLevel.Count);
 
@@ -852,7 +853,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
         }
     }
 
-    void CallforGameDataByBestHTTP(Dictionary<string, string> _obj)
+    public void CallforGameDataByBestHTTP(Dictionary<string, string> _obj)
     {
         HTTPRequest httprequest = new HTTPRequest(new Uri(serverURL), HTTPMethods.Post, OnRequestFinished);
         // 서버에 post로 데이터 보냄
@@ -949,7 +950,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
     /// </summary>
     public void ParseDropBlockString(string data)             // 블록 드랍 변환
     {
-        string[] blockObjects = data.Split(SEPARATOR_OF_DROPPOINT, StringSplitOptions.RemoveEmptyEntries);
+        string[] blockObjects = data.Split(SEPARATOR_OF_DROPPOINT);
         LineDrop line;
 
         for (int i = 0; i < blockObjects.Length; i++)

@@ -70,7 +70,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
 		datasObject.AddField ("star_point_2", totalLevel[currentLevel-1].scoreGoal[1].ToString());
 		datasObject.AddField ("star_point_3", totalLevel[currentLevel-1].scoreGoal[2].ToString());
 		datasObject.AddField ("moves", totalLevel[currentLevel-1].leftMove.ToString());
-		datasObject.AddField ("is_drop", tmp.dropAtStart);
+		datasObject.AddField ("is_drop", tmp.dropAtStart ? "1" : "0");
 
 		commandObject.AddField ("datas", datasObject);
 		paramsObject.AddField ("params", commandObject);

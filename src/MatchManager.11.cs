@@ -938,8 +938,8 @@ public partial class MatchManager : Singleton<MatchManager> {
 			}
 		} else if (type == 16) {
 			// Pattern 16 clears all six sides of this tile. After each side it clears one slot on
-			// one neighbour. Top gets side 3, RightTop side 4, LeftTop side 5, Down side 0,
-			// LeftDown side 1, and LeftTop again side 2.
+			// one neighbour. Top gets side 3, RightTop side 4, RightDown side 5, Down side 0,
+			// LeftDown side 1, and LeftTop side 2.
 			beforeData = CreateManager.Instance.SelectTileData(pos.x, pos.y);					
 			// From pattern 16 on, every neighbour step is nested inside this check. A missing tile
 			// at pos leaves its neighbours' fences untouched, unlike patterns 1 to 15.
@@ -981,9 +981,8 @@ public partial class MatchManager : Singleton<MatchManager> {
 					if (!DestroyManager.Instance._fenceDeleteList.Contains(beforeData))
 						DestroyManager.Instance._fenceDeleteList.Add(beforeData);
 				}
-				// The LeftTop neighbour is looked up here for its side 5. It is looked up again
-				// after side 5 of this tile, for its side 2.
-				dir = ObjectUtils.Instance.GetPositionType(pos.x, pos.y, PositionType.LeftTop);
+				// The RightDown neighbour's side 5 is opposite this tile's side 2.
+				dir = ObjectUtils.Instance.GetPositionType(pos.x, pos.y, PositionType.RightDown);
 				if (dir != null) {
 					curData = CreateManager.Instance.SelectTileData(dir.x, dir.y);
 					if ( curData != null &&  curData.fenceType[5] == 1) {					
@@ -1027,9 +1026,7 @@ public partial class MatchManager : Singleton<MatchManager> {
 					if (!DestroyManager.Instance._fenceDeleteList.Contains(beforeData))
 						DestroyManager.Instance._fenceDeleteList.Add(beforeData);
 				}
-				// A second lookup of the same LeftTop position. Only side 2 is tested here, so the
-				// two steps clear different slots of that tile. The Contains check keeps it listed
-				// once.
+				// The LeftTop neighbour's side 2 is opposite this tile's side 5.
 				dir = ObjectUtils.Instance.GetPositionType(pos.x, pos.y, PositionType.LeftTop);
 				if (dir != null) {
 					curData = CreateManager.Instance.SelectTileData(dir.x, dir.y);

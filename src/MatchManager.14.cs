@@ -1346,14 +1346,14 @@ public partial class MatchManager : Singleton<MatchManager>
                 if (PoolManager.Pools["PoolManager_DoubleSpecailEffet"].IsSpawned(createFXA))
                     PoolManager.Pools["PoolManager_DoubleSpecailEffet"].Despawn(createFXA);
 
-                if (PoolManager.Pools["PoolManager_GameEffect"].IsSpawned(createFXB1))
-                    PoolManager.Pools["PoolManager_GameEffect"].Despawn(createFXB1);
+                if (PoolManager.Pools["PoolManager_DoubleSpecailEffet"].IsSpawned(createFXB1))
+                    PoolManager.Pools["PoolManager_DoubleSpecailEffet"].Despawn(createFXB1);
 
-                if (PoolManager.Pools["PoolManager_GameEffect"].IsSpawned(createFXB2))
-                    PoolManager.Pools["PoolManager_GameEffect"].Despawn(createFXB2);
+                if (PoolManager.Pools["PoolManager_DoubleSpecailEffet"].IsSpawned(createFXB2))
+                    PoolManager.Pools["PoolManager_DoubleSpecailEffet"].Despawn(createFXB2);
 
-                if (PoolManager.Pools["PoolManager_GameEffect"].IsSpawned(createFXB3))
-                    PoolManager.Pools["PoolManager_GameEffect"].Despawn(createFXB3);
+                if (PoolManager.Pools["PoolManager_DoubleSpecailEffet"].IsSpawned(createFXB3))
+                    PoolManager.Pools["PoolManager_DoubleSpecailEffet"].Despawn(createFXB3);
             });
 
         // Only here do this rocket's hits join the shared match list. Contains keeps a block that

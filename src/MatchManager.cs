@@ -22,7 +22,7 @@ public partial class MatchManager : Singleton<MatchManager>
 	List<Data_SpecialMatch> specialMatchList = new List<Data_SpecialMatch>();
 	public List<int> effectSpecialList;
 	/// <summary>
-	/// Filled in Awake with seven block types: Normal, the three stripe types, Triangle, Rainbow
+	/// Filled in Awake with seven block types: Fly, the three stripe types, Triangle, Rainbow
 	/// and Star.
 	/// </summary>
 	List<int> compareSpecial = new List<int>();
@@ -50,7 +50,7 @@ public partial class MatchManager : Singleton<MatchManager>
 		
 	void Awake()
 	{
-		compareSpecial.Add((int)HexaObjectDefine.BlockType.Normal);
+		compareSpecial.Add((int)HexaObjectDefine.BlockType.Fly);
 		compareSpecial.Add((int)HexaObjectDefine.BlockType.Stripe1);
 		compareSpecial.Add((int)HexaObjectDefine.BlockType.Stripe2);
 		compareSpecial.Add((int)HexaObjectDefine.BlockType.Stripe3);
@@ -187,8 +187,8 @@ public partial class MatchManager : Singleton<MatchManager>
             GameGlobalData.quest_ufo_ufo_create++;
         }
 		// r + n
-		if(block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal ||
-			block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal)
+		if(block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly ||
+			block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly)
 		{
 			StartCoroutine(CheckRainBowXSpecial(block[0], block[1]));
 			// CheckRainBowXSpecial is a coroutine. rainBowDelay is read right after it starts, so
@@ -230,45 +230,45 @@ public partial class MatchManager : Singleton<MatchManager>
             GameGlobalData.quest_rocket_ufo_create++;
         }
 		// n + n 
-		if(block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal)
+		if(block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly)
 		{
 			delay = GetFlyXFlyBlock(block[0], block[1], ref matchList);
             GameGlobalData.quest_boomerang_boomerang_create++;
         }
 		// n + str
-		if(block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 ||
-			block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 ||
-			block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3)
+		if(block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 ||
+			block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 ||
+			block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3)
 		{
 			delay = GetFlyXStripeBlock(block[1], block[0], ref matchList, false);
             GameGlobalData.quest_rocket_boomerang_create++;
         }
 		// str + n
-		else if(block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 ||
-			block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 ||
-			block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3)
+		else if(block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe1 ||
+			block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe2 ||
+			block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Stripe3)
 		{
 			delay = GetFlyXStripeBlock(block[0], block[1], ref matchList, true);
             GameGlobalData.quest_rocket_boomerang_create++;
         }
 		// n + t , t + n
-		if(block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle)
+		if(block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle)
 		{
 			delay = GetFlyXTriangleBlock(block[1], block[0], ref matchList);
             GameGlobalData.quest_boomerang_tnt_create++;
         }
-		else if(block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle)
+		else if(block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Triangle)
 		{
 			delay = GetFlyXTriangleBlock(block[0], block[1], ref matchList);
             GameGlobalData.quest_boomerang_tnt_create++;
         }
 		// n + s , s + n
-		if(block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star)
+		if(block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly && block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star)
 		{
 			delay = GetFlyXStarBlock(block[1], block[0], ref matchList);
             GameGlobalData.quest_boomerang_turtle_create++;
         }
-		else if(block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star)
+		else if(block[1].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly && block[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Star)
 		{
 			delay = GetFlyXStarBlock(block[0], block[1], ref matchList);
             GameGlobalData.quest_boomerang_turtle_create++;
@@ -370,7 +370,7 @@ public partial class MatchManager : Singleton<MatchManager>
 				Singleton<HintManager>.Instance.ResetHintList();
 				// Rainbow blocks are left out of the final list; the rainbow itself is deleted at
 				// once below instead.
-				matchList.RemoveAll(item => item.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && (item.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || item.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None));
+				matchList.RemoveAll(item => item.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && (item.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || item.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank));
 				for(int i = 0; i < 2; i++)
 				{
 					// The two swapped blocks are taken out and added back, so each is handled once

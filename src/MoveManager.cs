@@ -507,7 +507,7 @@ public class MoveManager : Singleton<MoveManager>
                         TimelineManager.Instance.SetEventType(TimelineManager.EventType.Special_SwapEnd);
                     } else if (type == BlockMovePositionType.SapSwap)
                     {
-                        // 스왑 리파인 처리는 각 쪽 스왑 모션에서 다 끝난 상태임.
+                        TimelineManager.Instance.SetEventType(TimelineManager.EventType.Sap_End);
                     }
                 });
             }

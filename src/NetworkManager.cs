@@ -140,6 +140,14 @@ public class NetworkManager : Singleton<NetworkManager>
 		data2 = JsonHelper.FromJson<Items>(data);			// json -> Items 로 바꿔줌.
 		levelInfoList = data2[0].result.gameRankList;		// 게임 맵 업뎃 내용 
 		tutorialList = data2[0].result.tutorialList;		// 튜토리얼에서 쓰는 데이터
+		subLevelInfo = data2[0].result.subGameList;
+		userInfo = data2[0].result.userInfo;
+		itemList = data2[0].result.itemList;
+		gameOptionList = data2[0].result.gameOptionList;
+		hintInfoList = data2[0].result.hintorderList;
+		questInfoList = data2[0].result.questProcessList;
+		tBoxlevelInfoList = data2[0].result.tboxGameRankList;
+		joyceHppyInfo = data2[0].result.joyce_happiness;
 	}
 
 	/// <summary>

@@ -39,7 +39,7 @@ public class Pocket_Block : MonoBehaviour
 
     /// <summary>
     /// Latches DeleteEffectPocketBall so score, quest count and goal effects fire at most once per
-    /// instance.
+    /// spawn; OnEnable clears it when the pool hands the ball out again.
     /// </summary>
     private bool isDelete;
     public bool isEndEffect;
@@ -55,6 +55,11 @@ public class Pocket_Block : MonoBehaviour
 
         dropRenderer = this.GetComponent<HexaObject>().objImg.GetComponent<SpriteRenderer>();
         ReadyRenderer = this.GetComponent<HexaObject>().readyObjImg.GetComponent<SpriteRenderer>();
+    }
+
+    void OnEnable()
+    {
+        isDelete = false;
     }
 
 

@@ -98,6 +98,8 @@ public class ServerProxy
 		{
 			if (response.success)
 			{
+				// Kept on the level, where the level-end trophy check reads it.
+				Singleton<NetworkManager>.Instance.levelInfoList[response.gid - 1].ranking = response.result.ranking;
 				GameGlobalData.onRankingUpdated.OnNext(response.gid);
 			}
 		}
@@ -339,10 +341,12 @@ public class ServerProxy
 			{
 				Singleton<NetworkManager>.Instance.OptionList.Clear();
 
-				foreach(OptionInfo_List info in response.result.optionList)
+				foreach(GameOptionInfo_List info in response.result.optionList)
 				{
 					Singleton<NetworkManager>.Instance.OptionList.Add(info.option_id,info.option_value);
 				}
+				// The game reads the options from gameOptionList.
+				Singleton<NetworkManager>.Instance.gameOptionList = response.result.optionList;
 			}
 		}
 
@@ -385,7 +389,7 @@ public class ServerProxy
 		[Serializable]
 		public class responseResult
 		{
-			public List<OptionInfo_List> optionList;
+			public List<GameOptionInfo_List> optionList;
 			public responseResult() : base()
 			{}
 		}
@@ -719,8 +723,8 @@ public class ServerProxy
 	}
 
 	/// <summary>
-	/// When offline, emits NETWORK_NOT_REACHABLE and then errors, so subscribers get the code
-	/// before OnError.
+	/// When offline (or no server address is set), or when every retry failed, emits
+	/// NETWORK_NOT_REACHABLE and then errors, so subscribers get the code before OnError.
 	/// </summary>
 	public IObservable<NETWORK_ERROR_CODE> Send<RESPONSE>(
 		double timeOut, 
@@ -730,12 +734,21 @@ public class ServerProxy
 	{
 		return Observable.Create<NETWORK_ERROR_CODE>(observer => {
 			
-			if (Application.internetReachability != NetworkReachability.NotReachable)
+			if (Application.internetReachability != NetworkReachability.NotReachable && GameConstant.NETWORK_SERVER_URL != null)
 			{
 				string jsonStr = req.ToJson ();
 
-				WWWForm form = new WWWForm();
-				form.AddField("commands", jsonStr);
+				SendMessage(GameConstant.NETWORK_SERVER_URL, jsonStr, retryCount, timeOut, timeOut, (response, cmd, count) => {
+					RESPONSE res;
+					NETWORK_ERROR_CODE code = req.FromJson(response.DataAsText, out res);
+					if (code == NETWORK_ERROR_CODE.SUCCESS)
+						OnResponse(res);
+					observer.OnNext(code);
+					observer.OnCompleted();
+				}, result => {
+					observer.OnNext(NETWORK_ERROR_CODE.NETWORK_NOT_REACHABLE);
+					observer.OnError(new Exception("[ServerProxy] request failed " + result));
+				});
 			}
 			else
 			{

@@ -41,7 +41,7 @@ public class StarterPackPopup : PopupSingleton<StarterPackPopup>
 	public void InitPopup()
 	{	
 		//가격표
-		string temp = Singleton<InAppManager>.Instance.GetProductMoneyString("tp_coin_230");
+		string temp = Singleton<InAppManager>.Instance.GetProductMoneyString("tpa_coin_230");
 		if(temp.Length <= 7)
         {
 			priceBeforeText.fontSize = 36;
@@ -52,7 +52,7 @@ public class StarterPackPopup : PopupSingleton<StarterPackPopup>
 		}
 		priceBeforeText.text = temp;
 
-		string temp2 = Singleton<InAppManager>.Instance.GetProductMoneyString("tp_starter_pack");
+		string temp2 = Singleton<InAppManager>.Instance.GetProductMoneyString("tpa_stater_pack");
 		if(temp2.Length <= 6)
         {
 			priceAfterText.fontSize = 50;
@@ -118,16 +118,16 @@ public class StarterPackPopup : PopupSingleton<StarterPackPopup>
             return;
 
         AudioManager.PlayEffect(SoundCommon.BUTTON_CLICK, false);
-		packageId = "tp_starter_pack";
+		packageId = "tpa_stater_pack";
 		pid = 1;
 		
-		Singleton<InAppManager>.Instance.PurchaseItem("tp_starter_pack",OnIAPSuccessed, OnIAPFailed);
+		Singleton<InAppManager>.Instance.PurchaseItem("tpa_stater_pack",OnIAPSuccessed, OnIAPFailed);
     }  
 
 
 	void OnIAPSuccessed( PurchaseEventArgs e ) {
 		GameGlobalData.productType = GameGlobalData.eProductType.STARTER_PACK_1;
-		GameGlobalData.productSpecific = "tp_starter_pack";
+		GameGlobalData.productSpecific = "tpa_stater_pack";
 
 		SetPurchaseCoinInfo();
 	}

@@ -71,6 +71,9 @@ public class TileObject : MonoBehaviour
     public void SetTile()
     {
         isDeleteColor = false;
+        isColorTile = false;
+        isPaperTile = false;
+        isPogoTile = false;
         isFence = new bool[] { false, false, false, false, false, false };
         fenceType = new int[] { 0, 0, 0, 0, 0, 0 };
         fenceObjs[0].SetActive(false);     

@@ -123,7 +123,7 @@ public class UIButton : Singleton<UIButton> {
 
 		Dictionary<string, string> dic = new Dictionary<string, string>();
 		dic.Add ("commands", jsonString);
-		manager.CallforGameDataByBestHTTP1 (dic);
+		manager.CallforGameDataByBestHTTP (dic);
 	}
 
 

@@ -1,4 +1,5 @@
 // Stand-in for BestHTTP's BestHTTP.HTTPRequest: a real HTTP request over System.Net.Http.HttpClient; the callback runs on the engine frame loop.
+// Stand-in setting: with BESTHTTP_HTTPS_AS_HTTP=1 an https URL is sent as plain http, so http_proxy carries it (the chat webhook to stubs/Server).
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -72,7 +73,8 @@ namespace BestHTTP {
         }
 
         HttpRequestMessage BuildMessage() {
-            HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Post, uri);
+            bool plain = uri.Scheme == "https" && Environment.GetEnvironmentVariable("BESTHTTP_HTTPS_AS_HTTP") == "1";
+            HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Post, plain ? new UriBuilder(uri) { Scheme = "http", Port = -1 }.Uri : uri);
             HttpContent content = RawData != null
                 ? (HttpContent)new ByteArrayContent(RawData)
                 : new FormUrlEncodedContent(fields);

@@ -74,8 +74,9 @@ JsonObject Run(JsonObject c) {
             r["result"] = new JsonObject { ["op"] = op, ["rows"] = hit.Count };
         } else return Fail(r, "unknown op " + op);
     } else if (cmd == "set_new_stage") {
-        // A stage is 15 levels: stage n adds empty levels (n-1)*15+1 .. n*15 where missing.
-        int stage = (int)Num(p["stage_id"]), added = 0;
+        // A stage is 15 levels: stage n adds empty levels (n-1)*15+1 .. n*15 where missing; the answer
+        // lists the stage's gids (MapToolManager counts them into its level list).
+        int stage = (int)Num(p["stage_id"]);
         foreach (string t in p["table"] != null ? new[] { S(p["table"]) } : new[] { "spec_game_a", "spec_game_b" }) {
             var rows = Table(t);
             for (int g = (stage - 1) * 15 + 1; g <= stage * 15; g++) {
@@ -83,11 +84,10 @@ JsonObject Run(JsonObject c) {
                 var row = New(t);
                 row["gid"] = g.ToString();
                 rows.Add(row);
-                added++;
             }
         }
         Save();
-        r["result"] = new JsonObject { ["stage_id"] = stage, ["added"] = added };
+        r["result"] = new JsonArray(Enumerable.Range((stage - 1) * 15 + 1, 15).Select(g => (JsonNode)new JsonObject { ["gid"] = g.ToString() }).ToArray());
     } else if (cmd == "check_version") {
         // GAME_VERSION is the newest version (default: the client's), FORCE_UPDATE_VERSION the lowest one allowed.
         int client = (int)Num(p["version"]), force = int.Parse(Env("FORCE_UPDATE_VERSION", "0"));

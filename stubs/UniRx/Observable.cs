@@ -61,11 +61,6 @@ namespace UniRx {
             return Rx.Buffer(source, windowBoundaries);
         }
 
-        // The first value, then completes (an observable, not a blocking call).
-        public static IObservable<T> First<T>(this IObservable<T> source) {
-            return Rx.FirstAsync(source);
-        }
-
         // Polls the value once per engine frame: the current value at once, then each change.
         // Completes when the source is a destroyed engine object.
         public static IObservable<TProperty> ObserveEveryValueChanged<TSource, TProperty>(this TSource source, Func<TSource, TProperty> propertySelector)

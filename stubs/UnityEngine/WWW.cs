@@ -1,7 +1,6 @@
-// Stand-in for Unity's UnityEngine.WWW (a GET over HttpClient, awaited by a coroutine) and WWWForm.
+// Stand-in for Unity's UnityEngine.WWW (a GET over HttpClient, awaited by a coroutine).
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -40,11 +39,5 @@ namespace UnityEngine {
         void IEnumerator.Reset() { }
 
         public void Dispose() { }
-    }
-
-    public class WWWForm {
-        internal readonly Dictionary<string, string> fields = new Dictionary<string, string>();
-
-        public void AddField(string fieldName, string value) { fields[fieldName] = value; }
     }
 }

@@ -1,0 +1,125 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// J17-J19: each level editor saves a level to the level server's stand-in and loads it back; the editor test-plays.
+public class MapToolTests
+{
+    // The server stand-in on a free loopback port with a fresh level store (bounded wait), reached through http_proxy.
+    static readonly Lazy<string> server = new Lazy<string>(() =>
+    {
+        string root = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(root, "stubs", "Server"))) root = Path.GetDirectoryName(root);
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        ProcessStartInfo start = new ProcessStartInfo("dotnet", "run --project stubs/Server -- --urls http://127.0.0.1:" + port) { WorkingDirectory = root, RedirectStandardOutput = true };
+        start.Environment["LEVEL_STORE"] = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+        Process process = Process.Start(start);
+        process.BeginOutputReadLine();
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => process.Kill(true);
+        for (DateTime end = DateTime.Now.AddMinutes(2); ; Thread.Sleep(200))
+        {
+            try { new TcpClient("127.0.0.1", port).Dispose(); break; }
+            catch (SocketException) { Assert.True(DateTime.Now < end && !process.HasExited, "server stand-in did not start"); }
+        }
+        return "http://127.0.0.1:" + port;
+    });
+
+    static T Open<T>(string scene) where T : MonoBehaviour
+    {
+        Environment.SetEnvironmentVariable("http_proxy", server.Value);
+        GameHost.Start(scene);
+        GameHost.Run(1f);
+        return UnityEngine.Object.FindObjectOfType<T>();
+    }
+
+    [Fact]
+    public void MapToolManagerLevelSavedWithCtrlSLoadsBackUnchanged()
+    {
+        MapToolManager tool = Open<MapToolManager>("Maptool");
+        Assert.Equal("Loading Level[1] Complete.", tool.logText.text);
+        GameHost.Command("send MouseManager SetCursorItem 3");
+        GameHost.Command("tap 150 1118");
+        GameHost.Command("send MapToolManager CreateNewDropItem 7");
+        GameHost.Command("send MapToolManager CreateNewCollectObject 5");
+        string level = null;
+        // Every Ctrl+S saves, not only the first.
+        foreach (string moves in new[] { "33", "34" })
+        {
+            GameHost.Command("send movesInputField Submit " + moves);
+            level = tool.ParseMapDataToString();
+            Input.SetKey(KeyCode.LeftControl, true);
+            GameHost.Command("key S");
+            GameHost.Run(0.3f);
+            Input.SetKey(KeyCode.LeftControl, false);
+        }
+        Assert.Contains("\"moves\":\"34\"", level);
+        Assert.Equal(level, Open<MapToolManager>("Maptool").ParseMapDataToString());
+        Assert.Empty(EngineLoop.Exceptions);
+    }
+
+    [Fact]
+    public void MapToolManagerTestPlaysTheEditedLevelAndComesBack()
+    {
+        MapToolManager tool = Open<MapToolManager>("Maptool");
+        GameHost.Command("send MouseManager SetCursorItem 3");
+        GameHost.Command("tap 80 1150");
+        tool.toggleIsDrop.isOn = false;
+        GameHost.Command("send MapToolManager GameStart");
+        GameHost.Run(1f);
+        Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
+        HexaObject block = Singleton<GlobalDataManager>.Instance.BlockDataList[Singleton<CreateManager>.Instance.XYString(0, 0)];
+        Assert.Equal((HexaObjectDefine.ColorType)3, block.hexaObjectAttribute.colorType);
+        Assert.False(Singleton<GlobalDataManager>.Instance.isStartDropBlock);
+
+        GameHost.Run(2f);
+        GameHost.Command("send GamePlay BackToMapTool");
+        GameHost.Run(1f);
+        Assert.Equal(1, UnityEngine.Object.FindObjectOfType<MapToolManager>().currentLevel);
+        Assert.Empty(EngineLoop.Exceptions);
+    }
+
+    [Fact]
+    public void MaptoolManagerLevelWithAnEmptyDropLineLoadsBackUnchanged()
+    {
+        MaptoolManager tool = Open<MaptoolManager>("MaptoolB");
+        foreach (int item in new[] { 0, 25 })
+        {
+            GameHost.Command("send MaptoolManager ClickObject " + item);
+            GameHost.Command("down 150 1118");
+            GameHost.Command("up 150 1118");
+        }
+        GameHost.Command("send UIButton LineSelectButton 1");
+        while (tool.totalLevel[0].line[1].blocks.Count > 0) GameHost.Command("send MaptoolManager RemoveDropRateObject 0");
+        string level = tool.ParseMapDataToString();
+        GameHost.Command("send MaptoolManager AlertWindowEmptyIndexActive");
+        GameHost.Run(0.5f);
+        Assert.Equal("Saved Level[1] Data!", tool.consoleTxtLineThree.text);
+        Assert.Equal(level, Open<MaptoolManager>("MaptoolB").ParseMapDataToString());
+        Assert.Empty(EngineLoop.Exceptions);
+    }
+
+    [Fact]
+    public void OldMapToolBoardLoadsBackAfterSaving()
+    {
+        Open<MapTool>("OldMapTool");
+        foreach (string c in new[] { "ClickTileDataButton 1", "tap 60 1150", "tap 130 1118", "ClickBlockDataButton 2", "tap 60 1150", "ClickObstacleButton 1", "tap 130 1118", "SaveMap" })
+            GameHost.Command(c.StartsWith("tap") ? c : "send MapTool " + c);
+        GameHost.Run(0.5f);
+        Open<MapTool>("OldMapTool");
+        GameHost.Command("send MapTool LoadMap");
+        GameHost.Run(0.5f);
+        string board = GameHost.Command("dump ButtonImage");
+        Assert.Contains("MapTool/ButtonObjects0/ButtonImage0 (60, 1150) [yellowImage]", board);
+        Assert.Contains("MapTool/ButtonObjects5/ButtonImage5 (130, 1118) [bomb1]", board);
+        Assert.Equal(2, board.Split('\n').Length);
+    }
+}
