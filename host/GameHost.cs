@@ -97,7 +97,7 @@ public static class GameHost
             case "drag": Pointer(a, true, "enter"); return "";
             case "up": Pointer(a, false, "click"); return "";
             case "tap": Pointer(a, true, "down"); Pointer(a, false, "click"); return "";
-            case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true)); EngineLoop.Frame(); return "";
+            case "key": Key(a[1].Split('+')); return "";
             case "focus": EngineLoop.SendFocus(bool.Parse(a[1])); EngineLoop.Frame(); return "";
             case "scene": SceneManager.LoadScene(a[1]); EngineLoop.Frame(); return "";
             case "send": return Send(a);
@@ -109,6 +109,18 @@ public static class GameHost
 
     static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+    // A key press for one frame; keys before the last (e.g. LeftControl+S) are held during it.
+    static void Key(string[] keys)
+    {
+        for (int i = 0; i < keys.Length; i++)
+        {
+            KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), keys[i], true);
+            if (i < keys.Length - 1) Input.SetKey(k, true); else Input.PressKey(k);
+        }
+        EngineLoop.Frame();
+        for (int i = 0; i < keys.Length - 1; i++) Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), keys[i], true), false);
+    }
+
     // Moves the pointer; a press or a release also reaches the UI object under it, as the input module would
     // (a click only on the object the press went to), then one frame runs.
     static void Pointer(string[] a, bool down, string kind)
@@ -116,6 +128,7 @@ public static class GameHost
         Vector3 p = new Vector3(Num(a[1]), Num(a[2]), 0f);
         Input.SetMouse(p, down);
         GameObject hit = UiAt(p);
+        if (EventSystem.current != null) EventSystem.current.pointerOverObject = hit;
         if (EventSystem.current != null && hit != null && (kind != "click" || hit == pressed))
             EventSystem.current.SendPointer(hit, kind, PointerEventData.InputButton.Left);
         if (kind == "down") pressed = hit;

@@ -16,7 +16,7 @@ public static partial class Scenes
         Camera.main.transform.position = new Vector3(0f, 0f, -10f);
         foreach (Type t in new[] { typeof(TimelineManager), typeof(GlobalDataManager), typeof(DataParsingManager), typeof(ImageManager),
             typeof(GameManager), typeof(CreateManager), typeof(MatchManager), typeof(DestroyManager), typeof(DropManager), typeof(HintManager),
-            typeof(ShuffleManager), typeof(SwapAbleManager), typeof(SlideManager), typeof(GoodsEarnManager), typeof(TweenManager) })
+            typeof(ShuffleManager), typeof(SwapAbleManager), typeof(SlideManager), typeof(GoodsEarnManager), typeof(TweenManager), typeof(SwipeManager) })
             Root(t.Name, t);
         foreach (Type t in new[] { typeof(MoveManager), typeof(ScoreManager), typeof(GoalManager), typeof(TutorialManager), typeof(UIManager), typeof(GamePlay) })
             Root(t.Name, t, typeof(Canvas)).transform.position = new Vector3(360f, 640f, 0f);
@@ -39,8 +39,9 @@ public static partial class Scenes
         Prefab("PoolManager_GameUI", "BackgroundTile", typeof(TileObject), typeof(TileObjectAttribute)).GetComponent<TileObject>().IdleObj.AddComponent<SpriteRenderer>();
         Prefab("PoolManager_GameUI", "WarpHole_1", typeof(WarpHole_1));
         Prefab("PoolManager_GameUI", "WarpHole_2", typeof(WarpHole_2));
-        foreach (string name in new[] { "FX_Finale", "FX_Finale_SA", "FX_ItemPlusMove", "FX_Score", "Icon_Arrow", "Icon_Finger", "Icon_Move1", "Num_Score_Easy" })
+        foreach (string name in new[] { "FX_Finale", "FX_Finale_SA", "FX_ItemPlusMove", "FX_Score", "Icon_Arrow", "Icon_Finger", "Icon_Move1" })
             Prefab("PoolManager_GameUI", name);
+        Prefab("PoolManager_GameUI", "Num_Score_Easy", typeof(EasyFontTextMesh));
         Prefab("PoolManager_GameBlock", "FX_BallPoolRoad");
         // Effects: GameUtils' PREFAB_ names and the names the code spells or builds (colour, level and side series).
         GameUtils names = (GameUtils)Activator.CreateInstance(typeof(GameUtils), true);

@@ -137,9 +137,9 @@ public static partial class Scenes
                 Type ft = f.FieldType;
                 object v = f.GetValue(c);
                 Type item = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
-                if (item != null)
+                if (item != null && !typeof(IList).IsAssignableFrom(item))
                 {
-                    // Lists (runtime collections) start empty and arrays of assets long, unless the scene table says.
+                    // Lists (runtime collections) start empty (nested ones null: Unity keeps none) and arrays of assets long, unless the scene table says.
                     bool asset = !typeof(Component).IsAssignableFrom(item) && item != typeof(GameObject);
                     int n = lengths.TryGetValue(f.Name, out n) ? n : !ft.IsArray ? 0 : asset ? 64 : 5;
                     IList list = (IList)v;

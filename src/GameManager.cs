@@ -1542,14 +1542,18 @@ public class GameManager : Singleton<GameManager> {
 		if (block.transform.localPosition.z != -500 || g.isSapButton && (dst == null || dst.transform.localPosition.z != -500))
 			return;
 		bool isSap = g.isSapButton;
-		if (isSap) l.SetMySandShovel(-1);
-		else if (g.isPunchGunButton) l.SetMyPunchGun(-1);
-		else if (g.isDartButton) l.SetMyDart(-1);
-		else if (g.isNetButton) l.SetMyNetgun(-1);
-		else if (g.isScssorsButton) l.SetMyScissor(-1);
+		if (isSap)
+			l.SetMySandShovel(-1);
+		else if (g.isPunchGunButton)
+			l.SetMyPunchGun(-1);
+		else if (g.isDartButton)
+			l.SetMyDart(-1);
+		else if (g.isNetButton)
+			l.SetMyNetgun(-1);
+		else if (g.isScssorsButton)
+			l.SetMyScissor(-1);
 		Singleton<ItemUsePopup>.Instance.Close();
 		GameGlobalData.isCheckItemTurn = true;
-		UIManager.Instance.BotUIInit();
 		if (isSap)
 		{
 			TimelineManager.Instance.SetEventType(TimelineManager.EventType.Sap_Start);

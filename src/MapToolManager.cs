@@ -39,7 +39,7 @@ public class MapToolManager : Singleton<MapToolManager>
     [SerializeField] public Transform mapViewContent;
     [SerializeField] public List<List<MapBoardDropInput>> extraLineMapBoard = new List<List<MapBoardDropInput>>();
     // menu check
-    public int currentLevel = 0;
+    public int currentLevel = 0; // no level loaded yet, so LoadMap(1) at start is not skipped
     public bool isDB_A;
     public Text maptoolVersionText;
 

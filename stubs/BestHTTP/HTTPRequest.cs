@@ -1,4 +1,5 @@
 // Stand-in for BestHTTP's BestHTTP.HTTPRequest: a real HTTP request over System.Net.Http.HttpClient; the callback runs on the engine frame loop.
+// Each request and its answer are logged (as BestHTTP's verbose logger would).
 // Stand-in setting: with BESTHTTP_HTTPS_AS_HTTP=1 an https URL is sent as plain http, so http_proxy carries it (the chat webhook to stubs/Server).
 using System;
 using System.Collections.Generic;
@@ -43,6 +44,7 @@ namespace BestHTTP {
         }
 
         public HTTPRequest Send() {
+            UnityEngine.Debug.Log("[BestHTTP] POST " + uri + " " + (RawData != null ? System.Text.Encoding.UTF8.GetString(RawData) : string.Join("&", fields)));
             State = HTTPRequestStates.Processing;
             HTTPManager.Begin();
             Task.Run(Run);
@@ -98,6 +100,7 @@ namespace BestHTTP {
 
         // Runs on the engine frame loop.
         void Finish(HTTPRequestStates state, HTTPResponse response, Exception error) {
+            UnityEngine.Debug.Log("[BestHTTP] " + state + " " + uri + (response != null ? " " + response.StatusCode + " " + response.DataAsText : " " + error?.Message));
             State = state;
             Response = response;
             Exception = error;

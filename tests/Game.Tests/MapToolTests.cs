@@ -1,41 +1,13 @@
-using System;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// J17-J19: each level editor saves a level to the level server's stand-in and loads it back; the editor test-plays.
+// J17-J19: each level editor saves a level to the level server's stand-in (ServerTests.cs) and loads it back; the editor test-plays.
+[Collection("server")]
 public class MapToolTests
 {
-    // The server stand-in on a free loopback port with a fresh level store (bounded wait), reached through http_proxy.
-    static readonly Lazy<string> server = new Lazy<string>(() =>
-    {
-        string root = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(root, "stubs", "Server"))) root = Path.GetDirectoryName(root);
-        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        ProcessStartInfo start = new ProcessStartInfo("dotnet", "run --project stubs/Server -- --urls http://127.0.0.1:" + port) { WorkingDirectory = root, RedirectStandardOutput = true };
-        start.Environment["LEVEL_STORE"] = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
-        Process process = Process.Start(start);
-        process.BeginOutputReadLine();
-        AppDomain.CurrentDomain.ProcessExit += (s, e) => process.Kill(true);
-        for (DateTime end = DateTime.Now.AddMinutes(2); ; Thread.Sleep(200))
-        {
-            try { new TcpClient("127.0.0.1", port).Dispose(); break; }
-            catch (SocketException) { Assert.True(DateTime.Now < end && !process.HasExited, "server stand-in did not start"); }
-        }
-        return "http://127.0.0.1:" + port;
-    });
-
     static T Open<T>(string scene) where T : MonoBehaviour
     {
-        Environment.SetEnvironmentVariable("http_proxy", server.Value);
         GameHost.Start(scene);
         GameHost.Run(1f);
         return UnityEngine.Object.FindObjectOfType<T>();
