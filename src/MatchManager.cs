@@ -740,7 +740,7 @@ public partial class MatchManager : Singleton<MatchManager>
 					}
 				}
 			}
-			Singleton<DestroyManager>.Instance.DestoryBlocks_re(matchList, specialMatchList_Change);
+			Singleton<DestroyManager>.Instance.DestoryBlocks_re(matchList, specialMatchList_Change, true);
 			allMatched = false;
 		}
 		else

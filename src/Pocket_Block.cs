@@ -70,8 +70,8 @@ public class Pocket_Block : MonoBehaviour
     /// </summary>
     public void SetActive()
     {
-        // 드롭인 경우 인덱스만 표시한다.
-        if (hexaObjectAttribute.colorType == HexaObjectDefine.ColorType.None)
+        // 드롭인 경우 인덱스만 표시한다. (An activated ball's colour waits in nowColor.)
+        if (hexaObjectAttribute.colorType == HexaObjectDefine.ColorType.None && !isActive)
         {
             IdleEffect.SetActive(false);
             pocketballIndex = hexaObjectAttribute.modeIndex;

@@ -63,6 +63,11 @@ namespace UniRx {
             return new CompositeDisposable(inner, Disposable.Create(() => item.cancelled = true));
         }
 
+        // EngineLoop.Reset: a fresh start of the player has no timers pending.
+        internal void Clear() {
+            queue.Clear();
+        }
+
         // Runs the work that is due now; work queued while running waits for the next frame.
         void RunDue() {
             double now = Clock + Epsilon;

@@ -79,6 +79,7 @@ namespace UnityEngine {
             }
             coroutines.Clear();
             invokes.Clear();
+            UniRx.EngineScheduler.Instance.Clear();
             destroyQueue.Clear();
             Exceptions.Clear();
             QuitRequested = false;
