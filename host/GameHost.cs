@@ -135,10 +135,10 @@ public static class GameHost
         EngineLoop.Frame();
     }
 
-    // Where an object shows on the screen: UI (under a Canvas) is laid out in screen pixels, the rest through the camera.
+    // Where an object shows on the screen, through the camera.
     static Vector3 ScreenPos(Transform t)
     {
-        return t.GetComponentInParent<Canvas>() != null ? t.position : Camera.main.WorldToScreenPoint(t.position);
+        return Camera.main.WorldToScreenPoint(t.position);
     }
 
     // The topmost (last drawn) active UI handler whose rect holds the screen point.
@@ -160,7 +160,8 @@ public static class GameHost
         if (handler != null && r != null)
         {
             Vector3 s = t.lossyScale, c = ScreenPos(t);
-            float w = r.sizeDelta.x * Mathf.Abs(s.x), h = r.sizeDelta.y * Mathf.Abs(s.y);
+            float ppu = Screen.height / (2f * Camera.main.orthographicSize);
+            float w = r.sizeDelta.x * Mathf.Abs(s.x) * ppu, h = r.sizeDelta.y * Mathf.Abs(s.y) * ppu;
             float x0 = c.x - r.pivot.x * w, y0 = c.y - r.pivot.y * h;
             if (p.x >= x0 && p.x <= x0 + w && p.y >= y0 && p.y <= y0 + h) hit = t.gameObject;
         }

@@ -19,7 +19,7 @@ public static partial class Scenes
             typeof(ShuffleManager), typeof(SwapAbleManager), typeof(SlideManager), typeof(GoodsEarnManager), typeof(TweenManager), typeof(SwipeManager) })
             Root(t.Name, t);
         foreach (Type t in new[] { typeof(MoveManager), typeof(ScoreManager), typeof(GoalManager), typeof(TutorialManager), typeof(UIManager), typeof(GamePlay) })
-            Root(t.Name, t, typeof(Canvas)).transform.position = new Vector3(360f, 640f, 0f);
+            OnCanvas(Root(t.Name, t, typeof(Canvas)));
         Popups(typeof(InGameStartPopup), typeof(ComtinuePopup), typeof(InGameOptionPopup), typeof(InGameCoinShopPopup), typeof(TutorialPlayPopup),
             typeof(ItemShopPopup), typeof(ItemUsePopup), typeof(LevelClearPopup), typeof(LevelFailPopup));
         Get<UIManager>().object1.AddComponent<Animator>();

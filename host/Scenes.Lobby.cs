@@ -10,7 +10,7 @@ public static partial class Scenes
         Len(3, "trophyImage");
         Len(4, "levelButton", "levelImage", "levelText");
         LobbyManager lobby = Root("LobbyManager", typeof(LobbyManager), typeof(Canvas)).GetComponent<LobbyManager>();
-        lobby.transform.position = new Vector3(360f, 640f, 0f);
+        OnCanvas(lobby.gameObject);
         lobby.GotoLoading.SetActive(false);
         lobby.loadingidx[0].SetActive(false);
         lobby.PopupBlocker.SetActive(false);

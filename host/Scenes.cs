@@ -112,13 +112,24 @@ public static partial class Scenes
         }
     }
 
+    /// <summary>
+    /// A canvas root at the screen's centre in the camera's world, one unit a pixel scaled to the camera (a camera-space
+    /// canvas), so UI and board objects share one space.
+    /// </summary>
+    static void OnCanvas(GameObject go)
+    {
+        Vector3 c = Camera.main.transform.position;
+        go.transform.position = new Vector3(c.x, c.y, 0f);
+        go.transform.localScale = Vector3.one * (2f * Camera.main.orthographicSize / Screen.height);
+    }
+
     /// <summary>Popups on a canvas at the screen's centre, their content under Switch, hidden until shown.</summary>
     static void Popups(params Type[] types)
     {
         foreach (Type type in types)
         {
             GameObject go = Root(type.Name, type, typeof(PopupTween), typeof(Canvas));
-            go.transform.position = new Vector3(360f, 640f, 0f);
+            OnCanvas(go);
             GameObject sw = (GameObject)type.GetField("Switch").GetValue(go.GetComponent(type));
             foreach (Transform t in go.transform)
                 if (t != sw.transform) t.SetParent(sw.transform, false);

@@ -64,9 +64,8 @@ public class TileObject : MonoBehaviour
     /// <summary>
     /// Rebuilds the tile from tileObjectAttribute. It resets the fence arrays and hides all six
     /// fence objects, so fenceObjs must hold at least six entries. The fence state has to be filled
-    /// in again after this call. isPaperTile, isPogoTile, isColorTile and colorType are only ever
-    /// set to true or to a colour here, never cleared. A pooled tile reused for a plainer type
-    /// keeps its old flags unless they were cleared elsewhere.
+    /// in again after this call. isPaperTile, isPogoTile and isColorTile start cleared, so a pooled
+    /// tile reused for a plainer type drops its old flags; colorType is read only with isColorTile.
     /// </summary>
     public void SetTile()
     {
