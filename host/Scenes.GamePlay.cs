@@ -23,6 +23,9 @@ public static partial class Scenes
         Popups(typeof(InGameStartPopup), typeof(ComtinuePopup), typeof(InGameOptionPopup), typeof(InGameCoinShopPopup), typeof(TutorialPlayPopup),
             typeof(ItemShopPopup), typeof(ItemUsePopup), typeof(LevelClearPopup), typeof(LevelFailPopup));
         Get<UIManager>().object1.AddComponent<Animator>();
+        // The finale cannon's controller: MoveIn reaches IDLE_SHOOT, MoveOut goes back to IDLE.
+        Get<GameManager>().animatorCannon.transitions["MoveIn"] = "IDLE_SHOOT";
+        Get<GameManager>().animatorCannon.transitions["MoveOut"] = "IDLE";
         foreach (GameObject c in new[] { Get<GameManager>().combo3, Get<GameManager>().combo5, Get<GameManager>().combo7, Get<GameManager>().combo9 }) c.AddComponent<UnityEngine.UI.Image>();
         Get<CreateManager>().Blocks = Get<GameManager>().BlocksObject.transform;
         Get<CreateManager>().backgroundTiles = Get<GameManager>().TilesObject.transform;
@@ -41,7 +44,8 @@ public static partial class Scenes
             h.IdleObj.AddComponent<SpriteRenderer>();
             h.BubbleDropObj.AddComponent<Animator>();
         }
-        Prefab("PoolManager_GameUI", "BackgroundTile", typeof(TileObject), typeof(TileObjectAttribute)).GetComponent<TileObject>().IdleObj.AddComponent<SpriteRenderer>();
+        TileObject tile = Prefab("PoolManager_GameUI", "BackgroundTile", typeof(TileObject), typeof(TileObjectAttribute)).GetComponent<TileObject>();
+        foreach (GameObject go in tile.fenceObjs.Append(tile.IdleObj)) go.AddComponent<SpriteRenderer>();
         Prefab("PoolManager_GameUI", "WarpHole_1", typeof(WarpHole_1));
         Prefab("PoolManager_GameUI", "WarpHole_2", typeof(WarpHole_2));
         foreach (string name in new[] { "FX_Finale", "FX_Finale_SA", "FX_ItemPlusMove", "FX_Score", "Icon_Arrow", "Icon_Finger", "Icon_Move1" })

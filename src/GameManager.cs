@@ -2786,7 +2786,7 @@ public class GameManager : Singleton<GameManager> {
 	}
 	/// <summary>
 	/// Advances every bomb one stage (Bomb_Block re-arms itself at Swap_End and Making_End) and
-	/// tells whether one reached Destroy.
+	/// tells whether one reached Destroy. The turn start before the first move counts no stage.
 	/// </summary>
 	bool AdvanceBombs()
 	{
@@ -2794,7 +2794,7 @@ public class GameManager : Singleton<GameManager> {
 		foreach (HexaObject block in new List<HexaObject>(GlobalDataManager.Instance.BlockDataList.Values))
 		{
 			Bomb_Block bomb = block != null ? block.GetComponent<Bomb_Block>() : null;
-			if (bomb != null && bomb.addTrigger)
+			if (bomb != null && bomb.addTrigger && GameGlobalData.NUMBER_OF_MOVES_USED > 0)
 			{
 				bomb.AddState();
 				isExploded |= bomb.currentState == Bomb_Block.State.Destroy;

@@ -27,6 +27,8 @@ public class SwipeManager : Singleton<SwipeManager>
         Vector2 pos = CreateManager.Instance.Blocks.InverseTransformPoint(Camera.main.ScreenToWorldPoint(Input.mousePosition));
         if (Input.GetMouseButtonDown(0))
         {
+            // A touch ends the shown hint: its looping swipe tween would hold the block in place.
+            HintManager.Instance.StopHint();
             pressPos = pos;
             foreach (HexaObject block in GlobalDataManager.Instance.BlockDataList.Values)
             {
