@@ -49,7 +49,7 @@ public static partial class Scenes
         Prefab("PoolManager_GameUI", "WarpHole_1", typeof(WarpHole_1));
         Prefab("PoolManager_GameUI", "WarpHole_2", typeof(WarpHole_2));
         foreach (string name in new[] { "FX_Finale", "FX_Finale_SA", "FX_ItemPlusMove", "FX_Score", "Icon_Arrow", "Icon_Finger", "Icon_Move1" })
-            Prefab("PoolManager_GameUI", name);
+            Prefab("PoolManager_GameUI", name, typeof(SpriteRenderer));
         Prefab("PoolManager_GameUI", "Num_Score_Easy", typeof(EasyFontTextMesh));
         Prefab("PoolManager_GameBlock", "FX_BallPoolRoad");
         // Effects: GameUtils' PREFAB_ names and the names the code spells or builds (colour, level and side series).

@@ -572,13 +572,14 @@ public class HintManager : Singleton<HintManager>
 	}
 
 	/// <summary>
-	/// Call after the board changes. It drops the cached hint so the next ShowHint searches again,
+	/// Call after the board changes. It stops and drops the cached hint, so ShowHint searches again,
 	/// re-enables the idle timer from zero, and resets GameManager's idle and pogo effects.
 	/// </summary>
 	public void ResetHintList()
 	{
 		isForceHint = false;
-
+		if (nowHintList != null)
+			nowHintList.StopHintMotion();
 		nowHintList = null;
 		isHint = true;
 		HINT_TIME = 0f;
