@@ -98,10 +98,10 @@ public class LevelEndTests
         UnityEngine.Random.InitState(1);
         Play(1);
         TutorialManager tutorial = TutorialManager.Instance;
-        Assert.Equal("tuto_1_1", tutorial.desText.text);
+        Assert.Equal("Swap two neighbouring blocks to line up three of a colour.", tutorial.desText.text);
         Send("TutorialManager", "CLoseNextStep");
         Send("TutorialManager", "CLoseNextStep");
-        Assert.Equal("tuto_1_3", tutorial.desText.text);
+        Assert.Equal("Drag this block to make a match.", tutorial.desText.text);
         Assert.True(tutorial.isSwapAction);
         Drag(2, 11, 2, 10, 10f);
         Assert.False(tutorial.Switch.activeSelf || GameGlobalData.isTutorial);

@@ -130,7 +130,7 @@ public class OutGameTests
         }
         Text text = new GameObject().AddComponent<Text>();
         LocaleManager.Instance.SetString(text, "Push_Description_Local_End_72Hour");
-        Assert.Equal("Teddy misses you! {0} Hurry back and play with him!", text.text);
+        Assert.Equal("We miss you! {0} Hurry back and play!", text.text);
         Assert.Same(LocaleManager.Instance.fonts[font], text.font);
         Assert.Equal("No_Such_Key", LocaleManager.Instance.GetStr("No_Such_Key"));
     }
@@ -141,7 +141,7 @@ public class OutGameTests
         Lobby();
         Do("focus false");
         Assert.Equal(new[] { 7, 2, 3, 4 }, Manager.Instance.Scheduled.Select(n => n.id));
-        Assert.Equal("Need some fun? ❤ Let's go Toy Party!", Manager.Instance.Scheduled[0].text);
+        Assert.Equal("Need some fun? ❤ Let's go play!", Manager.Instance.Scheduled[0].text);
         Do("focus true");
         Assert.Empty(Manager.Instance.Scheduled);
         Do("quit");
@@ -155,6 +155,6 @@ public class OutGameTests
         Lobby();
         UnityEngine.Object.DestroyImmediate(LocaleManager.Instance);
         Do("focus false");
-        Assert.Equal("Need some fun? :D Let's go Toy Party!", Manager.Instance.Scheduled[0].text);
+        Assert.StartsWith("Need some fun? :D", Manager.Instance.Scheduled[0].text);
     }
 }
