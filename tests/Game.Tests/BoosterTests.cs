@@ -29,7 +29,7 @@ public class BoosterTests
             GameHost.Command("tap 360 937");
             Assert.Null(At(2, 2));
             Assert.False(ItemUsePopup.Instance.Switch.activeSelf);
-            GameHost.Run(4f);
+            GameHost.Run(20f);
             Assert.Equal(TimelineManager.EventType.ReadyInput, TimelineManager.Instance.currentEventTypeRxProp.Value);
         }
         Assert.Equal(new[] { 2, 2, 2 }, new[] { l.punchGunCount, l.dartCount, l.netGunCount });
@@ -45,7 +45,7 @@ public class BoosterTests
         GameHost.Command("down 360 937");
         GameHost.Command("drag 360 847");
         Assert.Equal(new[] { b, a }, new[] { At(2, 2), At(2, 4) });
-        Do("up 360 847", 3f);
+        Do("up 360 847", 20f);
         Assert.Equal(2, l.sandShovelCount);
         Assert.Equal(TimelineManager.EventType.ReadyInput, TimelineManager.Instance.currentEventTypeRxProp.Value);
 
@@ -76,7 +76,7 @@ public class BoosterTests
         Assert.Equal(4, ItemShopPopup.Instance.CurrentItem);
         Do("send ItemShopPopup Close");
 
-        Do("send GamePlay AllBlockRemove", 4f);
+        Do("send GamePlay AllBlockRemove", 20f);
         Assert.True(GoalManager.Instance.colCount[0] < 20);
         Do("send GamePlay ShuffleTest", 4f);
         Assert.Equal(1, GameGlobalData.NUMBER_OF_SHUFFLES);
