@@ -22,6 +22,7 @@ public static partial class Scenes
             OnCanvas(Root(t.Name, t, typeof(Canvas)));
         Popups(typeof(InGameStartPopup), typeof(ComtinuePopup), typeof(InGameOptionPopup), typeof(InGameCoinShopPopup), typeof(TutorialPlayPopup),
             typeof(ItemShopPopup), typeof(ItemUsePopup), typeof(LevelClearPopup), typeof(LevelFailPopup));
+        UnderSwitch(Get<TutorialManager>().gameObject, Get<TutorialManager>().Switch);
         Get<UIManager>().object1.AddComponent<Animator>();
         // The finale cannon's controller: MoveIn reaches IDLE_SHOOT, MoveOut goes back to IDLE.
         Get<GameManager>().animatorCannon.transitions["MoveIn"] = "IDLE_SHOOT";

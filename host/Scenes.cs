@@ -21,6 +21,16 @@ public static partial class Scenes
     static readonly Dictionary<string, int> lengths = new Dictionary<string, int>();
     static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
     static GameObject holder;
+    // The locale keys the scenes give the scripts' serialized string ids (the texts are in Resources/Locale).
+    static readonly Dictionary<string, string> stringIds = new Dictionary<string, string>
+    {
+        { "strID_jack_title", "tuto_jack_title" }, { "strID_jack_desc", "tuto_jack_desc" },
+        { "strID_Airplanes_title", "tuto_tile_title" }, { "strID_Airplanes_desc", "tuto_tile_desc" },
+        { "strID_toytop_title", "tuto_toytop_title" }, { "strID_toytop_desc", "tuto_toytop_desc" },
+        { "strID_colorpaper_title", "tuto_colorpaper_title" }, { "strID_colorpaper_desc", "tuto_colorpaper_desc" },
+        { "strID_shield_title", "tuto_shield_title" }, { "strID_shield_desc", "tuto_shield_desc" },
+        { "strID_Bunny", "tuto_name_bunny" }, { "strID_Teddy", "tuto_name_teddy" }, { "strID_Button", "force_update_button" },
+    };
 
     public static void Build(string sceneName)
     {
@@ -130,11 +140,16 @@ public static partial class Scenes
         {
             GameObject go = Root(type.Name, type, typeof(PopupTween), typeof(Canvas));
             OnCanvas(go);
-            GameObject sw = (GameObject)type.GetField("Switch").GetValue(go.GetComponent(type));
-            foreach (Transform t in go.transform)
-                if (t != sw.transform) t.SetParent(sw.transform, false);
-            sw.SetActive(false);
+            UnderSwitch(go, (GameObject)type.GetField("Switch").GetValue(go.GetComponent(type)));
         }
+    }
+
+    /// <summary>The object's other children moved under its Switch, which is off until the code shows it.</summary>
+    static void UnderSwitch(GameObject go, GameObject sw)
+    {
+        foreach (Transform t in go.transform)
+            if (t != sw.transform) t.SetParent(sw.transform, false);
+        sw.SetActive(false);
     }
 
     // Fills the serialized fields a scene would have set and that are still empty.
@@ -169,7 +184,7 @@ public static partial class Scenes
                     if (v as UnityEngine.Object == null) f.SetValue(c, Make(ft, f.Name, c, true));
                 }
                 else if (v == null && ft == typeof(AnimationCurve)) f.SetValue(c, AnimationCurve.Linear(0f, 0f, 1f, 1f));
-                else if (v == null && ft == typeof(string)) f.SetValue(c, "");
+                else if (v == null && ft == typeof(string)) f.SetValue(c, stringIds.TryGetValue(f.Name, out string id) ? id : "");
             }
         }
     }

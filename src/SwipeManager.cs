@@ -32,7 +32,7 @@ public class SwipeManager : Singleton<SwipeManager>
             pressPos = pos;
             foreach (HexaObject block in GlobalDataManager.Instance.BlockDataList.Values)
             {
-                if (block != null && Vector2.Distance(ObjectUtils.Instance.GetPos(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y), pos) < GlobalDataManager.Instance.BlockHeight)
+                if (block != null && Lifted(block) && Vector2.Distance(ObjectUtils.Instance.GetPos(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y), pos) < GlobalDataManager.Instance.BlockHeight)
                 {
                     pressedBlock = block;
                 }
@@ -55,11 +55,17 @@ public class SwipeManager : Singleton<SwipeManager>
         HexaObject target = next == null ? null : CreateManager.Instance.SelectBlockData(next.x, next.y);
         if (GameGlobalData.isUseInGameItem)
             GameManager.Instance.UseItemOnBlock(pressedBlock, target);
-        else if (target != null && pressedBlock.hexaObjectAttribute.isSwapAble && target.hexaObjectAttribute.isSwapAble)
+        else if (target != null && Lifted(target) && pressedBlock.hexaObjectAttribute.isSwapAble && target.hexaObjectAttribute.isSwapAble)
         {
             TimelineManager.Instance.SetEventType(TimelineManager.EventType.Swap_Start);
             MoveManager.Instance.SwapBlock(pressedBlock, target);
         }
         pressedBlock = null;
+    }
+
+    // While the tutorial's Blocker is shown, only the blocks its step lifted above it (HexaObject.SetTutorialBlock) take a touch.
+    static bool Lifted(HexaObject block)
+    {
+        return !TutorialManager.Instance.Blocker.activeInHierarchy || block.transform.localPosition.z <= -1100f;
     }
 }

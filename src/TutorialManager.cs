@@ -201,6 +201,7 @@ public class TutorialManager : Singleton<TutorialManager>
                 if (PoolManager.Pools["PoolManager_GameUI"].IsSpawned(IconFinger))
                 {
                     IconFinger.DOKill();
+                    IconFinger.GetComponent<SpriteRenderer>().DOKill();
                     PoolManager.Pools["PoolManager_GameUI"].Despawn(IconFinger);
                     IconFinger = null;
                 }
@@ -269,6 +270,7 @@ public class TutorialManager : Singleton<TutorialManager>
                 if (PoolManager.Pools["PoolManager_GameUI"].IsSpawned(IconFinger))
                 {
                     IconFinger.DOKill();
+                    IconFinger.GetComponent<SpriteRenderer>().DOKill();
                     PoolManager.Pools["PoolManager_GameUI"].Despawn(IconFinger);
                     IconFinger = null;
                 }
@@ -680,7 +682,7 @@ public class TutorialManager : Singleton<TutorialManager>
 
     /// <summary>
     /// Loops endlessly: a 1 s move from the first cell to the second, then a 0.3 s fade out, then a
-    /// jump back at full opacity. Only IconFinger.DOKill stops the loop.
+    /// jump back at full opacity. Only killing IconFinger's tweens and its SpriteRenderer's stops the loop.
     /// </summary>
     private void FingerMove1()
     {
@@ -724,9 +726,10 @@ public class TutorialManager : Singleton<TutorialManager>
         }
         if (PoolManager.Pools["PoolManager_GameUI"].IsSpawned(IconFinger))
         {
-            // Tweens are killed before despawning, so the finger loop's callbacks never run on a
-            // pooled instance that has been handed back.
+            // The finger's tweens and its fade are killed before despawning, so the finger loop's
+            // callbacks never run on a pooled instance that has been handed back.
             IconFinger.DOKill();
+            IconFinger.GetComponent<SpriteRenderer>().DOKill();
             PoolManager.Pools["PoolManager_GameUI"].Despawn(IconFinger);
             IconFinger = null;
         }
@@ -769,6 +772,7 @@ public class TutorialManager : Singleton<TutorialManager>
         if (PoolManager.Pools["PoolManager_GameUI"].IsSpawned(IconFinger))
         {
             IconFinger.DOKill();
+            IconFinger.GetComponent<SpriteRenderer>().DOKill();
             PoolManager.Pools["PoolManager_GameUI"].Despawn(IconFinger);
             IconFinger = null;
         }
@@ -807,6 +811,7 @@ public class TutorialManager : Singleton<TutorialManager>
         if (PoolManager.Pools["PoolManager_GameUI"].IsSpawned(IconFinger))
         {
             IconFinger.DOKill();
+            IconFinger.GetComponent<SpriteRenderer>().DOKill();
             PoolManager.Pools["PoolManager_GameUI"].Despawn(IconFinger);
             IconFinger = null;
         }

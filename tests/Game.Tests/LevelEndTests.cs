@@ -90,7 +90,7 @@ public class LevelEndTests
         Assert.Empty(EngineLoop.Exceptions);
     }
 
-    // Level 1: two steps read with Next, the third waits for the swap it shows. Level 2's step is skipped.
+    // Level 1: two steps read with Next, the third waits for the swap it shows and refuses another. Level 2's step is skipped.
     // Level 4's step is the tile help popup.
     [Fact]
     public void TutorialStepsAdvanceAndTheHelpPopupCloses()
@@ -101,10 +101,13 @@ public class LevelEndTests
         Assert.Equal("Swap two neighbouring blocks to line up three of a colour.", tutorial.desText.text);
         Send("TutorialManager", "CLoseNextStep");
         Send("TutorialManager", "CLoseNextStep");
-        Assert.Equal("Drag this block to make a match.", tutorial.desText.text);
+        Assert.Equal(new[] { "Drag this block to make a match.", "Teddy" }, new[] { tutorial.desText.text, tutorial.characterName.text });
         Assert.True(tutorial.isSwapAction);
+        Drag(2, 2, 2, 4);
+        Assert.True(tutorial.Switch.activeSelf && GameGlobalData.isTutorial);
         Drag(2, 11, 2, 10, 10f);
         Assert.False(tutorial.Switch.activeSelf || GameGlobalData.isTutorial);
+        Assert.DoesNotContain("TutorialManager/", GameHost.Command("dump"));
 
         Play(2);
         Assert.True(TutorialManager.Instance.Switch.activeSelf);
@@ -113,6 +116,7 @@ public class LevelEndTests
 
         Play(4);
         Assert.Equal(POPUP_DEFINE.POPUP_PLAYTUTORIAL, POPUP_DEFINE.POPUP_STATE);
+        Assert.Equal(new[] { "Paper tiles", "Match blocks on the paper tiles to clear them." }, new[] { TutorialPlayPopup.Instance.titleText.text, TutorialPlayPopup.Instance.descriptionText.text });
         Send("TutorialPlayPopup", "Close");
         Assert.False(TutorialPlayPopup.Instance.Switch.activeSelf || GameGlobalData.isTutorial);
         Assert.Empty(EngineLoop.Exceptions);
