@@ -33,7 +33,7 @@ public static class GameHost
             {
                 output = Command(line);
             }
-            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidCastException)
             {
                 output = "bad command: " + line;
             }
@@ -168,14 +168,14 @@ public static class GameHost
         foreach (Transform child in t) Walk(child, p, ref hit);
     }
 
-    // What a scene button's onClick does: calls METHOD (with the argument, if any) on the named active object's components.
+    // What a scene button's onClick does: calls the public METHOD (with the argument, if any) on the named active object's components.
     static string Send(string[] a)
     {
         GameObject go = GameObject.Find(a[1]);
         if (go == null) return "no active object " + a[1];
         foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
         {
-            foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
             {
                 ParameterInfo[] ps = m.GetParameters();
                 if (m.Name != a[2] || ps.Length != a.Length - 3) continue;
@@ -196,7 +196,7 @@ public static class GameHost
         return "no method " + a[2] + " on " + a[1];
     }
 
-    // The renderer's stand-in: the active objects that show something (path, screen position, texts, sprite names, button
+    // The renderer's stand-in: the active objects that show something (path, screen position, texts, sprite and font names, button
     // state), or with a filter every active object whose path contains it.
     static string Dump(string filter)
     {
@@ -218,6 +218,7 @@ public static class GameHost
             PropertyInfo sprite = c.GetType().GetProperty("sprite", typeof(Sprite));
             if (text != null) shown.Append(" \"").Append(text.GetValue(c)).Append('"');
             if (sprite != null && sprite.GetValue(c) is Sprite sp && sp != null) shown.Append(" [").Append(sp.name).Append(']');
+            if (c is Text txt && txt.font != null) shown.Append(" <").Append(txt.font.name).Append('>');
             if (c is Selectable sel) shown.Append(sel.interactable ? " (on)" : " (off)");
         }
         if (filter.Length > 0 ? path.Contains(filter) : shown.Length > 0)

@@ -23,6 +23,7 @@ public static partial class Scenes
         Popups(typeof(InGameStartPopup), typeof(ComtinuePopup), typeof(InGameOptionPopup), typeof(InGameCoinShopPopup), typeof(TutorialPlayPopup),
             typeof(ItemShopPopup), typeof(ItemUsePopup), typeof(LevelClearPopup), typeof(LevelFailPopup));
         UnderSwitch(Get<TutorialManager>().gameObject, Get<TutorialManager>().Switch);
+        Get<GamePlay>().devObject.SetActive(false);
         Get<UIManager>().object1.AddComponent<Animator>();
         // The finale cannon's controller: MoveIn reaches IDLE_SHOOT, MoveOut goes back to IDLE.
         Get<GameManager>().animatorCannon.transitions["MoveIn"] = "IDLE_SHOOT";

@@ -22,12 +22,12 @@ public class SpecialBlockSelector : MonoBehaviour
     }
     public void SetTypeAndColor(HexaObjectDefine.BlockType blockType, HexaObjectDefine.ColorType colorType)
     {
-        // Type and colour are always stored, even when colorType is None and the pictures are left
-        // unchanged.
+        // Type and colour are always stored, even when colorType is None; then only a rainbow, which
+        // holds no colour, gets its picture, and other pictures are left unchanged.
         hexaObjectAttribute.blockType = blockType;
         hexaObjectAttribute.colorType = colorType;
 
-        if (colorType == HexaObjectDefine.ColorType.None)
+        if (colorType == HexaObjectDefine.ColorType.None && blockType != HexaObjectDefine.BlockType.Rainbow)
             return;
 
         // Rainbow has one picture for all colours, stored after the per-type rows.

@@ -67,6 +67,7 @@ public class BoosterTests
     {
         StartTests.Boot(3);
         Do("tap 440 1180", 4f);
+        Assert.False(GamePlay.Instance.devObject.activeSelf);
         Do("send UIManager PauseButton");
         Assert.True(GamePlay.Instance.devObject.activeSelf);
         Do("send InGameOptionPopup Close");

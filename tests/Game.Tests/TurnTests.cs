@@ -78,6 +78,7 @@ public class TurnTests
     public void DraggedShapeMakesASpecialThatFiresAndTwoSpecialsCombine()
     {
         Level3();
+        Assert.Equal("SpecialBlock48", At(3, 14).IdleObj.GetComponent<SpriteRenderer>().sprite.name);
         Drag(2, 9, 3, 8);
         Assert.Equal(T.Fly, At(3, 8).hexaObjectAttribute.blockType);
         Drag(2, 9, 2, 7);
