@@ -24,15 +24,8 @@ public class LevelEndTests
 
     static HexaObject At(int x, int y) { return CreateManager.Instance.SelectBlockData(x, y); }
 
-    // A person's drag from the block at (x, y) onto its neighbour (x2, y2), then the turn plays out.
-    static void Drag(int x, int y, int x2, int y2, float seconds = 3f)
-    {
-        Vector3 a = Camera.main.WorldToScreenPoint(At(x, y).transform.position), b = Camera.main.WorldToScreenPoint(At(x2, y2).transform.position);
-        GameHost.Command(FormattableString.Invariant($"down {a.x} {a.y}"));
-        GameHost.Command(FormattableString.Invariant($"drag {b.x} {b.y}"));
-        GameHost.Command(FormattableString.Invariant($"up {b.x} {b.y}"));
-        GameHost.Run(seconds);
-    }
+    // A person's drag (TurnTests.Drag), then the turn plays out.
+    static void Drag(int x, int y, int x2, int y2, float seconds = 3f) { TurnTests.Drag(x, y, x2, y2, seconds); }
 
     // Level 13: one move collects its three reds; the four moves left fire as finale shots.
     [Fact]

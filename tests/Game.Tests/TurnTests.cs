@@ -44,7 +44,7 @@ public class TurnTests
     }
 
     // A person's drag from the block at (x, y) onto the block at (x2, y2), in screen pixels.
-    static void Drag(int x, int y, int x2, int y2, float seconds = 6f)
+    internal static void Drag(int x, int y, int x2, int y2, float seconds = 6f)
     {
         Vector3 a = Camera.main.WorldToScreenPoint(At(x, y).transform.position), b = Camera.main.WorldToScreenPoint(At(x2, y2).transform.position);
         GameHost.Command(FormattableString.Invariant($"down {a.x} {a.y}"));
