@@ -142,8 +142,11 @@ public class NetworkManager : Singleton<NetworkManager>
 		tutorialList = data2[0].result.tutorialList;		// 튜토리얼에서 쓰는 데이터
 		subLevelInfo = data2[0].result.subGameList;
 		userInfo = data2[0].result.userInfo;
+		// The player's level (the frontier) is the saved one; the bundled data holds a fixed 1.
+		userInfo.game_level = Singleton<LocalDataManager>.Instance.GetMyLevelNum();
 		itemList = data2[0].result.itemList;
-		gameOptionList = data2[0].result.gameOptionList;
+		// The bundled options stand only until the server's have come (check_game_options).
+		gameOptionList = gameOptionList ?? data2[0].result.gameOptionList;
 		hintInfoList = data2[0].result.hintorderList;
 		questInfoList = data2[0].result.questProcessList;
 		tBoxlevelInfoList = data2[0].result.tboxGameRankList;

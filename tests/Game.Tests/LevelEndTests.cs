@@ -35,6 +35,7 @@ public class LevelEndTests
         Drag(2, 7, 2, 6, 20f);
         Assert.True(LevelClearPopup.Instance.Switch.activeSelf);
         Assert.Equal(new[] { 14, 3 }, new[] { PlayerPrefs.GetInt("LevelNum"), PlayerPrefs.GetInt("TrophyLevel_13") });
+        Assert.Equal(1, GameManager.Instance.CheckCountQuest(1)); // the saved level 13 was the frontier
         Send("LevelClearPopup", "Close");
         Assert.Equal("LobbyTestScene", SceneManager.GetActiveScene().name);
         Assert.Contains("LevelBallList_4/levelButton1 (280, 730) (on)", GameHost.Command("dump levelButton"));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -6,6 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The servers' stand-in (stubs/Server) for the "server" collection: started on a free loopback port with a fresh
@@ -71,6 +73,11 @@ public class ServerTests
             GameHost.Run(1f);
             Assert.Contains("\"cmd\":\"game_level_rank\",\"id\":0,\"params\":{\"ca_uid\":null,\"gid\":1", ServerStandIn.Log());
             Assert.NotSame(bundled, net.levelInfoList[0].ranking);
+            // Back in the lobby, the server's options still stand over the bundled ones.
+            List<GameOptionInfo_List> options = net.gameOptionList;
+            foreach (string c in new[] { "send UIManager PauseButton", "send InGameOptionPopup QuitButton" }) { GameHost.Command(c); GameHost.Run(1f); }
+            Assert.Equal("LobbyTestScene", SceneManager.GetActiveScene().name);
+            Assert.Same(options, net.gameOptionList);
             Assert.Empty(EngineLoop.Exceptions);
         }
         finally
