@@ -71,7 +71,7 @@ public class BubbleFish_Block : MonoBehaviour
                 Singleton<GameManager>.Instance.needToBubbleFishSleep = true;
                 return;
             }
-            else
+            else if (!isFlag)
             {
                 if (!isTwiceBubble)
                 {
