@@ -2695,6 +2695,7 @@ public class DestroyManager : Singleton<DestroyManager>
             {
                 matchList[i].InitBlock();
                 dupleList.Add(matchList[i]);
+                continue;
             }
 
             // _deleteList is shared across calls. A block already queued by an earlier call is
@@ -3391,6 +3392,10 @@ public class DestroyManager : Singleton<DestroyManager>
         {
             delay = EffectUFO(block, bucketList);
             isUfoDelete = true;
+            if (delay > 0)
+            {
+                Singleton<MatchManager>.Instance.effectSpecialList.Add(1);
+            }
         }
         else if (block.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Fly)
         {
