@@ -469,10 +469,11 @@ public class GameUtils : Singleton<GameUtils>
     public static T CreateUI<T>(string prefabName) where T : MonoBehaviour
     {
         GameObject prefab = null;
-        // The dictionary is never filled: the Add runs only when TryGetValue failed, and in that
-        // case prefab is null. So every lookup misses, an error is logged, and null is returned.
+        // On a cache miss the prefab is loaded from Resources and cached when found. If it cannot
+        // be loaded, an error is logged and null is returned.
         if(!dicUIPrefabPool.TryGetValue(prefabName, out prefab))
         {
+            prefab = Resources.Load<GameObject>(prefabName);
             if (prefab != null)
                 dicUIPrefabPool.Add(prefabName, prefab);
         }
