@@ -80,7 +80,7 @@ public class GoalManager : Singleton<GoalManager> {
 	/// <summary>
 	/// Set as a side effect of GetSandTileCount and GetColorPaperTile whenever a colored paper tile
 	/// exists. Init reads it to pick the single paper icon, so one of those counters must run
-	/// first. Nothing here resets it to false.
+	/// first. Init clears it before counting each board.
 	/// </summary>
 	bool isColorTile = false;
 	/// <summary>
@@ -547,6 +547,7 @@ public class GoalManager : Singleton<GoalManager> {
 			check1.SetActive (false);
 		}
 		else if (GameGlobalData.GAME_MODE == GameGlobalData.GAME_TILE) {
+			isColorTile = false;
 			// Tile mode without extra goals: only paper tiles are tracked.
 			if (collectList == null || collectList.Count == 0) {
 				// Both counters scan the board. GetColorPaperTile also sets isColorTile, which the
@@ -791,6 +792,15 @@ public class GoalManager : Singleton<GoalManager> {
 					}
 				}
 			} else if (collectList.Count == 3) {
+				whitePaperCount = GetWhitePaperTile();
+				colorPaperCount = GetColorPaperTile();
+
+				// This layout has a single paper slot, so every paper tile counts against it.
+				if(whitePaperCount > 0 && colorPaperCount > 0){
+					whitePaperCount += colorPaperCount;
+					colorPaperCount = 0;
+				}
+
 				Collect_4.SetActive (true);
 
 				if (collectList.Count > 2) {
