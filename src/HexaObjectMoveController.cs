@@ -484,7 +484,7 @@ public class HexaObjectMoveController : MonoBehaviour
 								if (this.GetComponent<HexaObject> ().LayerObject != null) {
 									this.GetComponent<HexaObject> ().LayerObject.SetActive (true);
 								}
-							});
+							}).AddTo (this);
 					} else {
 						this.GetComponent<HexaObject> ().DropAnimationObj.SetActive (true);
 						if (hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.TopSpin && (this.GetComponent<TopSpinBlock> ().nowState == 1)) {
@@ -503,7 +503,7 @@ public class HexaObjectMoveController : MonoBehaviour
 								} else {
 									this.GetComponent<HexaObject> ().IdleObj.SetActive (true);
 								}
-							});
+							}).AddTo (this);
 					}
 				}
 		}
