@@ -49,8 +49,8 @@ public class InGameStartPopup : PopupSingleton<InGameStartPopup>
     public Text ScoreGoalText;
 
     /// <summary>
-    /// Set only by GetSandTileCount, and never reset here. Once a coloured sand tile has been
-    /// counted, later showings keep the coloured-tile icon.
+    /// Set only by GetSandTileCount, which clears it at the start of each count, so it reflects
+    /// only the current board.
     /// </summary>
     bool isColorTile = false;
 
@@ -523,6 +523,7 @@ public class InGameStartPopup : PopupSingleton<InGameStartPopup>
     int GetSandTileCount()
     {
         int count = 0;
+        isColorTile = false;
 
         for(int w=0; w<CreateManager.Instance.maxPositionY+1; w++)
         {
