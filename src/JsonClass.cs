@@ -111,6 +111,7 @@ public class ItemList_Json
 	public int unlock_level;
 	public int bundle_1_cnt;
 	public int bundle_1_price;
+	[UnityEngine.Serialization.FormerlySerializedAs("bundle_1_sale_rate")]
 	public int bundle_1_saleRate;
 	public int bundle_2_cnt;
 	public int bundle_2_price;
