@@ -575,11 +575,10 @@ public class LocaleManager : Singleton<LocaleManager>
         float elapsedTime = 0.0f;
         using (WWW www = new WWW(url))
         {
-            // Wait for download to complete
-            yield return www;
+            // Wait one frame before polling the download
+            yield return null;
 
-            // Because the coroutine already yielded until completion, this loop normally does not
-            // run, and the timeout is not reached.
+            // Poll until the download completes or the timeout elapses.
             while (!www.isDone)
             {
                 if (elapsedTime >= timeout)
