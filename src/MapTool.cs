@@ -173,6 +173,13 @@ public class MapTool : MonoBehaviour
 		List <BlockDataObject> blockObjectList = Singleton<DataParsingManager>.Instance.ConvertTextToBlockDataObjectList(gameData["block_data"]);
 		List <TileDataObject> tileObjectList = Singleton<DataParsingManager>.Instance.ConvertTextToTileDataObjectList(gameData["tile_data"]);
 		
+		for(int i = 0; i < mapDataList.Count; i++) {
+			mapDataList[i] = null;
+			tileDataList[i] = null;
+			ButtonObjects[i].GetComponent<Image>().sprite = blankImage.sprite;
+			ButtonImage[i].SetActive(false);
+		}
+		
 		// Tiles are drawn before blocks, matching the editor rule that a block needs a tile under
 		// it.
 		DrawTile(tileObjectList);
@@ -554,6 +561,11 @@ public class MapTool : MonoBehaviour
 				}
 				else if(selectedBlockColorType == (short)7) {
 					ButtonImage[index].gameObject.GetComponent<Image>().sprite = pinkImage.sprite;
+				}
+				
+				if (selectedBlockColorType == (short)(-1)) {
+					ButtonImage[index].SetActive(false);
+					return;
 				}
 				
 				BlockDataObject blockDataObject1 = new BlockDataObject();
