@@ -18,10 +18,18 @@ public class MapToolCollectItem : MonoBehaviour, IPointerClickHandler {
 			
 		}else if(eventData.button == PointerEventData.InputButton.Right){
 			
-			// Right-click removes by object reference, so index of remaining rows is not
-			// renumbered here, unlike Despawn.
+			// Right-click removes by object reference, then the index of remaining rows is
+			// renumbered, as in Despawn.
 			Singleton<MapToolManager>.Instance.mapToolCollectObjectList.Remove(this.transform);
 			Singleton<MapToolManager>.Instance.collectList.Remove(collectObject);
+			for(int i=0; i<Singleton<MapToolManager>.Instance.mapToolCollectObjectList.Count; i++) {
+				for(int j=0; j< Singleton<MapToolManager>.Instance.collectList.Count; j++) {
+					if(Singleton<MapToolManager>.Instance.mapToolCollectObjectList[i].GetComponent<MapToolCollectItem>().collectObject.Equals(Singleton<MapToolManager>.Instance.collectList[j]))
+					{
+						Singleton<MapToolManager>.Instance.mapToolCollectObjectList[i].GetComponent<MapToolCollectItem>().index = j;
+					}
+				}
+			}
 			collectObject = null;
 			
 			if(PoolManager.Pools["MapTool_PoolManager"].IsSpawned(this.transform)){			
