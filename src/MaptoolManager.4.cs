@@ -130,8 +130,22 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
         extraLine.blockSet = true;
 
         if (data.blockType >= -1 && data.blockType <= 5) extraLine.blockType = itemLayerCount[0] + (data.blockType + 1) * 8 + data.colorType;
+        else if (data.obstacleType == 2)
+        {
+            extraLine.blockType = itemLayerCount[0] + blockMenu.childCount + jackMenu.childCount + data.colorType;
+
+            while (tpLevel.poketBall.Count < data.modeIndex) tpLevel.poketBall.Add(-1);
+            tpLevel.poketBall[data.modeIndex - 1] = listIndex;
+        }
         else if (data.blockType == 6) extraLine.blockType = itemLayerCount[0] + blockMenu.childCount - 1;
+        else if (data.obstacleType == 0) extraLine.blockType = itemLayerCount[0] + blockMenu.childCount + jackMenu.childCount + poketMenu.childCount + data.modeIndex;
+        else if (data.obstacleType == 3) extraLine.blockType = itemLayerCount[0] + blockMenu.childCount + data.modeIndex;
         else if (data.obstacleType == 4) extraLine.blockType = itemLayerCount[0] + blockMenu.childCount + jackMenu.childCount + poketMenu.childCount + legoMenu.childCount + data.modeIndex;
+        else if (data.obstacleType == 5 || data.obstacleType == 6)
+        {
+            extraLine.blockSet = false;
+            extraLine.blockType = -1;
+        }
         else if (data.obstacleType == 8) extraLine.blockType = itemLayerCount[1] - 1;
         else if (data.obstacleType == 9) extraLine.blockType = itemLayerCount[0] + blockMenu.childCount + jackMenu.childCount + poketMenu.childCount + legoMenu.childCount + topSpinMenu.childCount;
         else if (data.obstacleType == 10) extraLine.blockType = itemLayerCount[0] + blockMenu.childCount + jackMenu.childCount + poketMenu.childCount + legoMenu.childCount + topSpinMenu.childCount + 1 + data.colorType;
@@ -516,8 +530,8 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
         // 타켓 타일 번호(패스파인드) 출력하는 코드
         for (int i = 0; i < tempTotalLevel.pathFind.Count; i++)
         {
-            // pathFind entries are used directly as board indices, so a -1 padding entry left here
-            // cannot be resolved.
+            // pathFind entries are used directly as board indices; -1 padding entries are skipped.
+            if (tempTotalLevel.pathFind[i] == -1) continue;
             Transform temp = mapBoard[tempTotalLevel.pathFind[i]].transform.GetChild(0);
 
             Transform textObject = Instantiate(numberingText).transform;
