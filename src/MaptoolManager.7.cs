@@ -32,8 +32,8 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
 		paramsObject.AddField ("id", 0);
 
 		JSONObject commandObject = new JSONObject(JSONObject.Type.OBJECT);
-		// An existing row is updated by gid and order. A new row is inserted with only gid in
-		// datas and no order.
+		// An existing row is updated by gid and order. A new row is inserted with gid and order
+		// in datas.
 		if (isMapExist) {
 			commandObject.AddField ("op", "update"); 
 			JSONObject whereObject = new JSONObject(JSONObject.Type.OBJECT);
@@ -56,6 +56,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
 		JSONObject datasObject = new JSONObject(JSONObject.Type.OBJECT);
 		if (!isMapExist) {
 			datasObject.AddField ("gid", currentLevel);
+			datasObject.AddField ("order", selectedSubLevel);
 		}
 		datasObject.AddField ("block_data", blockDataString);
 		datasObject.AddField ("tile_data", tileDataString);
