@@ -844,7 +844,8 @@ public partial class MatchManager : Singleton<MatchManager>
             // twice in the other combinations.
             if (i >= 2)
             {
-                GoalManager.Instance.CollectCheck(block.hexaObjectAttribute.blockType, block.hexaObjectAttribute.colorType, block.hexaObjectAttribute.obstacleType, block);
+                HexaObject goalBlock = block != null ? block : targetBlock;
+                GoalManager.Instance.CollectCheck(goalBlock.hexaObjectAttribute.blockType, goalBlock.hexaObjectAttribute.colorType, goalBlock.hexaObjectAttribute.obstacleType, goalBlock);
             }
         }
 
