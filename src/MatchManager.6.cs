@@ -258,8 +258,8 @@ public partial class MatchManager : Singleton<MatchManager>
 					if (leftTopOppositeRight != null && leftTopx2OppositeRight != null) {
 						HexaObject leftTopObj = CreateManager.Instance.SelectBlockData (leftTopOppositeRight.x, leftTopOppositeRight.y);
 						HexaObject leftTopx2Obj = CreateManager.Instance.SelectBlockData (leftTopx2OppositeRight.x, leftTopx2OppositeRight.y);
-						if (leftTopObj && checkType == leftTopObj.hexaObjectAttribute.colorType
-						    && leftTopx2Obj && checkType == leftTopx2Obj.hexaObjectAttribute.colorType) {
+						if (leftTopObj && leftTopObj.hexaObjectAttribute.isRemoveAble && checkType == leftTopObj.hexaObjectAttribute.colorType
+						    && leftTopx2Obj && leftTopx2Obj.hexaObjectAttribute.isRemoveAble && checkType == leftTopx2Obj.hexaObjectAttribute.colorType) {
 							subMatchList.Add (leftTopObj);
 							subMatchList.Add (leftTopx2Obj);
 
