@@ -369,6 +369,8 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								}
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
+								resultType.sourceBlocks = new List<HexaObject>();
+								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
