@@ -71,7 +71,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
     }
 
     public int GetNewblockAbleTopPosY() {
-        int num = 0;
+        int num = Singleton<CreateManager>.Instance.maxPositionY + 1;
         for (int i = 0; i < 5; i++) {
 
             for (int j = Singleton<CreateManager>.Instance.maxPositionY + 1; j >= 0; j--) {
@@ -99,6 +99,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                     break;
                 }
                 result++;
+                y = positionType.y;
             } else {
                 break;
             }
