@@ -279,7 +279,7 @@ public class ShuffleManager : Singleton<ShuffleManager>
                     num++;
                 }
             }
-            if (num < 2){
+            if (num < 2 && this.shufflAbleSpecialBlocks.Count > 1){
                 bool2 = false;
             }
 	    return bool2;
