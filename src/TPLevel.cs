@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class TPLevel : MonoBehaviour {
+public class TPLevel {
 
 	MaptoolManager manager;
 
