@@ -340,8 +340,8 @@ public class UIManager : Singleton<UIManager>
         if (GameGlobalData.isCheckingTurn || GameGlobalData.isUseInGameItem || Singleton<TimelineManager>.Instance.currentEventTypeRxProp.Value != TimelineManager.EventType.ReadyInput)
             return;
                 
-        // The first pause sets isCheat and turns on devObject; it stays on for later pauses.
-        if (!GameGlobalData.isCheat)
+        // In development builds the first pause sets isCheat and turns on devObject; it stays on for later pauses.
+        if (Debug.isDebugBuild && !GameGlobalData.isCheat)
         {
             GameGlobalData.isCheat = true;
             Singleton<GamePlay>.Instance.devObject.SetActive(true);

@@ -3,6 +3,9 @@ using System;
 
 namespace UnityEngine {
     public static class Debug {
+        // The host runs like the Editor, a development build; UNITY_DEBUG_BUILD=0 runs it as a release build.
+        public static bool isDebugBuild { get { return Environment.GetEnvironmentVariable("UNITY_DEBUG_BUILD") != "0"; } }
+
         static void Write(string level, object message) { Console.Out.WriteLine("[" + level + "] " + message); }
 
         public static void Log(object message) { Write("Log", message); }
