@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -36,6 +37,22 @@ public class MapToolTests
         Assert.Contains("\"moves\":\"34\"", level);
         Assert.Equal(level, Open<MapToolManager>("Maptool").ParseMapDataToString());
         Assert.Empty(EngineLoop.Exceptions);
+    }
+
+    [Fact]
+    public void MapToolManagerCollectRowsKeepTheirGoalsAfterARightClickRemoval()
+    {
+        MapToolManager tool = Open<MapToolManager>("Maptool");
+        GameHost.Command("send MapToolManager CreateNewCollectObject 5");
+        GameHost.Command("send MapToolManager CreateNewCollectObject 6");
+        int count = tool.collectList.Count;
+        MapToolCollectItem last = tool.mapToolCollectObjectList[count - 1].GetComponent<MapToolCollectItem>();
+        tool.mapToolCollectObjectList[count - 2].GetComponent<MapToolCollectItem>()
+            .OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Right });
+        last.collectInputField.text = "12";
+        last.SetCollectCount();
+        Assert.Equal(count - 1, tool.collectList.Count);
+        Assert.Equal(12, tool.collectList[count - 2].collectCount);
     }
 
     [Fact]
@@ -87,11 +104,18 @@ public class MapToolTests
             GameHost.Command(c.StartsWith("tap") ? c : "send MapTool " + c);
         GameHost.Run(0.5f);
         Open<MapTool>("OldMapTool");
-        GameHost.Command("send MapTool LoadMap");
+        // A cell edited before the load does not outlive it.
+        foreach (string c in new[] { "ClickTileDataButton 1", "tap 200 1150", "ClickBlockDataButton 0", "tap 200 1150", "LoadMap" })
+            GameHost.Command(c.StartsWith("tap") ? c : "send MapTool " + c);
         GameHost.Run(0.5f);
         string board = GameHost.Command("dump ButtonImage");
         Assert.Contains("MapTool/ButtonObjects0/ButtonImage0 (60, 1150) [yellowImage]", board);
         Assert.Contains("MapTool/ButtonObjects5/ButtonImage5 (130, 1118) [bomb1]", board);
         Assert.Equal(2, board.Split('\n').Length);
+
+        // The blank colour erases the block.
+        GameHost.Command("send MapTool ClickBlockDataButton 7");
+        GameHost.Command("tap 60 1150");
+        Assert.DoesNotContain("ButtonImage0", GameHost.Command("dump ButtonImage"));
     }
 }
