@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J9 boosters and J21 the developer panel, on level 3 from the start.
+// Boosters and the developer panel, on level 3 from the start.
 public class BoosterTests
 {
     static void Do(string command, float seconds = 1f)

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using C = HexaObjectDefine.ColorType;
 
-// J6 level end and shuffle, J7 hints, J8 tutorial steps, and the rules they rest on. Levels 11 to 14 of the
+// Level end and shuffle, hints, tutorial steps, and the rules they rest on. Levels 11 to 14 of the
 // bundled data are one column of cells, x 2, y 2 down to 8 (10 for level 14).
 public class LevelEndTests
 {

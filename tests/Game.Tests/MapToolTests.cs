@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// J17-J19: each level editor saves a level to the level server's stand-in (ServerTests.cs) and loads it back; the editor test-plays.
+// Each level editor saves a level to the level server's stand-in (ServerTests.cs) and loads it back; the editor test-plays.
 [Collection("server")]
 public class MapToolTests
 {

@@ -8,7 +8,7 @@ using L = HexaObjectDefine.ObstacleLayerType;
 using O = HexaObjectDefine.ObstacleType;
 using P = ObjectUtils.PositionType;
 
-// J5 on levels of the bundled data: obstacles, layers and tiles hit by the matches a person's drags make.
+// On levels of the bundled data: obstacles, layers and tiles hit by the matches a person's drags make.
 public class ObstacleTests
 {
     static readonly P[] Sides = { P.Top, P.RightTop, P.RightDown, P.Down, P.LeftDown, P.LeftTop };

@@ -11,7 +11,7 @@ using Xunit;
 // The engine stand-in and the game's state are static: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// J10 popups and options, J11 purchases, J12 ads, J13 local data, J14 localisation, J15 reminders, from the start.
+// Popups and options, purchases, ads, local data, localisation, reminders, from the start.
 public class OutGameTests
 {
     // A first run of a fresh install (its own PlayerPrefs file), up in the lobby.

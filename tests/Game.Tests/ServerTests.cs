@@ -49,7 +49,7 @@ public class ServerStandIn : IDisposable
     public static string Log() { lock (log) return log.ToString(); }
 }
 
-// J16 the start-up server check and J20 the debug log to the chat webhook, through the server stand-in.
+// The start-up server check and the debug log to the chat webhook, through the server stand-in.
 [Collection("server")]
 public class ServerTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// J1 and J2 from the start, as a person drives them through the host's commands.
+// Boot to the lobby and the start of a level, as a person drives them through the host's commands.
 public class StartTests
 {
     // A fresh player with its own saved data.

@@ -6,7 +6,7 @@ using Xunit;
 using T = HexaObjectDefine.BlockType;
 using P = ObjectUtils.PositionType;
 
-// J3 a move and J4 special blocks, and the board rules they rest on.
+// A move and special blocks, and the board rules they rest on.
 public class TurnTests
 {
     // A bare board: a tile on every cell, red normal blocks only on the given (x, y) pairs.
