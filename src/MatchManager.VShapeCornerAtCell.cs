@@ -17,43 +17,43 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 			// Collects the tiles of this V: the corner, two Top tiles, then two tiles of the
 			// second arm. A full match holds 1 + 2 + 2 = 5 tiles.
 			List<HexaObject> list = new List<HexaObject>();
-			HexaObject hexaObject = CreateManager.Instance.SelectBlockData(data.x, data.y);
-			if ((UnityEngine.Object)hexaObject != (UnityEngine.Object)null)
+			HexaObject cornerObj = CreateManager.Instance.SelectBlockData(data.x, data.y);
+			if (cornerObj != null)
 			{
-				HexaObjectDefine.ColorType colorType = hexaObject.hexaObjectAttribute.colorType;
+				HexaObjectDefine.ColorType colorType = cornerObj.hexaObjectAttribute.colorType;
 				// Empty and JoyStickHoldEmpty cells have a colour value that must not start a
 				// match. The corner tile itself is never tested for isRemoveAble; only the four
 				// arm tiles are.
 				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 					return;
-				list.Add(hexaObject);
-				DataPos positionType1 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Top);
-				DataPos positionType2 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Topx2);
+				list.Add(cornerObj);
+				DataPos topData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Top);
+				DataPos topx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Topx2);
 				// A null position means the arm would run off the board, so no V in that direction
 				// is possible.
-				if (positionType1 != null && positionType2 != null)
+				if (topData != null && topx2Data != null)
 				{
-					HexaObject hexaObject1 = CreateManager.Instance.SelectBlockData(positionType1.x, positionType1.y);
-					HexaObject hexaObject2 = CreateManager.Instance.SelectBlockData(positionType2.x, positionType2.y);
-					if ((UnityEngine.Object)hexaObject1 != (UnityEngine.Object)null && hexaObject1.hexaObjectAttribute.isRemoveAble && colorType == hexaObject1.hexaObjectAttribute.colorType && (UnityEngine.Object)hexaObject2 != (UnityEngine.Object)null && (hexaObject2.hexaObjectAttribute.isRemoveAble && colorType == hexaObject2.hexaObjectAttribute.colorType))
+					HexaObject topObj = CreateManager.Instance.SelectBlockData(topData.x, topData.y);
+					HexaObject topx2Obj = CreateManager.Instance.SelectBlockData(topx2Data.x, topx2Data.y);
+					if (topObj != null && topObj.hexaObjectAttribute.isRemoveAble && colorType == topObj.hexaObjectAttribute.colorType && topx2Obj != null && (topx2Obj.hexaObjectAttribute.isRemoveAble && colorType == topx2Obj.hexaObjectAttribute.colorType))
 					{
-						list.Add(hexaObject1);
-						list.Add(hexaObject2);
+						list.Add(topObj);
+						list.Add(topx2Obj);
 						// Second-arm tiles are added to the list only after both pass. A failed
 						// arm therefore leaves just the corner and Top tiles, and the next
 						// direction can be tried on the same list.
-						DataPos positionType3 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
-						DataPos positionType4 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTopx2);
-						if (positionType3 != null && positionType4 != null)
+						DataPos rightTopData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
+						DataPos rightTopx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTopx2);
+						if (rightTopData != null && rightTopx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType3.x, positionType3.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType4.x, positionType4.y);
-							if ((hexaObject3 != null) && (hexaObject4 != null))
+							HexaObject rightTopObj = CreateManager.Instance.SelectBlockData(rightTopData.x, rightTopData.y);
+							HexaObject rightTopx2Obj = CreateManager.Instance.SelectBlockData(rightTopx2Data.x, rightTopx2Data.y);
+							if ((rightTopObj != null) && (rightTopx2Obj != null))
 							{
-								if ((hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && (UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null) && hexaObject4.hexaObjectAttribute.isRemoveAble && (colorType == hexaObject4.hexaObjectAttribute.colorType))
+								if ((rightTopObj.hexaObjectAttribute.isRemoveAble && colorType == rightTopObj.hexaObjectAttribute.colorType && rightTopx2Obj != null) && rightTopx2Obj.hexaObjectAttribute.isRemoveAble && (colorType == rightTopx2Obj.hexaObjectAttribute.colorType))
 								{
-									list.Add(hexaObject3);
-									list.Add(hexaObject4);
+									list.Add(rightTopObj);
+									list.Add(rightTopx2Obj);
 									// mainMatchList may already hold tiles from other matches.
 									// Adding only missing tiles keeps each tile in it once, so a
 									// tile shared by two shapes is removed only once.
@@ -70,7 +70,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 									// sourceBlocks gets its own copy of the five tiles, so later
 									// changes to mainMatchList do not alter what the special match
 									// records.
-									resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+									resultType.sourceBlocks.AddRange(list);
 									// The triangle special piece is placed at the corner tile, the
 									// cell shared by both arms.
 									resultType.posX = data.x;
@@ -83,16 +83,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 						}
 						// The same test as the RightTop arm, run only when that arm failed,
 						// because each successful branch returns.
-						DataPos positionType5 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
-						DataPos positionType6 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDownx2);
-						if (positionType5 != null && positionType6 != null)
+						DataPos rightDownData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
+						DataPos rightDownx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDownx2);
+						if (rightDownData != null && rightDownx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType5.x, positionType5.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType6.x, positionType6.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject rightDownObj = CreateManager.Instance.SelectBlockData(rightDownData.x, rightDownData.y);
+							HexaObject rightDownx2Obj = CreateManager.Instance.SelectBlockData(rightDownx2Data.x, rightDownx2Data.y);
+							if (rightDownObj != null && rightDownObj.hexaObjectAttribute.isRemoveAble && colorType == rightDownObj.hexaObjectAttribute.colorType && (rightDownx2Obj != null && rightDownx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == rightDownx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(rightDownObj);
+								list.Add(rightDownx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -101,7 +101,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -109,16 +109,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								return;
 							}
 						}
-						DataPos positionType7 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTop);
-						DataPos positionType8 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTopx2);
-						if (positionType7 != null && positionType8 != null)
+						DataPos leftTopData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTop);
+						DataPos leftTopx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTopx2);
+						if (leftTopData != null && leftTopx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType7.x, positionType7.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType8.x, positionType8.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject leftTopObj = CreateManager.Instance.SelectBlockData(leftTopData.x, leftTopData.y);
+							HexaObject leftTopx2Obj = CreateManager.Instance.SelectBlockData(leftTopx2Data.x, leftTopx2Data.y);
+							if (leftTopObj != null && leftTopObj.hexaObjectAttribute.isRemoveAble && colorType == leftTopObj.hexaObjectAttribute.colorType && (leftTopx2Obj != null && leftTopx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == leftTopx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(leftTopObj);
+								list.Add(leftTopx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -127,7 +127,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -137,16 +137,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 						}
 						// Last direction: a match here needs no return, because nothing follows
 						// it.
-						DataPos positionType9 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDown);
-						DataPos positionType10 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDownx2);
-						if (positionType9 != null && positionType10 != null)
+						DataPos leftDownData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDown);
+						DataPos leftDownx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDownx2);
+						if (leftDownData != null && leftDownx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType9.x, positionType9.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType10.x, positionType10.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject leftDownObj = CreateManager.Instance.SelectBlockData(leftDownData.x, leftDownData.y);
+							HexaObject leftDownx2Obj = CreateManager.Instance.SelectBlockData(leftDownx2Data.x, leftDownx2Data.y);
+							if (leftDownObj != null && leftDownObj.hexaObjectAttribute.isRemoveAble && colorType == leftDownObj.hexaObjectAttribute.colorType && (leftDownx2Obj != null && leftDownx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == leftDownx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(leftDownObj);
+								list.Add(leftDownx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -155,7 +155,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -179,39 +179,39 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 			if (resultType != null)
 				return;
 			List<HexaObject> list = new List<HexaObject>();
-			HexaObject hexaObject = CreateManager.Instance.SelectBlockData(data.x, data.y);
-			if ((UnityEngine.Object)hexaObject != (UnityEngine.Object)null)
+			HexaObject cornerObj = CreateManager.Instance.SelectBlockData(data.x, data.y);
+			if (cornerObj != null)
 			{
-				HexaObjectDefine.ColorType colorType = hexaObject.hexaObjectAttribute.colorType;
+				HexaObjectDefine.ColorType colorType = cornerObj.hexaObjectAttribute.colorType;
 				// Empty and JoyStickHoldEmpty colours never start a V. The corner is not tested
 				// for isRemoveAble.
 				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 					return;
-				list.Add(hexaObject);
-				DataPos positionType1 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
-				DataPos positionType2 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTopx2);
+				list.Add(cornerObj);
+				DataPos rightTopData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
+				DataPos rightTopx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTopx2);
 				// The fixed RightTop arm must fit on the board and be two removable tiles of the
 				// corner's colour before any second arm is tried.
-				if (positionType1 != null && positionType2 != null)
+				if (rightTopData != null && rightTopx2Data != null)
 				{
-					HexaObject hexaObject1 = CreateManager.Instance.SelectBlockData(positionType1.x, positionType1.y);
-					HexaObject hexaObject2 = CreateManager.Instance.SelectBlockData(positionType2.x, positionType2.y);
-					if ((UnityEngine.Object)hexaObject1 != (UnityEngine.Object)null && hexaObject1.hexaObjectAttribute.isRemoveAble && colorType == hexaObject1.hexaObjectAttribute.colorType && (UnityEngine.Object)hexaObject2 != (UnityEngine.Object)null && (hexaObject2.hexaObjectAttribute.isRemoveAble && colorType == hexaObject2.hexaObjectAttribute.colorType))
+					HexaObject rightTopObj = CreateManager.Instance.SelectBlockData(rightTopData.x, rightTopData.y);
+					HexaObject rightTopx2Obj = CreateManager.Instance.SelectBlockData(rightTopx2Data.x, rightTopx2Data.y);
+					if (rightTopObj != null && rightTopObj.hexaObjectAttribute.isRemoveAble && colorType == rightTopObj.hexaObjectAttribute.colorType && rightTopx2Obj != null && (rightTopx2Obj.hexaObjectAttribute.isRemoveAble && colorType == rightTopx2Obj.hexaObjectAttribute.colorType))
 					{
-						list.Add(hexaObject1);
-						list.Add(hexaObject2);
+						list.Add(rightTopObj);
+						list.Add(rightTopx2Obj);
 						// Second-arm tiles join the list only on success, so a failed direction
 						// leaves the first three tiles in place for the next try.
-						DataPos positionType3 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Down);
-						DataPos positionType4 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Downx2);
-						if (positionType3 != null && positionType4 != null)
+						DataPos downData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Down);
+						DataPos downx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Downx2);
+						if (downData != null && downx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType3.x, positionType3.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType4.x, positionType4.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject downObj = CreateManager.Instance.SelectBlockData(downData.x, downData.y);
+							HexaObject downx2Obj = CreateManager.Instance.SelectBlockData(downx2Data.x, downx2Data.y);
+							if (downObj != null && downObj.hexaObjectAttribute.isRemoveAble && colorType == downObj.hexaObjectAttribute.colorType && (downx2Obj != null && downx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == downx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(downObj);
+								list.Add(downx2Obj);
 								// Skips tiles already in mainMatchList, so tiles shared with other
 								// matches appear once.
 								for (int index = 0; index < list.Count; ++index)
@@ -224,7 +224,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								// The recorded tiles are a separate list, not the shared
 								// mainMatchList.
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -232,16 +232,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								return;
 							}
 						}
-						DataPos positionType5 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
-						DataPos positionType6 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDownx2);
-						if (positionType5 != null && positionType6 != null)
+						DataPos rightDownData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
+						DataPos rightDownx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDownx2);
+						if (rightDownData != null && rightDownx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType5.x, positionType5.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType6.x, positionType6.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject rightDownObj = CreateManager.Instance.SelectBlockData(rightDownData.x, rightDownData.y);
+							HexaObject rightDownx2Obj = CreateManager.Instance.SelectBlockData(rightDownx2Data.x, rightDownx2Data.y);
+							if (rightDownObj != null && rightDownObj.hexaObjectAttribute.isRemoveAble && colorType == rightDownObj.hexaObjectAttribute.colorType && (rightDownx2Obj != null && rightDownx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == rightDownx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(rightDownObj);
+								list.Add(rightDownx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -250,7 +250,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -258,16 +258,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								return;
 							}
 						}
-						DataPos positionType7 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTop);
-						DataPos positionType8 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTopx2);
-						if (positionType7 != null && positionType8 != null)
+						DataPos leftTopData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTop);
+						DataPos leftTopx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTopx2);
+						if (leftTopData != null && leftTopx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType7.x, positionType7.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType8.x, positionType8.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject leftTopObj = CreateManager.Instance.SelectBlockData(leftTopData.x, leftTopData.y);
+							HexaObject leftTopx2Obj = CreateManager.Instance.SelectBlockData(leftTopx2Data.x, leftTopx2Data.y);
+							if (leftTopObj != null && leftTopObj.hexaObjectAttribute.isRemoveAble && colorType == leftTopObj.hexaObjectAttribute.colorType && (leftTopx2Obj != null && leftTopx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == leftTopx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(leftTopObj);
+								list.Add(leftTopx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -276,7 +276,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -286,16 +286,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 						}
 						// Top paired with RightTop is the same V shape that CheckMatchVType_1
 						// tests first, so it is tried here only as a last resort.
-						DataPos positionType9 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Top);
-						DataPos positionType10 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Topx2);
-						if (positionType9 != null && positionType10 != null)
+						DataPos topData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Top);
+						DataPos topx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Topx2);
+						if (topData != null && topx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType9.x, positionType9.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType10.x, positionType10.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject topObj = CreateManager.Instance.SelectBlockData(topData.x, topData.y);
+							HexaObject topx2Obj = CreateManager.Instance.SelectBlockData(topx2Data.x, topx2Data.y);
+							if (topObj != null && topObj.hexaObjectAttribute.isRemoveAble && colorType == topObj.hexaObjectAttribute.colorType && (topx2Obj != null && topx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == topx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(topObj);
+								list.Add(topx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -304,7 +304,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -326,40 +326,40 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 			if (resultType != null)
 				return;
 			List<HexaObject> list = new List<HexaObject>();
-			HexaObject hexaObject = CreateManager.Instance.SelectBlockData(data.x, data.y);
-			if ((UnityEngine.Object)hexaObject != (UnityEngine.Object)null)
+			HexaObject cornerObj = CreateManager.Instance.SelectBlockData(data.x, data.y);
+			if (cornerObj != null)
 			{
-				HexaObjectDefine.ColorType colorType = hexaObject.hexaObjectAttribute.colorType;
+				HexaObjectDefine.ColorType colorType = cornerObj.hexaObjectAttribute.colorType;
 				// Empty and JoyStickHoldEmpty colours cannot form a V. The corner's isRemoveAble
 				// flag is not checked.
 				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 					return;
-				list.Add(hexaObject);
-				DataPos positionType1 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
-				DataPos positionType2 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDownx2);
+				list.Add(cornerObj);
+				DataPos rightDownData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
+				DataPos rightDownx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDownx2);
 				// Without both RightDown positions on the board, no V with this fixed arm exists,
 				// and the method ends with resultType still null.
-				if (positionType1 != null && positionType2 != null)
+				if (rightDownData != null && rightDownx2Data != null)
 				{
-					HexaObject hexaObject1 = CreateManager.Instance.SelectBlockData(positionType1.x, positionType1.y);
-					HexaObject hexaObject2 = CreateManager.Instance.SelectBlockData(positionType2.x, positionType2.y);
-					if ((UnityEngine.Object)hexaObject1 != (UnityEngine.Object)null && hexaObject1.hexaObjectAttribute.isRemoveAble && colorType == hexaObject1.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject2 != (UnityEngine.Object)null && hexaObject2.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject2.hexaObjectAttribute.colorType)
+					HexaObject rightDownObj = CreateManager.Instance.SelectBlockData(rightDownData.x, rightDownData.y);
+					HexaObject rightDownx2Obj = CreateManager.Instance.SelectBlockData(rightDownx2Data.x, rightDownx2Data.y);
+					if (rightDownObj != null && rightDownObj.hexaObjectAttribute.isRemoveAble && colorType == rightDownObj.hexaObjectAttribute.colorType && (rightDownx2Obj != null && rightDownx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == rightDownx2Obj.hexaObjectAttribute.colorType)
 					{
-						list.Add(hexaObject1);
-						list.Add(hexaObject2);
+						list.Add(rightDownObj);
+						list.Add(rightDownx2Obj);
 						// The first direction tried after the fixed arm. It joins the same two
 						// arms as CheckMatchVType_1's RightDown branch, so when that check runs
 						// first it reports this V.
-						DataPos positionType3 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
-						DataPos positionType4 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTopx2);
-						if (positionType3 != null && positionType4 != null)
+						DataPos rightTopData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
+						DataPos rightTopx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTopx2);
+						if (rightTopData != null && rightTopx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType3.x, positionType3.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType4.x, positionType4.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject rightTopObj = CreateManager.Instance.SelectBlockData(rightTopData.x, rightTopData.y);
+							HexaObject rightTopx2Obj = CreateManager.Instance.SelectBlockData(rightTopx2Data.x, rightTopx2Data.y);
+							if (rightTopObj != null && rightTopObj.hexaObjectAttribute.isRemoveAble && colorType == rightTopObj.hexaObjectAttribute.colorType && (rightTopx2Obj != null && rightTopx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == rightTopx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(rightTopObj);
+								list.Add(rightTopx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									// Tiles are added to mainMatchList once each, even when they
@@ -370,7 +370,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -380,16 +380,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 						}
 						// Reached only when the RightTop arm failed. The list still holds just the
 						// corner and the two RightDown tiles.
-						DataPos positionType5 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Top);
-						DataPos positionType6 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Topx2);
-						if (positionType5 != null && positionType6 != null)
+						DataPos topData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Top);
+						DataPos topx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Topx2);
+						if (topData != null && topx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType5.x, positionType5.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType6.x, positionType6.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject topObj = CreateManager.Instance.SelectBlockData(topData.x, topData.y);
+							HexaObject topx2Obj = CreateManager.Instance.SelectBlockData(topx2Data.x, topx2Data.y);
+							if (topObj != null && topObj.hexaObjectAttribute.isRemoveAble && colorType == topObj.hexaObjectAttribute.colorType && (topx2Obj != null && topx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == topx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(topObj);
+								list.Add(topx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -400,7 +400,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								resultType.sourceBlocks = new List<HexaObject>();
 								// The five recorded tiles are copied into a list owned by the
 								// result.
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -408,16 +408,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								return;
 							}
 						}
-						DataPos positionType7 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Down);
-						DataPos positionType8 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Downx2);
-						if (positionType7 != null && positionType8 != null)
+						DataPos downData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Down);
+						DataPos downx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Downx2);
+						if (downData != null && downx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType7.x, positionType7.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType8.x, positionType8.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject downObj = CreateManager.Instance.SelectBlockData(downData.x, downData.y);
+							HexaObject downx2Obj = CreateManager.Instance.SelectBlockData(downx2Data.x, downx2Data.y);
+							if (downObj != null && downObj.hexaObjectAttribute.isRemoveAble && colorType == downObj.hexaObjectAttribute.colorType && (downx2Obj != null && downx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == downx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(downObj);
+								list.Add(downx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -426,7 +426,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -436,16 +436,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 						}
 						// Last direction tried: with no match here, resultType stays null for the
 						// next check.
-						DataPos positionType9 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDown);
-						DataPos positionType10 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDownx2);
-						if (positionType9 != null && positionType10 != null)
+						DataPos leftDownData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDown);
+						DataPos leftDownx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDownx2);
+						if (leftDownData != null && leftDownx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType9.x, positionType9.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType10.x, positionType10.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject leftDownObj = CreateManager.Instance.SelectBlockData(leftDownData.x, leftDownData.y);
+							HexaObject leftDownx2Obj = CreateManager.Instance.SelectBlockData(leftDownx2Data.x, leftDownx2Data.y);
+							if (leftDownObj != null && leftDownObj.hexaObjectAttribute.isRemoveAble && colorType == leftDownObj.hexaObjectAttribute.colorType && (leftDownx2Obj != null && leftDownx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == leftDownx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(leftDownObj);
+								list.Add(leftDownx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -454,7 +454,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -476,38 +476,38 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 			if (resultType != null)
 				return;
 			List<HexaObject> list = new List<HexaObject>();
-			HexaObject hexaObject = CreateManager.Instance.SelectBlockData(data.x, data.y);
-			if ((UnityEngine.Object)hexaObject != (UnityEngine.Object)null)
+			HexaObject cornerObj = CreateManager.Instance.SelectBlockData(data.x, data.y);
+			if (cornerObj != null)
 			{
-				HexaObjectDefine.ColorType colorType = hexaObject.hexaObjectAttribute.colorType;
+				HexaObjectDefine.ColorType colorType = cornerObj.hexaObjectAttribute.colorType;
 				// Empty and JoyStickHoldEmpty colours never form a V. Only the four arm tiles must
 				// be removable.
 				if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 					return;
-				list.Add(hexaObject);
-				DataPos positionType1 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Down);
-				DataPos positionType2 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Downx2);
+				list.Add(cornerObj);
+				DataPos downData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Down);
+				DataPos downx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Downx2);
 				// Both Down cells must exist on the board, or no V with a Down arm is possible.
-				if (positionType1 != null && positionType2 != null)
+				if (downData != null && downx2Data != null)
 				{
-					HexaObject hexaObject1 = CreateManager.Instance.SelectBlockData(positionType1.x, positionType1.y);
-					HexaObject hexaObject2 = CreateManager.Instance.SelectBlockData(positionType2.x, positionType2.y);
-					if ((UnityEngine.Object)hexaObject1 != (UnityEngine.Object)null && hexaObject1.hexaObjectAttribute.isRemoveAble && colorType == hexaObject1.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject2 != (UnityEngine.Object)null && hexaObject2.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject2.hexaObjectAttribute.colorType)
+					HexaObject downObj = CreateManager.Instance.SelectBlockData(downData.x, downData.y);
+					HexaObject downx2Obj = CreateManager.Instance.SelectBlockData(downx2Data.x, downx2Data.y);
+					if (downObj != null && downObj.hexaObjectAttribute.isRemoveAble && colorType == downObj.hexaObjectAttribute.colorType && (downx2Obj != null && downx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == downx2Obj.hexaObjectAttribute.colorType)
 					{
-						list.Add(hexaObject1);
-						list.Add(hexaObject2);
+						list.Add(downObj);
+						list.Add(downx2Obj);
 						// The second-arm candidates are added only after both pass, so the list
 						// stays at three tiles between tries.
-						DataPos positionType3 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
-						DataPos positionType4 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTopx2);
-						if (positionType3 != null && positionType4 != null)
+						DataPos rightTopData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
+						DataPos rightTopx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTopx2);
+						if (rightTopData != null && rightTopx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType3.x, positionType3.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType4.x, positionType4.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject rightTopObj = CreateManager.Instance.SelectBlockData(rightTopData.x, rightTopData.y);
+							HexaObject rightTopx2Obj = CreateManager.Instance.SelectBlockData(rightTopx2Data.x, rightTopx2Data.y);
+							if (rightTopObj != null && rightTopObj.hexaObjectAttribute.isRemoveAble && colorType == rightTopObj.hexaObjectAttribute.colorType && (rightTopx2Obj != null && rightTopx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == rightTopx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(rightTopObj);
+								list.Add(rightTopx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									// Avoids duplicates in mainMatchList when tiles are shared
@@ -519,7 +519,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -529,16 +529,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 						}
 						// RightDown paired with Down is also the Down branch of CheckMatchVType_3.
 						// Whichever check runs first reports this V.
-						DataPos positionType5 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
-						DataPos positionType6 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDownx2);
-						if (positionType5 != null && positionType6 != null)
+						DataPos rightDownData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
+						DataPos rightDownx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDownx2);
+						if (rightDownData != null && rightDownx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType5.x, positionType5.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType6.x, positionType6.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject rightDownObj = CreateManager.Instance.SelectBlockData(rightDownData.x, rightDownData.y);
+							HexaObject rightDownx2Obj = CreateManager.Instance.SelectBlockData(rightDownx2Data.x, rightDownx2Data.y);
+							if (rightDownObj != null && rightDownObj.hexaObjectAttribute.isRemoveAble && colorType == rightDownObj.hexaObjectAttribute.colorType && (rightDownx2Obj != null && rightDownx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == rightDownx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(rightDownObj);
+								list.Add(rightDownx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -547,7 +547,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -555,16 +555,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								return;
 							}
 						}
-						DataPos positionType7 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTop);
-						DataPos positionType8 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTopx2);
-						if (positionType7 != null && positionType8 != null)
+						DataPos leftTopData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTop);
+						DataPos leftTopx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftTopx2);
+						if (leftTopData != null && leftTopx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType7.x, positionType7.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType8.x, positionType8.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject leftTopObj = CreateManager.Instance.SelectBlockData(leftTopData.x, leftTopData.y);
+							HexaObject leftTopx2Obj = CreateManager.Instance.SelectBlockData(leftTopx2Data.x, leftTopx2Data.y);
+							if (leftTopObj != null && leftTopObj.hexaObjectAttribute.isRemoveAble && colorType == leftTopObj.hexaObjectAttribute.colorType && (leftTopx2Obj != null && leftTopx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == leftTopx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(leftTopObj);
+								list.Add(leftTopx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -573,7 +573,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
@@ -583,16 +583,16 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 						}
 						// Last direction: a match here needs no return, because the method ends
 						// right after it.
-						DataPos positionType9 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDown);
-						DataPos positionType10 = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDownx2);
-						if (positionType9 != null && positionType10 != null)
+						DataPos leftDownData = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDown);
+						DataPos leftDownx2Data = ObjectUtils.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.LeftDownx2);
+						if (leftDownData != null && leftDownx2Data != null)
 						{
-							HexaObject hexaObject3 = CreateManager.Instance.SelectBlockData(positionType9.x, positionType9.y);
-							HexaObject hexaObject4 = CreateManager.Instance.SelectBlockData(positionType10.x, positionType10.y);
-							if ((UnityEngine.Object)hexaObject3 != (UnityEngine.Object)null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType && ((UnityEngine.Object)hexaObject4 != (UnityEngine.Object)null && hexaObject4.hexaObjectAttribute.isRemoveAble) && colorType == hexaObject4.hexaObjectAttribute.colorType)
+							HexaObject leftDownObj = CreateManager.Instance.SelectBlockData(leftDownData.x, leftDownData.y);
+							HexaObject leftDownx2Obj = CreateManager.Instance.SelectBlockData(leftDownx2Data.x, leftDownx2Data.y);
+							if (leftDownObj != null && leftDownObj.hexaObjectAttribute.isRemoveAble && colorType == leftDownObj.hexaObjectAttribute.colorType && (leftDownx2Obj != null && leftDownx2Obj.hexaObjectAttribute.isRemoveAble) && colorType == leftDownx2Obj.hexaObjectAttribute.colorType)
 							{
-								list.Add(hexaObject3);
-								list.Add(hexaObject4);
+								list.Add(leftDownObj);
+								list.Add(leftDownx2Obj);
 								for (int index = 0; index < list.Count; ++index)
 								{
 									if (!mainMatchList.Contains(list[index]))
@@ -601,7 +601,7 @@ private void CheckMatchVType_1(ref List<HexaObject> mainMatchList, DataPos data,
 								this.allMatched = true;
 								resultType = new Data_SpecialMatch();
 								resultType.sourceBlocks = new List<HexaObject>();
-								resultType.sourceBlocks.AddRange((IEnumerable<HexaObject>)list);
+								resultType.sourceBlocks.AddRange(list);
 								resultType.posX = data.x;
 								resultType.posY = data.y;
 								resultType.specialMatchColorType = colorType;
