@@ -16,7 +16,7 @@ public partial class MatchManager : Singleton<MatchManager>
 				{
 					for (int j = i + 1; j < specialTypes.Count; j++)
 					{
-						int num = 0;
+						int sharedCellCount = 0;
 						if (specialTypes[i].sourceBlocks != null && specialTypes[j].sourceBlocks != null)
 						{
 							for (int k = 0; k < specialTypes[i].sourceBlocks.Count; k++)
@@ -24,20 +24,20 @@ public partial class MatchManager : Singleton<MatchManager>
 								for (int l = 0; l < specialTypes[j].sourceBlocks.Count; l++)
 								{
 									// Each pair of blocks can add up to two here: once for sharing
-									// grid coordinates and once for being the same object, so num
+									// grid coordinates and once for being the same object, so sharedCellCount
 									// counts overlap strength, and any overlap at all means the
 									// two shapes share blocks.
 									if (specialTypes[i].sourceBlocks[k].hexaObjectAttribute.x == specialTypes[j].sourceBlocks[l].hexaObjectAttribute.x && specialTypes[i].sourceBlocks[k].hexaObjectAttribute.y == specialTypes[j].sourceBlocks[l].hexaObjectAttribute.y)
 									{
-										num++;
+										sharedCellCount++;
 									}
 									if (specialTypes[i].sourceBlocks[k] == specialTypes[j].sourceBlocks[l])
 									{
-										num++;
+										sharedCellCount++;
 									}
 								}
 							}
-							if (num > 0)
+							if (sharedCellCount > 0)
 							{
 								// When two shapes overlap, the loser chosen by priority is queued
 								// for removal; a shape can be queued more than once if it overlaps
@@ -67,11 +67,11 @@ public partial class MatchManager : Singleton<MatchManager>
 		Data_SpecialMatch result;
 		// Priority is the position of the type in compareSpecial; a type absent from it gets -1
 		// and so always counts as the higher-priority one and survives.
-		int num = compareSpecial.IndexOf((int)compare1.specialMatchType);
-		int num2 = compareSpecial.IndexOf((int)compare2.specialMatchType);
+		int priority1 = compareSpecial.IndexOf((int)compare1.specialMatchType);
+		int priority2 = compareSpecial.IndexOf((int)compare2.specialMatchType);
 		// Returns the shape whose type sits later in compareSpecial, meaning the earlier-listed
 		// type is the one dropped; on a tie the first argument is dropped.
-		if (num > num2)
+		if (priority1 > priority2)
 		{
 			result = compare2;
 		}
@@ -147,12 +147,12 @@ public partial class MatchManager : Singleton<MatchManager>
 			// elsewhere, through the list handed to DestroyManager.
 			if (list.Count == 0)
 			{
-				bool flag = false;
+				bool hasSpecialBlock = false;
 				for (int j = 0; j < matchList.Count; j++)
 				{
 					if (matchList[j].hexaObjectAttribute.isSpecialBlock)
 					{
-						flag = true;
+						hasSpecialBlock = true;
 					}
 					if (matchList[j].hexaObjectAttribute.isPoint)
 					{
@@ -161,7 +161,7 @@ public partial class MatchManager : Singleton<MatchManager>
 						matchList[j].hexaObjectAttribute.isPoint = false;
 					}
 				}
-				if (!flag)
+				if (!hasSpecialBlock)
 				{
 					// Scores a flat 60 only when no special shape formed and no special block was
 					// matched; the block at index 1 is passed as the score anchor, so this assumes
@@ -299,30 +299,30 @@ public partial class MatchManager : Singleton<MatchManager>
 		}
 		List<HexaObject> list = new List<HexaObject>();
 		list.Add(block);
-		DataPos dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.Top);
-		HexaObject hexaObject = null;
-		DataPos dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.Down);
-		HexaObject hexaObject2 = null;
+		DataPos topData = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.Top);
+		HexaObject topObj = null;
+		DataPos downData = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.Down);
+		HexaObject downObj = null;
 		// Walks outward from the block in both directions along the axis while neighbours are
 		// removable and the same colour; a null position ends the walk at the board edge.
-		while (dataPos != null)
+		while (topData != null)
 		{
-			hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(dataPos.x, dataPos.y);
-			if (hexaObject != null && hexaObject.hexaObjectAttribute.isRemoveAble && hexaObject.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			topObj = Singleton<CreateManager>.Instance.SelectBlockData(topData.x, topData.y);
+			if (topObj != null && topObj.hexaObjectAttribute.isRemoveAble && topObj.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
 			{
-				list.Add(hexaObject);
-				dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos.x, dataPos.y, ObjectUtils.PositionType.Top);
+				list.Add(topObj);
+				topData = Singleton<ObjectUtils>.Instance.GetPositionType(topData.x, topData.y, ObjectUtils.PositionType.Top);
 				continue;
 			}
 			break;
 		}
-		while (dataPos2 != null)
+		while (downData != null)
 		{
-			hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(dataPos2.x, dataPos2.y);
-			if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && hexaObject2.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			downObj = Singleton<CreateManager>.Instance.SelectBlockData(downData.x, downData.y);
+			if (downObj != null && downObj.hexaObjectAttribute.isRemoveAble && downObj.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
 			{
-				list.Add(hexaObject2);
-				dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos2.x, dataPos2.y, ObjectUtils.PositionType.Down);
+				list.Add(downObj);
+				downData = Singleton<ObjectUtils>.Instance.GetPositionType(downData.x, downData.y, ObjectUtils.PositionType.Down);
 				continue;
 			}
 			break;
@@ -360,28 +360,28 @@ public partial class MatchManager : Singleton<MatchManager>
 		}
 		List<HexaObject> list = new List<HexaObject>();
 		list.Add(block);
-		DataPos dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.RightTop);
-		HexaObject hexaObject = null;
-		DataPos dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.LeftDown);
-		HexaObject hexaObject2 = null;
-		while (dataPos != null)
+		DataPos rightTopData = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.RightTop);
+		HexaObject rightTopObj = null;
+		DataPos leftDownData = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.LeftDown);
+		HexaObject leftDownObj = null;
+		while (rightTopData != null)
 		{
-			hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(dataPos.x, dataPos.y);
-			if (hexaObject != null && hexaObject.hexaObjectAttribute.isRemoveAble && hexaObject.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			rightTopObj = Singleton<CreateManager>.Instance.SelectBlockData(rightTopData.x, rightTopData.y);
+			if (rightTopObj != null && rightTopObj.hexaObjectAttribute.isRemoveAble && rightTopObj.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
 			{
-				list.Add(hexaObject);
-				dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos.x, dataPos.y, ObjectUtils.PositionType.RightTop);
+				list.Add(rightTopObj);
+				rightTopData = Singleton<ObjectUtils>.Instance.GetPositionType(rightTopData.x, rightTopData.y, ObjectUtils.PositionType.RightTop);
 				continue;
 			}
 			break;
 		}
-		while (dataPos2 != null)
+		while (leftDownData != null)
 		{
-			hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(dataPos2.x, dataPos2.y);
-			if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && hexaObject2.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			leftDownObj = Singleton<CreateManager>.Instance.SelectBlockData(leftDownData.x, leftDownData.y);
+			if (leftDownObj != null && leftDownObj.hexaObjectAttribute.isRemoveAble && leftDownObj.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
 			{
-				list.Add(hexaObject2);
-				dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos2.x, dataPos2.y, ObjectUtils.PositionType.LeftDown);
+				list.Add(leftDownObj);
+				leftDownData = Singleton<ObjectUtils>.Instance.GetPositionType(leftDownData.x, leftDownData.y, ObjectUtils.PositionType.LeftDown);
 				continue;
 			}
 			break;
@@ -414,28 +414,28 @@ public partial class MatchManager : Singleton<MatchManager>
 		}
 		List<HexaObject> list = new List<HexaObject>();
 		list.Add(block);
-		DataPos dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.LeftTop);
-		HexaObject hexaObject = null;
-		DataPos dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.RightDown);
-		HexaObject hexaObject2 = null;
-		while (dataPos != null)
+		DataPos leftTopData = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.LeftTop);
+		HexaObject leftTopObj = null;
+		DataPos rightDownData = Singleton<ObjectUtils>.Instance.GetPositionType(_x, _y, ObjectUtils.PositionType.RightDown);
+		HexaObject rightDownObj = null;
+		while (leftTopData != null)
 		{
-			hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(dataPos.x, dataPos.y);
-			if (hexaObject != null && hexaObject.hexaObjectAttribute.isRemoveAble && hexaObject.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			leftTopObj = Singleton<CreateManager>.Instance.SelectBlockData(leftTopData.x, leftTopData.y);
+			if (leftTopObj != null && leftTopObj.hexaObjectAttribute.isRemoveAble && leftTopObj.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
 			{
-				list.Add(hexaObject);
-				dataPos = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos.x, dataPos.y, ObjectUtils.PositionType.LeftTop);
+				list.Add(leftTopObj);
+				leftTopData = Singleton<ObjectUtils>.Instance.GetPositionType(leftTopData.x, leftTopData.y, ObjectUtils.PositionType.LeftTop);
 				continue;
 			}
 			break;
 		}
-		while (dataPos2 != null)
+		while (rightDownData != null)
 		{
-			hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(dataPos2.x, dataPos2.y);
-			if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && hexaObject2.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
+			rightDownObj = Singleton<CreateManager>.Instance.SelectBlockData(rightDownData.x, rightDownData.y);
+			if (rightDownObj != null && rightDownObj.hexaObjectAttribute.isRemoveAble && rightDownObj.hexaObjectAttribute.colorType == block.hexaObjectAttribute.colorType)
 			{
-				list.Add(hexaObject2);
-				dataPos2 = Singleton<ObjectUtils>.Instance.GetPositionType(dataPos2.x, dataPos2.y, ObjectUtils.PositionType.RightDown);
+				list.Add(rightDownObj);
+				rightDownData = Singleton<ObjectUtils>.Instance.GetPositionType(rightDownData.x, rightDownData.y, ObjectUtils.PositionType.RightDown);
 				continue;
 			}
 			break;
@@ -594,40 +594,40 @@ public partial class MatchManager : Singleton<MatchManager>
 			return;
 		}
 		List<HexaObject> list = new List<HexaObject>();
-		HexaObject hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
+		HexaObject anchor = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
 		HexaObjectDefine.ColorType colorType = HexaObjectDefine.ColorType.None;
-		if (hexaObject != null)
+		if (anchor != null)
 		{
-			colorType = hexaObject.hexaObjectAttribute.colorType;
+			colorType = anchor.hexaObjectAttribute.colorType;
 			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 			{
 				return;
 			}
-			list.Add(hexaObject);
-			DataPos positionType = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Top);
-			DataPos positionType2 = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Topx2);
+			list.Add(anchor);
+			DataPos topData = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Top);
+			DataPos topx2Data = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Topx2);
 			// Any missing position or any block that is not removable or not the anchor's colour
 			// ends the check with no match.
-			if (positionType != null && positionType2 != null)
+			if (topData != null && topx2Data != null)
 			{
-				HexaObject hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y);
-				HexaObject hexaObject3 = Singleton<CreateManager>.Instance.SelectBlockData(positionType2.x, positionType2.y);
-				if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && colorType == hexaObject2.hexaObjectAttribute.colorType && hexaObject3 != null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType)
+				HexaObject topObj = Singleton<CreateManager>.Instance.SelectBlockData(topData.x, topData.y);
+				HexaObject topx2Obj = Singleton<CreateManager>.Instance.SelectBlockData(topx2Data.x, topx2Data.y);
+				if (topObj != null && topObj.hexaObjectAttribute.isRemoveAble && colorType == topObj.hexaObjectAttribute.colorType && topx2Obj != null && topx2Obj.hexaObjectAttribute.isRemoveAble && colorType == topx2Obj.hexaObjectAttribute.colorType)
 				{
-					list.Add(hexaObject2);
-					list.Add(hexaObject3);
+					list.Add(topObj);
+					list.Add(topx2Obj);
 					// The branch positions are taken from the third block's stored coordinates,
 					// not from the anchor.
-					DataPos positionType3 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
-					DataPos positionType4 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTop);
-					if (positionType3 != null && positionType4 != null)
+					DataPos endRightTopData = Singleton<ObjectUtils>.Instance.GetPositionType(topx2Obj.hexaObjectAttribute.x, topx2Obj.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
+					DataPos endLeftTopData = Singleton<ObjectUtils>.Instance.GetPositionType(topx2Obj.hexaObjectAttribute.x, topx2Obj.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTop);
+					if (endRightTopData != null && endLeftTopData != null)
 					{
-						HexaObject hexaObject4 = Singleton<CreateManager>.Instance.SelectBlockData(positionType3.x, positionType3.y);
-						HexaObject hexaObject5 = Singleton<CreateManager>.Instance.SelectBlockData(positionType4.x, positionType4.y);
-						if (hexaObject4 != null && hexaObject4.hexaObjectAttribute.isRemoveAble && colorType == hexaObject4.hexaObjectAttribute.colorType && hexaObject5 != null && hexaObject5.hexaObjectAttribute.isRemoveAble && colorType == hexaObject5.hexaObjectAttribute.colorType)
+						HexaObject endRightTopObj = Singleton<CreateManager>.Instance.SelectBlockData(endRightTopData.x, endRightTopData.y);
+						HexaObject endLeftTopObj = Singleton<CreateManager>.Instance.SelectBlockData(endLeftTopData.x, endLeftTopData.y);
+						if (endRightTopObj != null && endRightTopObj.hexaObjectAttribute.isRemoveAble && colorType == endRightTopObj.hexaObjectAttribute.colorType && endLeftTopObj != null && endLeftTopObj.hexaObjectAttribute.isRemoveAble && colorType == endLeftTopObj.hexaObjectAttribute.colorType)
 						{
-							list.Add(hexaObject4);
-							list.Add(hexaObject5);
+							list.Add(endRightTopObj);
+							list.Add(endLeftTopObj);
 						}
 						else
 						{
@@ -686,36 +686,36 @@ public partial class MatchManager : Singleton<MatchManager>
 			return;
 		}
 		List<HexaObject> list = new List<HexaObject>();
-		HexaObject hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
+		HexaObject anchor = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
 		HexaObjectDefine.ColorType colorType = HexaObjectDefine.ColorType.None;
-		if (hexaObject != null)
+		if (anchor != null)
 		{
-			colorType = hexaObject.hexaObjectAttribute.colorType;
+			colorType = anchor.hexaObjectAttribute.colorType;
 			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 			{
 				return;
 			}
-			list.Add(hexaObject);
-			DataPos positionType = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
-			DataPos positionType2 = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTopx2);
-			if (positionType != null && positionType2 != null)
+			list.Add(anchor);
+			DataPos rightTopData = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTop);
+			DataPos rightTopx2Data = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightTopx2);
+			if (rightTopData != null && rightTopx2Data != null)
 			{
-				HexaObject hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y);
-				HexaObject hexaObject3 = Singleton<CreateManager>.Instance.SelectBlockData(positionType2.x, positionType2.y);
-				if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && colorType == hexaObject2.hexaObjectAttribute.colorType && hexaObject3 != null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType)
+				HexaObject rightTopObj = Singleton<CreateManager>.Instance.SelectBlockData(rightTopData.x, rightTopData.y);
+				HexaObject rightTopx2Obj = Singleton<CreateManager>.Instance.SelectBlockData(rightTopx2Data.x, rightTopx2Data.y);
+				if (rightTopObj != null && rightTopObj.hexaObjectAttribute.isRemoveAble && colorType == rightTopObj.hexaObjectAttribute.colorType && rightTopx2Obj != null && rightTopx2Obj.hexaObjectAttribute.isRemoveAble && colorType == rightTopx2Obj.hexaObjectAttribute.colorType)
 				{
-					list.Add(hexaObject2);
-					list.Add(hexaObject3);
-					DataPos positionType3 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.Top);
-					DataPos positionType4 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
-					if (positionType3 != null && positionType4 != null)
+					list.Add(rightTopObj);
+					list.Add(rightTopx2Obj);
+					DataPos endTopData = Singleton<ObjectUtils>.Instance.GetPositionType(rightTopx2Obj.hexaObjectAttribute.x, rightTopx2Obj.hexaObjectAttribute.y, ObjectUtils.PositionType.Top);
+					DataPos endRightDownData = Singleton<ObjectUtils>.Instance.GetPositionType(rightTopx2Obj.hexaObjectAttribute.x, rightTopx2Obj.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
+					if (endTopData != null && endRightDownData != null)
 					{
-						HexaObject hexaObject4 = Singleton<CreateManager>.Instance.SelectBlockData(positionType3.x, positionType3.y);
-						HexaObject hexaObject5 = Singleton<CreateManager>.Instance.SelectBlockData(positionType4.x, positionType4.y);
-						if (hexaObject4 != null && hexaObject4.hexaObjectAttribute.isRemoveAble && colorType == hexaObject4.hexaObjectAttribute.colorType && hexaObject5 != null && hexaObject5.hexaObjectAttribute.isRemoveAble && colorType == hexaObject5.hexaObjectAttribute.colorType)
+						HexaObject endTopObj = Singleton<CreateManager>.Instance.SelectBlockData(endTopData.x, endTopData.y);
+						HexaObject endRightDownObj = Singleton<CreateManager>.Instance.SelectBlockData(endRightDownData.x, endRightDownData.y);
+						if (endTopObj != null && endTopObj.hexaObjectAttribute.isRemoveAble && colorType == endTopObj.hexaObjectAttribute.colorType && endRightDownObj != null && endRightDownObj.hexaObjectAttribute.isRemoveAble && colorType == endRightDownObj.hexaObjectAttribute.colorType)
 						{
-							list.Add(hexaObject4);
-							list.Add(hexaObject5);
+							list.Add(endTopObj);
+							list.Add(endRightDownObj);
 						}
 						else
 						{
@@ -772,36 +772,36 @@ public partial class MatchManager : Singleton<MatchManager>
 			return;
 		}
 		List<HexaObject> list = new List<HexaObject>();
-		HexaObject hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
+		HexaObject anchor = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
 		HexaObjectDefine.ColorType colorType = HexaObjectDefine.ColorType.None;
-		if (hexaObject != null)
+		if (anchor != null)
 		{
-			colorType = hexaObject.hexaObjectAttribute.colorType;
+			colorType = anchor.hexaObjectAttribute.colorType;
 			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 			{
 				return;
 			}
-			list.Add(hexaObject);
-			DataPos positionType = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
-			DataPos positionType2 = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDownx2);
-			if (positionType != null && positionType2 != null)
+			list.Add(anchor);
+			DataPos rightDownData = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDown);
+			DataPos rightDownx2Data = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.RightDownx2);
+			if (rightDownData != null && rightDownx2Data != null)
 			{
-				HexaObject hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y);
-				HexaObject hexaObject3 = Singleton<CreateManager>.Instance.SelectBlockData(positionType2.x, positionType2.y);
-				if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && colorType == hexaObject2.hexaObjectAttribute.colorType && hexaObject3 != null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType)
+				HexaObject rightDownObj = Singleton<CreateManager>.Instance.SelectBlockData(rightDownData.x, rightDownData.y);
+				HexaObject rightDownx2Obj = Singleton<CreateManager>.Instance.SelectBlockData(rightDownx2Data.x, rightDownx2Data.y);
+				if (rightDownObj != null && rightDownObj.hexaObjectAttribute.isRemoveAble && colorType == rightDownObj.hexaObjectAttribute.colorType && rightDownx2Obj != null && rightDownx2Obj.hexaObjectAttribute.isRemoveAble && colorType == rightDownx2Obj.hexaObjectAttribute.colorType)
 				{
-					list.Add(hexaObject2);
-					list.Add(hexaObject3);
-					DataPos positionType3 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
-					DataPos positionType4 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
-					if (positionType3 != null && positionType4 != null)
+					list.Add(rightDownObj);
+					list.Add(rightDownx2Obj);
+					DataPos endRightTopData = Singleton<ObjectUtils>.Instance.GetPositionType(rightDownx2Obj.hexaObjectAttribute.x, rightDownx2Obj.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
+					DataPos endDownData = Singleton<ObjectUtils>.Instance.GetPositionType(rightDownx2Obj.hexaObjectAttribute.x, rightDownx2Obj.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
+					if (endRightTopData != null && endDownData != null)
 					{
-						HexaObject hexaObject4 = Singleton<CreateManager>.Instance.SelectBlockData(positionType3.x, positionType3.y);
-						HexaObject hexaObject5 = Singleton<CreateManager>.Instance.SelectBlockData(positionType4.x, positionType4.y);
-						if (hexaObject4 != null && hexaObject4.hexaObjectAttribute.isRemoveAble && colorType == hexaObject4.hexaObjectAttribute.colorType && hexaObject5 != null && hexaObject5.hexaObjectAttribute.isRemoveAble && colorType == hexaObject5.hexaObjectAttribute.colorType)
+						HexaObject endRightTopObj = Singleton<CreateManager>.Instance.SelectBlockData(endRightTopData.x, endRightTopData.y);
+						HexaObject endDownObj = Singleton<CreateManager>.Instance.SelectBlockData(endDownData.x, endDownData.y);
+						if (endRightTopObj != null && endRightTopObj.hexaObjectAttribute.isRemoveAble && colorType == endRightTopObj.hexaObjectAttribute.colorType && endDownObj != null && endDownObj.hexaObjectAttribute.isRemoveAble && colorType == endDownObj.hexaObjectAttribute.colorType)
 						{
-							list.Add(hexaObject4);
-							list.Add(hexaObject5);
+							list.Add(endRightTopObj);
+							list.Add(endDownObj);
 						}
 						else
 						{
@@ -858,36 +858,36 @@ public partial class MatchManager : Singleton<MatchManager>
 			return;
 		}
 		List<HexaObject> list = new List<HexaObject>();
-		HexaObject hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
+		HexaObject anchor = Singleton<CreateManager>.Instance.SelectBlockData(data.x, data.y);
 		HexaObjectDefine.ColorType colorType = HexaObjectDefine.ColorType.None;
-		if (hexaObject != null)
+		if (anchor != null)
 		{
-			colorType = hexaObject.hexaObjectAttribute.colorType;
+			colorType = anchor.hexaObjectAttribute.colorType;
 			if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random)
 			{
 				return;
 			}
-			list.Add(hexaObject);
-			DataPos positionType = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Down);
-			DataPos positionType2 = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Downx2);
-			if (positionType != null && positionType2 != null)
+			list.Add(anchor);
+			DataPos downData = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Down);
+			DataPos downx2Data = Singleton<ObjectUtils>.Instance.GetPositionType(data.x, data.y, ObjectUtils.PositionType.Downx2);
+			if (downData != null && downx2Data != null)
 			{
-				HexaObject hexaObject2 = Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y);
-				HexaObject hexaObject3 = Singleton<CreateManager>.Instance.SelectBlockData(positionType2.x, positionType2.y);
-				if (hexaObject2 != null && hexaObject2.hexaObjectAttribute.isRemoveAble && colorType == hexaObject2.hexaObjectAttribute.colorType && hexaObject3 != null && hexaObject3.hexaObjectAttribute.isRemoveAble && colorType == hexaObject3.hexaObjectAttribute.colorType)
+				HexaObject downObj = Singleton<CreateManager>.Instance.SelectBlockData(downData.x, downData.y);
+				HexaObject downx2Obj = Singleton<CreateManager>.Instance.SelectBlockData(downx2Data.x, downx2Data.y);
+				if (downObj != null && downObj.hexaObjectAttribute.isRemoveAble && colorType == downObj.hexaObjectAttribute.colorType && downx2Obj != null && downx2Obj.hexaObjectAttribute.isRemoveAble && colorType == downx2Obj.hexaObjectAttribute.colorType)
 				{
-					list.Add(hexaObject2);
-					list.Add(hexaObject3);
-					DataPos positionType3 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDown);
-					DataPos positionType4 = Singleton<ObjectUtils>.Instance.GetPositionType(hexaObject3.hexaObjectAttribute.x, hexaObject3.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
-					if (positionType3 != null && positionType4 != null)
+					list.Add(downObj);
+					list.Add(downx2Obj);
+					DataPos endLeftDownData = Singleton<ObjectUtils>.Instance.GetPositionType(downx2Obj.hexaObjectAttribute.x, downx2Obj.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDown);
+					DataPos endRightDownData = Singleton<ObjectUtils>.Instance.GetPositionType(downx2Obj.hexaObjectAttribute.x, downx2Obj.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
+					if (endLeftDownData != null && endRightDownData != null)
 					{
-						HexaObject hexaObject4 = Singleton<CreateManager>.Instance.SelectBlockData(positionType3.x, positionType3.y);
-						HexaObject hexaObject5 = Singleton<CreateManager>.Instance.SelectBlockData(positionType4.x, positionType4.y);
-						if (hexaObject4 != null && hexaObject4.hexaObjectAttribute.isRemoveAble && colorType == hexaObject4.hexaObjectAttribute.colorType && hexaObject5 != null && hexaObject5.hexaObjectAttribute.isRemoveAble && colorType == hexaObject5.hexaObjectAttribute.colorType)
+						HexaObject endLeftDownObj = Singleton<CreateManager>.Instance.SelectBlockData(endLeftDownData.x, endLeftDownData.y);
+						HexaObject endRightDownObj = Singleton<CreateManager>.Instance.SelectBlockData(endRightDownData.x, endRightDownData.y);
+						if (endLeftDownObj != null && endLeftDownObj.hexaObjectAttribute.isRemoveAble && colorType == endLeftDownObj.hexaObjectAttribute.colorType && endRightDownObj != null && endRightDownObj.hexaObjectAttribute.isRemoveAble && colorType == endRightDownObj.hexaObjectAttribute.colorType)
 						{
-							list.Add(hexaObject4);
-							list.Add(hexaObject5);
+							list.Add(endLeftDownObj);
+							list.Add(endRightDownObj);
 						}
 						else
 						{
