@@ -28,18 +28,18 @@ public partial class MatchManager : Singleton<MatchManager>
 
 	/// <summary>
 	/// Same colour-tile check, but reached through a block, so it is skipped for blocks under an
-	/// obstacle layer, blocks with obstacle type 0 or Pierrot, TopSpin or Pack, and PocketBall
+	/// obstacle layer, blocks with obstacle type Lego, Pierrot, TopSpin or Pack, and PocketBall
 	/// blocks whose Pocket_Block is inactive.
 	/// </summary>
 	private void checkDeleteColorTile(HexaObject block, ColorType color1, ColorType color2)
 	{
-		// Both the None member and the raw value 0 are tested, so either form counts as "no
+		// Both the None and the Blank members are tested, so either form counts as "no
 		// layer".
-		if (block.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.None && block.hexaObjectAttribute.obstacleLayerType != 0)
+		if (block.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.None && block.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.Blank)
 		{
 			return;
 		}
-		if (block.hexaObjectAttribute.obstacleType == 0 || block.hexaObjectAttribute.obstacleType == ObstacleType.Pierrot || block.hexaObjectAttribute.obstacleType == ObstacleType.TopSpin || block.hexaObjectAttribute.obstacleType == ObstacleType.Pack)
+		if (block.hexaObjectAttribute.obstacleType == ObstacleType.Lego || block.hexaObjectAttribute.obstacleType == ObstacleType.Pierrot || block.hexaObjectAttribute.obstacleType == ObstacleType.TopSpin || block.hexaObjectAttribute.obstacleType == ObstacleType.Pack)
 		{
 			return;
 		}
@@ -49,16 +49,16 @@ public partial class MatchManager : Singleton<MatchManager>
 		}
 		// The tile is looked up by the block's grid coordinates, so the block's x and y must match
 		// the tile grid.
-		TileObject value = Singleton<CreateManager>.Instance.SelectTileData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y);
-		if (value != null && value.isColorTile)
+		TileObject tile = Singleton<CreateManager>.Instance.SelectTileData(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y);
+		if (tile != null && tile.isColorTile)
 		{
-			if (value.colorType == color1)
+			if (tile.colorType == color1)
 			{
-				value.isDeleteColor = true;
+				tile.isDeleteColor = true;
 			}
-			if (value.colorType == color2)
+			if (tile.colorType == color2)
 			{
-				value.isDeleteColor = true;
+				tile.isDeleteColor = true;
 			}
 		}
 	}
@@ -83,8 +83,8 @@ public partial class MatchManager : Singleton<MatchManager>
 	/// </summary>
 	private float GetStarXStarBlock(HexaObject block, HexaObject block1, ref List<HexaObject> mainMatchList)
 	{
-		List<DataPos> list = new List<DataPos>();
-		List<HexaObject> list2 = new List<HexaObject>();
+		List<DataPos> targetPosList = new List<DataPos>();
+		List<HexaObject> blockList = new List<HexaObject>();
 		// The blocker stays active while the effect plays; both source blocks are hidden so they
 		// take no part in the clear.
 		Singleton<DestroyManager>.Instance.BlockBlocker.SetActive(value: true);
@@ -94,45 +94,45 @@ public partial class MatchManager : Singleton<MatchManager>
 		// adds its block type, i/2 + 2, so the types run from 2 for i = 0 to 7 for i = 10.
 		for (int i = 0; i <= 10; i += 2)
 		{
-			Singleton<ObjectUtils>.Instance.GetPositionsOfDirection(block, (ObjectUtils.PositionType)i, ref list, (BlockType)(int)((float)i * 0.5f + 2f));
+			Singleton<ObjectUtils>.Instance.GetPositionsOfDirection(block, (ObjectUtils.PositionType)i, ref targetPosList, (BlockType)(int)(i * 0.5f + 2f));
 		}
-		HexaObject hexaObject = null;
-		for (int j = 0; j < list.Count; j++)
+		HexaObject aroundBlock = null;
+		for (int j = 0; j < targetPosList.Count; j++)
 		{
 			// The fence is cleared for every collected cell before its block is read, including
 			// cells with no block.
-			CheckDeleteFenceType(list[j], 16);
-			hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(list[j].x, list[j].y);
+			CheckDeleteFenceType(targetPosList[j], 16);
+			aroundBlock = Singleton<CreateManager>.Instance.SelectBlockData(targetPosList[j].x, targetPosList[j].y);
 			// A plain Rainbow block is skipped, so it neither loses its colour tile nor is
 			// deleted; only a Rainbow under an obstacle layer is taken.
-			if ((bool)hexaObject && hexaObject.hexaObjectAttribute.blockType != BlockType.Rainbow)
+			if (aroundBlock && aroundBlock.hexaObjectAttribute.blockType != BlockType.Rainbow)
 			{
 				// A cell can be reached from more than one direction, so the list check stops a
 				// block being handled twice.
-				if (list2.Contains(hexaObject))
+				if (blockList.Contains(aroundBlock))
 				{
 					continue;
 				}
-				list2.Add(hexaObject);
-				if ((bool)hexaObject)
+				blockList.Add(aroundBlock);
+				if (aroundBlock)
 				{
-					checkDeleteColorTile(hexaObject, block.hexaObjectAttribute.colorType, block1.hexaObjectAttribute.colorType);
-					hexaObject.SetDeleteBlock();
+					checkDeleteColorTile(aroundBlock, block.hexaObjectAttribute.colorType, block1.hexaObjectAttribute.colorType);
+					aroundBlock.SetDeleteBlock();
 				}
 			}
 			else
 			{
-				if (hexaObject != null && hexaObject.hexaObjectAttribute.blockType == BlockType.Rainbow && hexaObject.hexaObjectAttribute.obstacleLayerType != 0 && hexaObject.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.None && !list2.Contains(hexaObject))
+				if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.Blank && aroundBlock.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.None && !blockList.Contains(aroundBlock))
 				{
-					list2.Add(hexaObject);
-					if (hexaObject != null)
+					blockList.Add(aroundBlock);
+					if (aroundBlock != null)
 					{
-						hexaObject.SetDeleteBlock();
+						aroundBlock.SetDeleteBlock();
 					}
 				}
-				if (hexaObject == null)
+				if (aroundBlock == null)
 				{
-					TileObject tmpTile = Singleton<CreateManager>.Instance.SelectTileData(list[j].x, list[j].y);
+					TileObject tmpTile = Singleton<CreateManager>.Instance.SelectTileData(targetPosList[j].x, targetPosList[j].y);
 					// The argument order here is block1, block, unlike the other combinations; the
 					// colour check treats both colours alike, so the order has no effect.
 					CheckTileByNoBlock(tmpTile, block1, block);
@@ -141,33 +141,33 @@ public partial class MatchManager : Singleton<MatchManager>
 		}
 		// Only blocks not already in mainMatchList are appended, so the caller's list holds no
 		// duplicates.
-		for (int k = 0; k < list2.Count; k++)
+		for (int k = 0; k < blockList.Count; k++)
 		{
-			if (!mainMatchList.Contains(list2[k]))
+			if (!mainMatchList.Contains(blockList[k]))
 			{
-				mainMatchList.Add(list2[k]);
+				mainMatchList.Add(blockList[k]);
 			}
 		}
 		allMatched = true;
 		// The six turtle sprites alternate between the two source blocks' images, and the two
 		// rockets take one image each.
 		Transform crt = PoolManager.Pools["PoolManager_DoubleSpecailEffet"].Spawn(Singleton<GameUtils>.Instance.PREFAB_TURTLE_TURTLE);
-		Transform obj = crt.Find("rocet01");
-		Transform obj2 = crt.Find("rocet02");
-		obj.GetComponent<SpriteRenderer>().sprite = block.objImg.sprite;
-		obj2.GetComponent<SpriteRenderer>().sprite = block1.objImg.sprite;
-		Transform transform = crt.Find("TurtleB01");
-		Transform transform2 = crt.Find("TurtleB02");
-		Transform transform3 = crt.Find("TurtleB03");
-		Transform transform4 = crt.Find("TurtleB04");
-		Transform transform5 = crt.Find("TurtleB05");
-		Transform transform6 = crt.Find("TurtleB06");
-		transform.GetComponent<SpriteRenderer>().sprite = block.objImg.sprite;
-		transform2.GetComponent<SpriteRenderer>().sprite = block1.objImg.sprite;
-		transform3.GetComponent<SpriteRenderer>().sprite = block.objImg.sprite;
-		transform4.GetComponent<SpriteRenderer>().sprite = block1.objImg.sprite;
-		transform5.GetComponent<SpriteRenderer>().sprite = block.objImg.sprite;
-		transform6.GetComponent<SpriteRenderer>().sprite = block1.objImg.sprite;
+		Transform rocket1 = crt.Find("rocet01");
+		Transform rocket2 = crt.Find("rocet02");
+		rocket1.GetComponent<SpriteRenderer>().sprite = block.objImg.sprite;
+		rocket2.GetComponent<SpriteRenderer>().sprite = block1.objImg.sprite;
+		Transform turtle1 = crt.Find("TurtleB01");
+		Transform turtle2 = crt.Find("TurtleB02");
+		Transform turtle3 = crt.Find("TurtleB03");
+		Transform turtle4 = crt.Find("TurtleB04");
+		Transform turtle5 = crt.Find("TurtleB05");
+		Transform turtle6 = crt.Find("TurtleB06");
+		turtle1.GetComponent<SpriteRenderer>().sprite = block.objImg.sprite;
+		turtle2.GetComponent<SpriteRenderer>().sprite = block1.objImg.sprite;
+		turtle3.GetComponent<SpriteRenderer>().sprite = block.objImg.sprite;
+		turtle4.GetComponent<SpriteRenderer>().sprite = block1.objImg.sprite;
+		turtle5.GetComponent<SpriteRenderer>().sprite = block.objImg.sprite;
+		turtle6.GetComponent<SpriteRenderer>().sprite = block1.objImg.sprite;
 		crt.localPosition = Singleton<ObjectUtils>.Instance.GetPosFX(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, 0f);
 		AudioManager.PlayEffect(SoundCommon.TURTLEXTURTLE_ACTION, false);
 		// The effect is despawned after 2.5 s, later than the 2.1 s returned, so it keeps playing
@@ -191,157 +191,157 @@ public partial class MatchManager : Singleton<MatchManager>
 	private float GetStarXTriangleBlock(HexaObject stripeBlock, HexaObject movedBlock, ref List<HexaObject> mainMatchList)
 	{
 		delay = 0f;
-		List<DataPos> list = new List<DataPos>();
-		List<HexaObject> list2 = new List<HexaObject>();
+		List<DataPos> targetPosList = new List<DataPos>();
+		List<HexaObject> blockList = new List<HexaObject>();
 		Singleton<DestroyManager>.Instance.BlockBlocker.SetActive(value: true);
 		stripeBlock.SetActive(false);
 		movedBlock.SetActive(false);
-		HexaObject hexaObject = null;
-		// list is cleared at the end of each direction pass, so the inner loop only sees the cells
+		HexaObject aroundBlock = null;
+		// targetPosList is cleared at the end of each direction pass, so the inner loop only sees the cells
 		// of the current direction.
 		for (int i = 0; i <= 10; i += 2)
 		{
-			Singleton<ObjectUtils>.Instance.GetPositionsOfDirection(movedBlock, (ObjectUtils.PositionType)i, ref list, BlockType.Normal);
-			for (int j = 0; j < list.Count; j++)
+			Singleton<ObjectUtils>.Instance.GetPositionsOfDirection(movedBlock, (ObjectUtils.PositionType)i, ref targetPosList, BlockType.Normal);
+			for (int j = 0; j < targetPosList.Count; j++)
 			{
 				// Opposite directions share a fence type: 4 and 6 use 1, 2 and 8 use 2, 0 and 10
 				// use 3.
 				if (i == 4)
 				{
-					CheckDeleteFenceType(list[j], 1);
+					CheckDeleteFenceType(targetPosList[j], 1);
 				}
 				else if (i == 6)
 				{
-					CheckDeleteFenceType(list[j], 1);
+					CheckDeleteFenceType(targetPosList[j], 1);
 				}
 				else if (i == 2)
 				{
-					CheckDeleteFenceType(list[j], 2);
+					CheckDeleteFenceType(targetPosList[j], 2);
 				}
 				else if (i == 8)
 				{
-					CheckDeleteFenceType(list[j], 2);
+					CheckDeleteFenceType(targetPosList[j], 2);
 				}
 				else if (i == 10)
 				{
-					CheckDeleteFenceType(list[j], 3);
+					CheckDeleteFenceType(targetPosList[j], 3);
 				}
 				else if (i == 0)
 				{
-					CheckDeleteFenceType(list[j], 3);
+					CheckDeleteFenceType(targetPosList[j], 3);
 				}
-				hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(list[j].x, list[j].y);
-				if ((bool)hexaObject && hexaObject.hexaObjectAttribute.blockType != BlockType.Rainbow)
+				aroundBlock = Singleton<CreateManager>.Instance.SelectBlockData(targetPosList[j].x, targetPosList[j].y);
+				if (aroundBlock && aroundBlock.hexaObjectAttribute.blockType != BlockType.Rainbow)
 				{
-					if (list2.Contains(hexaObject))
+					if (blockList.Contains(aroundBlock))
 					{
 						continue;
 					}
-					checkDeleteColorTile(hexaObject, stripeBlock.hexaObjectAttribute.colorType, movedBlock.hexaObjectAttribute.colorType);
-					list2.Add(hexaObject);
+					checkDeleteColorTile(aroundBlock, stripeBlock.hexaObjectAttribute.colorType, movedBlock.hexaObjectAttribute.colorType);
+					blockList.Add(aroundBlock);
 					// A Cushion with no obstacle layer stops this direction; it is still added and
 					// colour-checked, but cells beyond it are not reached. The continue above, for
 					// a block seen before, does not stop the direction.
-					if (hexaObject.hexaObjectAttribute.obstacleType == ObstacleType.Cushion && (hexaObject.hexaObjectAttribute.obstacleLayerType == ObstacleLayerType.None || hexaObject.hexaObjectAttribute.obstacleLayerType == 0))
+					if (aroundBlock.hexaObjectAttribute.obstacleType == ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == ObstacleLayerType.Blank))
 					{
 						break;
 					}
 				}
 				else
 				{
-					if (hexaObject != null && hexaObject.hexaObjectAttribute.blockType == BlockType.Rainbow && hexaObject.hexaObjectAttribute.obstacleLayerType != 0 && hexaObject.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.None && !list2.Contains(hexaObject))
+					if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.Blank && aroundBlock.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.None && !blockList.Contains(aroundBlock))
 					{
-						list2.Add(hexaObject);
-						if (hexaObject != null)
+						blockList.Add(aroundBlock);
+						if (aroundBlock != null)
 						{
-							hexaObject.SetDeleteBlock();
+							aroundBlock.SetDeleteBlock();
 						}
 					}
-					if (hexaObject == null)
+					if (aroundBlock == null)
 					{
-						TileObject tmpTile = Singleton<CreateManager>.Instance.SelectTileData(list[j].x, list[j].y);
+						TileObject tmpTile = Singleton<CreateManager>.Instance.SelectTileData(targetPosList[j].x, targetPosList[j].y);
 						CheckTileByNoBlock(tmpTile, stripeBlock, movedBlock);
 					}
 				}
 			}
-			// Clearing here also makes list empty for reuse as the store of extra corner cells
+			// Clearing here also makes targetPosList empty for reuse as the store of extra corner cells
 			// below.
-			list.Clear();
+			targetPosList.Clear();
 		}
 		// Each of the six ring-2 cells gets its own fence type, 15 down to 10, and is queued only
 		// when a block stands there, so the no-block tile branch in the later loop does not run
 		// for these cells.
-		DataPos positionType = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTopTop);
-		if (positionType != null)
+		DataPos targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTopTop);
+		if (targetPos != null)
 		{
-			CheckDeleteFenceType(positionType, 15);
-			if ((bool)Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y))
+			CheckDeleteFenceType(targetPos, 15);
+			if (Singleton<CreateManager>.Instance.SelectBlockData(targetPos.x, targetPos.y))
 			{
-				list.Add(positionType);
+				targetPosList.Add(targetPos);
 			}
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftX2);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftX2);
+		if (targetPos != null)
 		{
-			CheckDeleteFenceType(positionType, 14);
-			if ((bool)Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y))
+			CheckDeleteFenceType(targetPos, 14);
+			if (Singleton<CreateManager>.Instance.SelectBlockData(targetPos.x, targetPos.y))
 			{
-				list.Add(positionType);
+				targetPosList.Add(targetPos);
 			}
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDownDown);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDownDown);
+		if (targetPos != null)
 		{
-			CheckDeleteFenceType(positionType, 13);
-			if ((bool)Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y))
+			CheckDeleteFenceType(targetPos, 13);
+			if (Singleton<CreateManager>.Instance.SelectBlockData(targetPos.x, targetPos.y))
 			{
-				list.Add(positionType);
+				targetPosList.Add(targetPos);
 			}
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDownDown);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDownDown);
+		if (targetPos != null)
 		{
-			CheckDeleteFenceType(positionType, 12);
-			if ((bool)Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y))
+			CheckDeleteFenceType(targetPos, 12);
+			if (Singleton<CreateManager>.Instance.SelectBlockData(targetPos.x, targetPos.y))
 			{
-				list.Add(positionType);
+				targetPosList.Add(targetPos);
 			}
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.RightX2);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.RightX2);
+		if (targetPos != null)
 		{
-			CheckDeleteFenceType(positionType, 11);
-			if ((bool)Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y))
+			CheckDeleteFenceType(targetPos, 11);
+			if (Singleton<CreateManager>.Instance.SelectBlockData(targetPos.x, targetPos.y))
 			{
-				list.Add(positionType);
+				targetPosList.Add(targetPos);
 			}
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTopTop);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(stripeBlock.hexaObjectAttribute.x, stripeBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTopTop);
+		if (targetPos != null)
 		{
-			CheckDeleteFenceType(positionType, 10);
-			if ((bool)Singleton<CreateManager>.Instance.SelectBlockData(positionType.x, positionType.y))
+			CheckDeleteFenceType(targetPos, 10);
+			if (Singleton<CreateManager>.Instance.SelectBlockData(targetPos.x, targetPos.y))
 			{
-				list.Add(positionType);
+				targetPosList.Add(targetPos);
 			}
 		}
 		Transform crt = PoolManager.Pools["PoolManager_DoubleSpecailEffet"].Spawn(Singleton<GameUtils>.Instance.PREFAB_TNT_TURTLE_A);
-		Transform obj = crt.Find("rocet01");
-		Transform obj2 = crt.Find("rocet02");
-		obj.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
-		obj2.GetComponent<SpriteRenderer>().sprite = stripeBlock.objImg.sprite;
-		Transform transform = crt.Find("TurtleB01");
-		Transform transform2 = crt.Find("TurtleB02");
-		Transform transform3 = crt.Find("TurtleB03");
-		Transform transform4 = crt.Find("TurtleB04");
-		Transform transform5 = crt.Find("TurtleB05");
-		Transform transform6 = crt.Find("TurtleB06");
-		transform.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
-		transform2.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
-		transform3.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
-		transform4.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
-		transform5.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
-		transform6.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
+		Transform rocket1 = crt.Find("rocet01");
+		Transform rocket2 = crt.Find("rocet02");
+		rocket1.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
+		rocket2.GetComponent<SpriteRenderer>().sprite = stripeBlock.objImg.sprite;
+		Transform turtle1 = crt.Find("TurtleB01");
+		Transform turtle2 = crt.Find("TurtleB02");
+		Transform turtle3 = crt.Find("TurtleB03");
+		Transform turtle4 = crt.Find("TurtleB04");
+		Transform turtle5 = crt.Find("TurtleB05");
+		Transform turtle6 = crt.Find("TurtleB06");
+		turtle1.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
+		turtle2.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
+		turtle3.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
+		turtle4.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
+		turtle5.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
+		turtle6.GetComponent<SpriteRenderer>().sprite = movedBlock.objImg.sprite;
 		crt.localPosition = Singleton<ObjectUtils>.Instance.GetPosFX(movedBlock.hexaObjectAttribute.x, movedBlock.hexaObjectAttribute.y, 0f);
 		AudioManager.PlayEffect(SoundCommon.TNTXTURTLE_ACTION, false);
 		// The despawn delay of 2.667 s matches the returned delay.
@@ -352,44 +352,44 @@ public partial class MatchManager : Singleton<MatchManager>
 				PoolManager.Pools["PoolManager_DoubleSpecailEffet"].Despawn(crt);
 			}
 		});
-		for (int k = 0; k < list.Count; k++)
+		for (int k = 0; k < targetPosList.Count; k++)
 		{
-			hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(list[k].x, list[k].y);
-			if ((bool)hexaObject && hexaObject.hexaObjectAttribute.blockType != BlockType.Rainbow)
+			aroundBlock = Singleton<CreateManager>.Instance.SelectBlockData(targetPosList[k].x, targetPosList[k].y);
+			if (aroundBlock && aroundBlock.hexaObjectAttribute.blockType != BlockType.Rainbow)
 			{
-				if (!list2.Contains(hexaObject))
+				if (!blockList.Contains(aroundBlock))
 				{
-					checkDeleteColorTile(hexaObject, stripeBlock.hexaObjectAttribute.colorType, movedBlock.hexaObjectAttribute.colorType);
-					list2.Add(hexaObject);
+					checkDeleteColorTile(aroundBlock, stripeBlock.hexaObjectAttribute.colorType, movedBlock.hexaObjectAttribute.colorType);
+					blockList.Add(aroundBlock);
 				}
 			}
 			else
 			{
-				if (hexaObject != null && hexaObject.hexaObjectAttribute.blockType == BlockType.Rainbow && hexaObject.hexaObjectAttribute.obstacleLayerType != 0 && hexaObject.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.None && !list2.Contains(hexaObject))
+				if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.Blank && aroundBlock.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.None && !blockList.Contains(aroundBlock))
 				{
-					list2.Add(hexaObject);
-					if (hexaObject != null)
+					blockList.Add(aroundBlock);
+					if (aroundBlock != null)
 					{
-						hexaObject.SetDeleteBlock();
+						aroundBlock.SetDeleteBlock();
 					}
 				}
-				if (hexaObject == null)
+				if (aroundBlock == null)
 				{
-					TileObject tmpTile = Singleton<CreateManager>.Instance.SelectTileData(list[k].x, list[k].y);
+					TileObject tmpTile = Singleton<CreateManager>.Instance.SelectTileData(targetPosList[k].x, targetPosList[k].y);
 					CheckTileByNoBlock(tmpTile, stripeBlock, movedBlock);
 				}
 			}
 		}
 		// Unlike the star-star case, blocks are marked for deletion only here and only when newly
 		// added to mainMatchList; a block already in mainMatchList is not marked again.
-		for (int l = 0; l < list2.Count; l++)
+		for (int l = 0; l < blockList.Count; l++)
 		{
-			if (!mainMatchList.Contains(list2[l]))
+			if (!mainMatchList.Contains(blockList[l]))
 			{
-				mainMatchList.Add(list2[l]);
-				if (list2[l] != null)
+				mainMatchList.Add(blockList[l]);
+				if (blockList[l] != null)
 				{
-					list2[l].SetDeleteBlock();
+					blockList[l].SetDeleteBlock();
 				}
 			}
 		}
@@ -405,178 +405,178 @@ public partial class MatchManager : Singleton<MatchManager>
 	/// </summary>
 	private float GetTriangleXTriangleBlock(HexaObject block, HexaObject block1, ref List<HexaObject> mainMatchList)
 	{
-		List<HexaObject> list = new List<HexaObject>();
-		List<DataPos> list2 = new List<DataPos>();
+		List<HexaObject> blockList = new List<HexaObject>();
+		List<DataPos> targetPosList = new List<DataPos>();
 		Singleton<DestroyManager>.Instance.BlockBlocker.SetActive(value: true);
 		block.SetActive(false);
 		block1.SetActive(false);
 		// The centre cell itself only has its fence cleared; it is never added to the cell list.
 		CheckDeleteFenceType(new DataPos(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y), 16);
-		DataPos positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Top);
-		if (positionType != null)
+		DataPos targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Top);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 4);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 4);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTop);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTop);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 9);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 9);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDown);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDown);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 8);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 8);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 7);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 7);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 6);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 6);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 5);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 5);
 		}
 		// The x2 diagonals and the two horizontal x2 cells are added without any fence clearing.
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTopx2);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTopx2);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
+			targetPosList.Add(targetPos);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDownx2);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDownx2);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
+			targetPosList.Add(targetPos);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDownx2);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDownx2);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
+			targetPosList.Add(targetPos);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTopx2);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTopx2);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
+			targetPosList.Add(targetPos);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftX2);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftX2);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
+			targetPosList.Add(targetPos);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightX2);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightX2);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
+			targetPosList.Add(targetPos);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTopTopRightTop);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTopTopRightTop);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 17);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 17);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTopTop);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTopTop);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 18);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 18);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Topx2);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Topx2);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 19);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 19);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTopTop);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTopTop);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 20);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 20);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTopTopLeftTop);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTopTopLeftTop);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 21);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 21);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDownDownLeftDown);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDownDownLeftDown);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 22);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 22);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDownDown);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDownDown);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 23);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 23);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Downx2);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.Downx2);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 24);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 24);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDownDown);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDownDown);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 25);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 25);
 		}
-		positionType = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDownDownRightDown);
-		if (positionType != null)
+		targetPos = Singleton<ObjectUtils>.Instance.GetPositionType(block.hexaObjectAttribute.x, block.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDownDownRightDown);
+		if (targetPos != null)
 		{
-			list2.Add(positionType);
-			CheckDeleteFenceType(positionType, 26);
+			targetPosList.Add(targetPos);
+			CheckDeleteFenceType(targetPos, 26);
 		}
-		for (int i = 0; i < list2.Count; i++)
+		for (int i = 0; i < targetPosList.Count; i++)
 		{
 			// Every cell is listed whether or not it holds a block; empty cells fall to the
 			// paper-tile check.
-			HexaObject hexaObject = Singleton<CreateManager>.Instance.SelectBlockData(list2[i].x, list2[i].y);
-			if ((bool)hexaObject && hexaObject.hexaObjectAttribute.blockType != BlockType.Rainbow)
+			HexaObject aroundBlock = Singleton<CreateManager>.Instance.SelectBlockData(targetPosList[i].x, targetPosList[i].y);
+			if (aroundBlock && aroundBlock.hexaObjectAttribute.blockType != BlockType.Rainbow)
 			{
-				if (!list.Contains(hexaObject))
+				if (!blockList.Contains(aroundBlock))
 				{
-					checkDeleteColorTile(hexaObject, block.hexaObjectAttribute.colorType, block1.hexaObjectAttribute.colorType);
-					list.Add(hexaObject);
+					checkDeleteColorTile(aroundBlock, block.hexaObjectAttribute.colorType, block1.hexaObjectAttribute.colorType);
+					blockList.Add(aroundBlock);
 				}
 			}
 			else
 			{
-				if (hexaObject != null && hexaObject.hexaObjectAttribute.blockType == BlockType.Rainbow && hexaObject.hexaObjectAttribute.obstacleLayerType != 0 && hexaObject.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.None && !list.Contains(hexaObject))
+				if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.Blank && aroundBlock.hexaObjectAttribute.obstacleLayerType != ObstacleLayerType.None && !blockList.Contains(aroundBlock))
 				{
-					list.Add(hexaObject);
-					if (hexaObject != null)
+					blockList.Add(aroundBlock);
+					if (aroundBlock != null)
 					{
-						hexaObject.SetDeleteBlock();
+						aroundBlock.SetDeleteBlock();
 					}
 				}
-				if (hexaObject == null)
+				if (aroundBlock == null)
 				{
-					TileObject tmpTile = Singleton<CreateManager>.Instance.SelectTileData(list2[i].x, list2[i].y);
+					TileObject tmpTile = Singleton<CreateManager>.Instance.SelectTileData(targetPosList[i].x, targetPosList[i].y);
 					CheckTileByNoBlock(tmpTile, block, block1);
 				}
 			}
 		}
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < blockList.Count; j++)
 		{
-			if (!mainMatchList.Contains(list[j]))
+			if (!mainMatchList.Contains(blockList[j]))
 			{
-				mainMatchList.Add(list[j]);
-				if (list[j] != null)
+				mainMatchList.Add(blockList[j]);
+				if (blockList[j] != null)
 				{
-					list[j].SetDeleteBlock();
+					blockList[j].SetDeleteBlock();
 				}
 			}
 		}
