@@ -84,7 +84,7 @@ public partial class MatchManager : Singleton<MatchManager>
 
                         // A cushion with no obstacle layer stops this direction. It is still
                         // collected, but nothing behind it is reached.
-                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == 0))
+                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             break;
                         }
@@ -97,7 +97,7 @@ public partial class MatchManager : Singleton<MatchManager>
                 {
                     // A layered rainbow is marked for deletion here straight away, unlike the
                     // ordinary pieces, which are only marked when merged into mainMatchList.
-                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != 0 && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
+                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
                     {
                         if (!flyBlockList.Contains(aroundBlock))
                         {
@@ -313,7 +313,7 @@ public partial class MatchManager : Singleton<MatchManager>
             }
             else
             {
-                if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != 0 && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
+                if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
                 {
                     if (!flyBlockList.Contains(aroundBlock))
                     {
@@ -458,7 +458,7 @@ public partial class MatchManager : Singleton<MatchManager>
 
                         // A cushion with no obstacle layer ends this half of the line after being
                         // collected.
-                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == 0))
+                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             break;
                         }
@@ -467,7 +467,7 @@ public partial class MatchManager : Singleton<MatchManager>
                 }
                 else
                 {
-                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != 0 && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
+                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
                     {
                         if (!flyBlockList.Contains(aroundBlock))
                         {
@@ -506,7 +506,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         checkDeleteColorTile(aroundBlock, stripeBlock.hexaObjectAttribute.colorType, movedBlock.hexaObjectAttribute.colorType);
                         flyBlockList.Add(aroundBlock);
 
-                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == 0))
+                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             break;
                         }
@@ -515,7 +515,7 @@ public partial class MatchManager : Singleton<MatchManager>
                 }
                 else
                 {
-                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != 0 && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
+                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
                     {
                         if (!flyBlockList.Contains(aroundBlock))
                         {
@@ -555,7 +555,7 @@ public partial class MatchManager : Singleton<MatchManager>
 
                         flyBlockList.Add(aroundBlock);
 
-                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == 0))
+                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             break;
                         }
@@ -564,7 +564,7 @@ public partial class MatchManager : Singleton<MatchManager>
                 }
                 else
                 {
-                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != 0 && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
+                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
                     {
                         if (!flyBlockList.Contains(aroundBlock))
                         {
@@ -602,7 +602,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         checkDeleteColorTile(aroundBlock, stripeBlock.hexaObjectAttribute.colorType, movedBlock.hexaObjectAttribute.colorType);
                         flyBlockList.Add(aroundBlock);
 
-                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == 0))
+                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             break;
                         }
@@ -652,7 +652,7 @@ public partial class MatchManager : Singleton<MatchManager>
 
                         flyBlockList.Add(aroundBlock);
 
-                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == 0))
+                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             break;
                         }
@@ -661,7 +661,7 @@ public partial class MatchManager : Singleton<MatchManager>
                 }
                 else
                 {
-                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != 0 && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
+                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
                     {
                         if (!flyBlockList.Contains(aroundBlock))
                         {
@@ -700,7 +700,7 @@ public partial class MatchManager : Singleton<MatchManager>
 
                         flyBlockList.Add(aroundBlock);
 
-                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == 0))
+                        if (aroundBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && (aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || aroundBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                         {
                             break;
                         }
@@ -709,7 +709,7 @@ public partial class MatchManager : Singleton<MatchManager>
                 }
                 else
                 {
-                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != 0 && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
+                    if (aroundBlock != null && aroundBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && aroundBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None)
                     {
                         if (!flyBlockList.Contains(aroundBlock))
                         {

@@ -51,7 +51,7 @@ public partial class MatchManager : Singleton<MatchManager> {
 						// direction are not collected.
 						if (nextObj.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion
 						    && (nextObj.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None
-						        || nextObj.hexaObjectAttribute.obstacleLayerType == default(HexaObjectDefine.ObstacleLayerType))) {
+						        || nextObj.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)) {
 							break;
 						}
 					}
@@ -61,7 +61,7 @@ public partial class MatchManager : Singleton<MatchManager> {
 					// in mainMatchList.
 					if (nextObj != null
 					    && nextObj.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
-					    && nextObj.hexaObjectAttribute.obstacleLayerType != default(HexaObjectDefine.ObstacleLayerType)
+					    && nextObj.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank
 					    && nextObj.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
 					    && !arrayData.Contains(nextObj)) {
 						arrayData.Add(nextObj);
@@ -205,7 +205,7 @@ public partial class MatchManager : Singleton<MatchManager> {
 			} else {
 				if (nextObj != null
 				    && nextObj.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow
-				    && nextObj.hexaObjectAttribute.obstacleLayerType != default(HexaObjectDefine.ObstacleLayerType)
+				    && nextObj.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank
 				    && nextObj.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
 				    && !arrayData.Contains(nextObj)) {
 					arrayData.Add(nextObj);

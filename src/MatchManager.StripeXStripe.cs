@@ -94,12 +94,12 @@ public partial class MatchManager : Singleton<MatchManager>
                             // seen for the first time.
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
-                            // A Cushion whose obstacleLayerType is None or 0 stops this direction
+                            // A Cushion whose obstacleLayerType is None or Blank stops this direction
                             // after it has been collected, so cells beyond it are never reached. A
                             // Cushion that still carries a layer does not stop the line. Both None
-                            // and 0 are tested, and each counts as having no layer.
+                            // and Blank are tested, and each counts as having no layer.
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -116,7 +116,7 @@ public partial class MatchManager : Singleton<MatchManager>
                                 // loop. A Rainbow with no layer is left untouched and does not
                                 // stop the line, because the Cushion stop is only tested in the
                                 // non-Rainbow branch.
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -154,7 +154,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -166,7 +166,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -202,7 +202,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -214,7 +214,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -248,7 +248,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -260,7 +260,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -301,7 +301,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -313,7 +313,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -346,7 +346,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -358,7 +358,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -392,7 +392,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion && 
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -404,7 +404,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -438,7 +438,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -450,7 +450,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -500,7 +500,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -512,7 +512,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -546,7 +546,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -558,7 +558,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -608,7 +608,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -620,7 +620,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -654,7 +654,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -666,7 +666,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -701,7 +701,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -713,7 +713,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -746,7 +746,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -758,7 +758,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -799,7 +799,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -811,7 +811,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -844,7 +844,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -856,7 +856,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -890,7 +890,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -902,7 +902,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -935,7 +935,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -947,7 +947,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -988,7 +988,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1000,7 +1000,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1034,7 +1034,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1046,7 +1046,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1103,7 +1103,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1115,7 +1115,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1148,7 +1148,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1160,7 +1160,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1195,7 +1195,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1207,7 +1207,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1240,7 +1240,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1252,7 +1252,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1292,7 +1292,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1304,7 +1304,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1337,7 +1337,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1349,7 +1349,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1384,7 +1384,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1396,7 +1396,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1429,7 +1429,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1441,7 +1441,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1482,7 +1482,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1494,7 +1494,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1528,7 +1528,7 @@ public partial class MatchManager : Singleton<MatchManager>
                             checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                             blocks.Add(tempObject);
                             if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                            (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                             {
                                 break;
                             }
@@ -1540,7 +1540,7 @@ public partial class MatchManager : Singleton<MatchManager>
                         {
                             if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                             {
-                                if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                 {
                                     blocks.Add(tempObject);
                                     if (tempObject != null)
@@ -1794,11 +1794,11 @@ public partial class MatchManager : Singleton<MatchManager>
 
                     // The Cushion stop is tested after the layer handling. A Cushion that still
                     // has a layer gets SetLayerDelete and the walk goes on. Only a Cushion whose
-                    // layer is None or 0 ends it. Because break leaves the rest of
+                    // layer is None or Blank ends it. Because break leaves the rest of
                     // duplepositionList unvisited, any cells listed after the Cushion from the
                     // second direction call are skipped as well.
                     if (tempObject2.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                    (tempObject2.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject2.hexaObjectAttribute.obstacleLayerType == 0))
+                    (tempObject2.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject2.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                     {
                         break;
                     }
@@ -1921,7 +1921,7 @@ public partial class MatchManager : Singleton<MatchManager>
                                checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                                blocks.Add(tempObject);
                                if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                                {
                                    break;
                                }
@@ -1933,7 +1933,7 @@ public partial class MatchManager : Singleton<MatchManager>
                            {
                                if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                                {
-                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                    {
                                        blocks.Add(tempObject);
                                        if (tempObject != null)
@@ -1967,7 +1967,7 @@ public partial class MatchManager : Singleton<MatchManager>
                                checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                                blocks.Add(tempObject);
                                if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                                {
                                    break;
                                }
@@ -1979,7 +1979,7 @@ public partial class MatchManager : Singleton<MatchManager>
                            {
                                if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                                {
-                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                    {
                                        blocks.Add(tempObject);
                                        if (tempObject != null)
@@ -2015,7 +2015,7 @@ public partial class MatchManager : Singleton<MatchManager>
                                checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                                blocks.Add(tempObject);
                                if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                                {
                                    break;
                                }
@@ -2027,7 +2027,7 @@ public partial class MatchManager : Singleton<MatchManager>
                            {
                                if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                                {
-                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                    {
                                        blocks.Add(tempObject);
                                        if (tempObject != null)
@@ -2059,7 +2059,7 @@ public partial class MatchManager : Singleton<MatchManager>
                                checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                                blocks.Add(tempObject);
                                if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                                {
                                    break;
                                }
@@ -2071,7 +2071,7 @@ public partial class MatchManager : Singleton<MatchManager>
                            {
                                if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                                {
-                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                    {
                                        blocks.Add(tempObject);
                                        if (tempObject != null)
@@ -2108,7 +2108,7 @@ public partial class MatchManager : Singleton<MatchManager>
                                checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                                blocks.Add(tempObject);
                                if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                                {
                                    break;
                                }
@@ -2120,7 +2120,7 @@ public partial class MatchManager : Singleton<MatchManager>
                            {
                                if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                                {
-                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                    {
                                        blocks.Add(tempObject);
                                        if (tempObject != null)
@@ -2152,7 +2152,7 @@ public partial class MatchManager : Singleton<MatchManager>
                                checkDeleteColorTile(tempObject, block[0].hexaObjectAttribute.colorType, block[1].hexaObjectAttribute.colorType);
                                blocks.Add(tempObject);
                                if (tempObject.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion &&
-                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == 0))
+                               (tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || tempObject.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank))
                                {
                                    break;
                                }
@@ -2164,7 +2164,7 @@ public partial class MatchManager : Singleton<MatchManager>
                            {
                                if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                                {
-                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                                   if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                                    {
                                        blocks.Add(tempObject);
                                        if (tempObject != null)
@@ -2267,7 +2267,7 @@ public partial class MatchManager : Singleton<MatchManager>
                 {
                     if (tempObject.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
                     {
-                        if (tempObject.hexaObjectAttribute.obstacleLayerType != 0 && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
+                        if (tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank && tempObject.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && !blocks.Contains(tempObject))
                         {
                             blocks.Add(tempObject);
                             if (tempObject != null)

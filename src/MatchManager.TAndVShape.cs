@@ -15,10 +15,10 @@ public partial class MatchManager : Singleton<MatchManager>
         if (hexaObject != null)
         {
             var colorType = hexaObject.hexaObjectAttribute.colorType;
-            // Cells with no colour cannot start a pattern. Both None and the raw value 0 are
+            // Cells with no colour cannot start a pattern. Both None and Random are
             // rejected, so the check stays correct whichever of the two stands for an uncoloured
             // piece.
-            if (colorType == HexaObjectDefine.ColorType.None || colorType == (HexaObjectDefine.ColorType)0) return;
+            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random) return;
 
             // The centre piece goes into the pattern without an isRemoveAble test; only its colour
             // is used. Every neighbour below must be removable as well as the same colour.
@@ -277,7 +277,7 @@ public partial class MatchManager : Singleton<MatchManager>
         if (hexaObject != null)
         {
             colorType = hexaObject.hexaObjectAttribute.colorType;
-            if (colorType == HexaObjectDefine.ColorType.None || colorType == (HexaObjectDefine.ColorType)0) return;
+            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random) return;
 
             sourceBlocks.Add(hexaObject);
 
@@ -493,8 +493,8 @@ public partial class MatchManager : Singleton<MatchManager>
         if (hexaObject != null)
         {
             colorType = hexaObject.hexaObjectAttribute.colorType;
-            // Uncoloured centres, None or raw 0, cannot start this pattern.
-            if (colorType == HexaObjectDefine.ColorType.None || colorType == (HexaObjectDefine.ColorType)0) return;
+            // Uncoloured centres, None or Random, cannot start this pattern.
+            if (colorType == HexaObjectDefine.ColorType.None || colorType == HexaObjectDefine.ColorType.Random) return;
 
             sourceBlocks.Add(hexaObject);
 
