@@ -648,7 +648,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
     #region 비어있는 인덱스 알려주는 함수
     public void AnnounceEmptyIndex() {
         int emptyCount = 0;
-        string num = string.Empty;
+        string announceText = string.Empty;
         TPLevel lvl;
         if(selectedSubLevel == 1)
             lvl = totalLevel[currentLevel-1];
@@ -660,8 +660,8 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
         emptyStartIndex = 100;
         for(int i=0; i<lvl.poketBall.Count; ++i) {
             if(lvl.poketBall[i] == -1) {
-                num += (i+1).ToString();
-                num += ", ";
+                announceText += (i+1).ToString();
+                announceText += ", ";
                 if(!emptyLabel) {
                     emptyLabel = true;
                     emptyStartIndex = i;
@@ -672,22 +672,22 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
 
         // Removes the trailing ", " left after the last number.
         if(emptyLabel)
-            num = num.Substring(0, num.Length-2);
+            announceText = announceText.Substring(0, announceText.Length-2);
 
         // If every poke ball slot is empty, the list is cleared and no warning is shown.
         if(emptyCount == lvl.poketBall.Count) {
-            num = string.Empty;
+            announceText = string.Empty;
             lvl.poketBall.Clear();
         }else if(emptyCount == lvl.poketBall.Count - emptyStartIndex) {
-            num = string.Empty;
+            announceText = string.Empty;
             for(int i=0; i<emptyCount; ++i) {
                 lvl.poketBall.RemoveAt(lvl.poketBall.Count-1);
             }
         }
-        poketBallAnnounceText.text = num;
+        poketBallAnnounceText.text = announceText;
 
         emptyCount = 0;
-        num = string.Empty;
+        announceText = string.Empty;
         emptyLabel = false;
         emptyStartIndex = 100;
 
@@ -720,29 +720,29 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
                         continue;
                     }
                 }
-                num += ((i/2)+1).ToString();
+                announceText += ((i/2)+1).ToString();
                 if(i % 2 == 0)
-                    num += "U";
+                    announceText += "U";
                 else
-                    num += "D";
-                num += ", ";
+                    announceText += "D";
+                announceText += ", ";
                 emptyLabel = true;
                 ++emptyCount;
             }else if(i == lvl.warpHole.Count-1 && i % 2 == 0) {
-                num += ((i/2)+1).ToString();
-                num += "D";
+                announceText += ((i/2)+1).ToString();
+                announceText += "D";
                 emptyLabel = false;
             }
         }
         if(emptyLabel)
-            num = num.Substring(0, num.Length-2);
+            announceText = announceText.Substring(0, announceText.Length-2);
 
         // If every entry is empty, the list is cleared and no warning is shown.
         if(emptyCount == lvl.warpHole.Count) {
-            num = string.Empty;
+            announceText = string.Empty;
             lvl.warpHole.Clear();
         }
-        warpHoleAnnounceText.text = num;
+        warpHoleAnnounceText.text = announceText;
     }
     #endregion 
     #region---경고창 버튼 이벤트 함수---------

@@ -185,7 +185,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
             l.x = t.GetChild(i).GetComponent<ExtraLine>().x = i;
             // The row is the index of the cell just added divided by 9, so all 9 cells added in
             // one call share the same y.
-            l.y = t.GetChild(i).GetComponent<ExtraLine>().y = (int)Mathf.FloorToInt((level.extraLine.Count - 1) / 9);
+            l.y = t.GetChild(i).GetComponent<ExtraLine>().y = Mathf.FloorToInt((level.extraLine.Count - 1) / 9);
             // The list index continues past the main board. Example: 77 board cells and the first
             // extra cell gives 77 + 1 - 1 = 77.
             l.listIndex = t.GetChild(i).GetComponent<ExtraLine>().listIndex = level.mapBoard.Count + level.extraLine.Count - 1;
@@ -585,33 +585,33 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
                 // while the button is held; DelayFunc clears it.
                 removeDelay = true;
                 Invoke("DelayFunc", 0.3f);
-                int num;
-                // If no child matches, num ends equal to childCount.
-                for (num = 0; num < contents.childCount; num++)
+                int rowIndex;
+                // If no child matches, rowIndex ends equal to childCount.
+                for (rowIndex = 0; rowIndex < contents.childCount; rowIndex++)
                 {
-                    if (contents.GetChild(num).GetChild(0).transform == hit.collider.transform)
+                    if (contents.GetChild(rowIndex).GetChild(0).transform == hit.collider.transform)
                     {
                         break;
                     }
                 }
 
-                RemoveDropRateObject(num);
+                RemoveDropRateObject(rowIndex);
             }
             else if (hit.collider != null && hit.collider.gameObject.layer == 10
                 && removeDelay == false)    // 수집 리스트 패널속 오브젝트 삭제
             {
                 removeDelay = true;
                 Invoke("DelayFunc", 0.3f);
-                int num;
-                for (num = 0; num < panel.childCount; num++)
+                int rowIndex;
+                for (rowIndex = 0; rowIndex < panel.childCount; rowIndex++)
                 {
-                    if (panel.GetChild(num).transform == hit.collider.transform)
+                    if (panel.GetChild(rowIndex).transform == hit.collider.transform)
                     {
                         break;
                     }
                 }
 
-                RemoveCollectObject(num);
+                RemoveCollectObject(rowIndex);
             }
             else if (hit.collider != null && hit.collider.gameObject.layer == 11)  // 보드내의 오브젝트 삭제
             {
@@ -719,7 +719,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
     {
         StringBuilder sb = new StringBuilder();
 
-        int num = -2;
+        int lastKeptIndex = -2;
         for (int i = 0; i < board.Count; i++)
         {
             // Only tiles that have a block are kept, or tile types 10 and 11, which are kept even
@@ -730,17 +730,17 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
             }
 
             sb.Append(Serialize(board[i]));
-            num = i;
+            lastKeptIndex = i;
 
             // A separator is added after every kept entry except the one at the last board index.
             // If the last kept entry is not at the last index, one trailing "_" remains and is
-            // trimmed below; num = -2 means nothing was kept, so nothing is trimmed.
+            // trimmed below; lastKeptIndex = -2 means nothing was kept, so nothing is trimmed.
             if (i < (board.Count - 1))
             {
                 sb.Append("_");
             }
         }
-        if (num != (board.Count - 1) && num != -2)
+        if (lastKeptIndex != (board.Count - 1) && lastKeptIndex != -2)
         {
             sb.Remove(sb.Length - 1, 1); // Delete Last Character
         }
@@ -888,7 +888,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
     {
         StringBuilder sb = new StringBuilder();
 
-        int num = -2;
+        int lastKeptIndex = -2;
         for (int i = 0; i < board.Count; i++)
         {
             if (board[i].tileSet == false)
@@ -897,14 +897,14 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
             }
 
             sb.Append(SerializeTile(board[i]));
-            num = i;
+            lastKeptIndex = i;
 
             if (i < (board.Count - 1))
             {
                 sb.Append("_");
             }
         }
-        if (num != (board.Count - 1) && num != -2)
+        if (lastKeptIndex != (board.Count - 1) && lastKeptIndex != -2)
         {
             sb.Remove(sb.Length - 1, 1); // Delete Last Character
         }

@@ -1122,8 +1122,8 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
             // would give the same bytes.
             ms.Position = 0;
             BinaryReader reader = new BinaryReader(ms);
-            byte[] num = reader.ReadBytes(Convert.ToInt32(ms.Length));
-            str = Convert.ToBase64String(num);
+            byte[] bytes = reader.ReadBytes(Convert.ToInt32(ms.Length));
+            str = Convert.ToBase64String(bytes);
 
             writer.Close();
             reader.Close();
@@ -1161,8 +1161,8 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
 
             ms.Position = 0;
             BinaryReader reader = new BinaryReader(ms);
-            byte[] num = reader.ReadBytes(Convert.ToInt32(ms.Length));
-            str = Convert.ToBase64String(num);
+            byte[] bytes = reader.ReadBytes(Convert.ToInt32(ms.Length));
+            str = Convert.ToBase64String(bytes);
 
             writer.Close();
             reader.Close();
@@ -1197,8 +1197,8 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
 
             ms.Position = 0;
             BinaryReader reader = new BinaryReader(ms);
-            byte[] num = reader.ReadBytes(Convert.ToInt32(ms.Length));
-            str = Convert.ToBase64String(num);
+            byte[] bytes = reader.ReadBytes(Convert.ToInt32(ms.Length));
+            str = Convert.ToBase64String(bytes);
 
             writer.Close();
             reader.Close();
