@@ -31,7 +31,7 @@ public class ShuffleManager : Singleton<ShuffleManager>
      /// </summary>
      public Boolean isShuffle(){
                 Singleton<HintManager>.Instance.StopHint();
-                var  flag = false;
+                var  canShuffle = false;
                 if (this.shufflAbleBlocks != null)
                 {
                     this.shufflAbleBlocks.Clear();
@@ -54,10 +54,10 @@ public class ShuffleManager : Singleton<ShuffleManager>
                         if (data != null && data.hexaObjectAttribute.isShuffleAble && data.hexaObjectAttribute.isRemoveAble){
                             // Blocks under no obstacle layer, or under a Bubble layer, are
                             // collected. Any other layer pins the block in place.
-                            if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  (int) data.hexaObjectAttribute.obstacleLayerType == 0 ||  data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Bubble){
+                            if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank ||  data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Bubble){
                                 this.shufflAbleBlocks.Add(data);
                                 this.colors.Add(data.hexaObjectAttribute.colorType);
-                                this.BlocksPos.Add(new Vector2((float) data.hexaObjectAttribute.x,  (float) data.hexaObjectAttribute.y));
+                                this.BlocksPos.Add(new Vector2(data.hexaObjectAttribute.x,  data.hexaObjectAttribute.y));
                             }
                         }
                         // Special blocks, PocketBall, TopSpin and Cushion are kept in a separate
@@ -65,24 +65,24 @@ public class ShuffleManager : Singleton<ShuffleManager>
                         // board. A block that matches more than one of these conditions is added
                         // once per match.
                         if (data != null && data.hexaObjectAttribute.isSpecialBlock && data.hexaObjectAttribute.isRemoveAble){
-                            if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  (int) data.hexaObjectAttribute.obstacleLayerType == 0){
+                            if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank){
                                 this.shufflAbleSpecialBlocks.Add(data);
                             }else if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Bubble){
                                 this.shufflAbleSpecialBlocks.Add(data);
                             }
                         }
                         if (data != null && data.hexaObjectAttribute.isRemoveAble && data.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall){
-                            if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  (int) data.hexaObjectAttribute.obstacleLayerType == 0){
+                            if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank){
                                 this.shufflAbleSpecialBlocks.Add(data);
                             }
                         }
                         if (data != null && data.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.TopSpin){
-                            if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  (int) data.hexaObjectAttribute.obstacleLayerType == 0){
+                            if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank){
                                 this.shufflAbleSpecialBlocks.Add(data);
                             }
                         }
                         if (data != null && data.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion){
-                            if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  (int) data.hexaObjectAttribute.obstacleLayerType == 0){
+                            if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank){
                                 this.shufflAbleSpecialBlocks.Add(data);
                             }
                         }
@@ -101,7 +101,7 @@ public class ShuffleManager : Singleton<ShuffleManager>
                             // later shuffling.
                             this.shufflAbleBlocks.Add(this.shufflAbleSpecialBlocks[k]);
                             this.colors.Add(this.shufflAbleSpecialBlocks[k].hexaObjectAttribute.colorType);
-                            this.BlocksPos.Add(new Vector2((float) this.shufflAbleSpecialBlocks[k].hexaObjectAttribute.x,  (float) this.shufflAbleSpecialBlocks[k].hexaObjectAttribute.y));
+                            this.BlocksPos.Add(new Vector2(this.shufflAbleSpecialBlocks[k].hexaObjectAttribute.x,  this.shufflAbleSpecialBlocks[k].hexaObjectAttribute.y));
                         }
                         if (this.IsShuffleAble() ==  false ||  !this.IsSuffleAblePos()){
                             // If the pool still fails even after special blocks are added, it
@@ -109,20 +109,20 @@ public class ShuffleManager : Singleton<ShuffleManager>
                             // special blocks. A single special block passes only if it is a
                             // Rainbow.
                             if (this.shufflAbleSpecialBlocks.Count > 1 &&  this.IsSuffleAbleForSpecial()){
-                                flag = true;
+                                canShuffle = true;
                             }else if (this.shufflAbleSpecialBlocks.Count == 1 &&  this.IsSuffleAbleForSpecial()){
                                 if (this.shufflAbleSpecialBlocks[0].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow){
-                                    flag = true;
+                                    canShuffle = true;
                                 }
                             }
                         }else if (this.IsShuffleAble()){
-                            flag = true;
+                            canShuffle = true;
                         }
                     }
                 }else{
-                    flag = true;
+                    canShuffle = true;
                 }
-	    return flag;
+	    return canShuffle;
             }
 
     /// <summary>
@@ -154,7 +154,7 @@ public class ShuffleManager : Singleton<ShuffleManager>
                     if (data != null && data.hexaObjectAttribute.isShuffleAble && data.hexaObjectAttribute.isRemoveAble)
                     {
                         if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None || 
-                            (int)data.hexaObjectAttribute.obstacleLayerType == 0 ||
+                            data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank ||
                             data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Bubble)
                         {
                             this.shufflAbleBlocks.Add(data);
@@ -165,7 +165,7 @@ public class ShuffleManager : Singleton<ShuffleManager>
                     if (data != null && data.hexaObjectAttribute.isSpecialBlock && data.hexaObjectAttribute.isRemoveAble)
                     {
                         if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
-                            (int) data.hexaObjectAttribute.obstacleLayerType == 0)
+                            data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank)
                         {
                             this.shufflAbleSpecialBlocks.Add(data);
                         }
@@ -176,19 +176,19 @@ public class ShuffleManager : Singleton<ShuffleManager>
                     }
                     if (data != null && data.hexaObjectAttribute.isRemoveAble && data.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall
                     ){
-                        if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  (int)data.hexaObjectAttribute.obstacleLayerType == 0){
+                        if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank){
                             shufflAbleSpecialBlocks.Add(data);
                         }
                     }
                     if (data != null && data.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.TopSpin
                     ){
-                        if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  (int)data.hexaObjectAttribute.obstacleLayerType == 0){
+                        if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank){
                             shufflAbleSpecialBlocks.Add(data);
                         }
                     }
                     if (data != null && data.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion
                     ){
-                        if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  (int)data.hexaObjectAttribute.obstacleLayerType == 0){
+                        if (data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||  data.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Blank){
                             shufflAbleSpecialBlocks.Add(data);
                         }
                     }
@@ -262,41 +262,41 @@ public class ShuffleManager : Singleton<ShuffleManager>
         //!스페셜블럭에서 셔플가능한지
         Boolean IsSuffleAbleForSpecial()
         {
-            var bool2 = false;
+            var hasSpecialStreak = false;
             var j = 0;
             while (j <  this.BlocksPos.Count)
             { 
                 if (Singleton<ObjectUtils>.Instance.isStreakForSpecial((int) this.BlocksPos[j].x,  (int) this.BlocksPos[j].y)){
-                    bool2 = true;
+                    hasSpecialStreak = true;
                     break;
                 }
                 j++;
             }
-            int num = 0;
+            int specialBlockCount = 0;
             for (int k = 0; k < this.shufflAbleSpecialBlocks.Count; k++)
             {
                 if (this.shufflAbleSpecialBlocks[k].hexaObjectAttribute.isSpecialBlock){
-                    num++;
+                    specialBlockCount++;
                 }
             }
-            if (num < 2 && this.shufflAbleSpecialBlocks.Count > 1){
-                bool2 = false;
+            if (specialBlockCount < 2 && this.shufflAbleSpecialBlocks.Count > 1){
+                hasSpecialStreak = false;
             }
-	    return bool2;
+	    return hasSpecialStreak;
         }
         //! 셔플할 블럭 위치가 가능한지
         Boolean IsSuffleAblePos(){
-            var bool2 = false;
+            var hasStreak = false;
             var i = 0;
             while (i < this.BlocksPos.Count) {
                 if (Singleton<ObjectUtils>.Instance.isStreak((int)this.BlocksPos[i].x, (int)this.BlocksPos[i].y))
                 {
-                    bool2 = true;
+                    hasStreak = true;
                     break;
                 }
                 i++;
             }
-            return bool2;
+            return hasStreak;
         }
                 
     
@@ -306,26 +306,25 @@ public class ShuffleManager : Singleton<ShuffleManager>
         /// </summary>
         private void SendAppEventBlockShuffle(){
             var dictionary = new Dictionary<string, object>();
-            float num = 0f;
-            int num2 = 0;
-            int num3 = 0;
+            int swappableCount = 0;
+            int emptyTileCount = 0;
             for (int i = 0; i < 5; i++)
             {
                 for (int j = 0; j < Singleton<CreateManager>.Instance.maxPositionY + 1; j++)
                 {
                     TileObject tileObject = Singleton<CreateManager>.Instance.SelectTileData(i, j);
-                    HexaObject x = Singleton<CreateManager>.Instance.SelectBlockData(i, j);
-                    if (tileObject != null && x == null)
+                    HexaObject block = Singleton<CreateManager>.Instance.SelectBlockData(i, j);
+                    if (tileObject != null && block == null)
                     {
-                        num3++;
+                        emptyTileCount++;
                     }
-                    if (null != x && x.hexaObjectAttribute.isSwapAble)
+                    if (null != block && block.hexaObjectAttribute.isSwapAble)
                     {
-                        num2++;
+                        swappableCount++;
                     }
                 }
             }
-            Dictionary<HexaObjectDefine.ColorType, bool> colors = new Dictionary<HexaObjectDefine.ColorType, bool>();
+            Dictionary<HexaObjectDefine.ColorType, bool> distinctColors = new Dictionary<HexaObjectDefine.ColorType, bool>();
             if (shufflAbleBlocks != null)
             {
                 for (int i = 0; i < shufflAbleBlocks.Count; i++)
@@ -336,8 +335,8 @@ public class ShuffleManager : Singleton<ShuffleManager>
                     // Cushion entries are skipped below for the same reason.
                     if (shufflAbleBlocks[i].hexaObjectAttribute.colorType == HexaObjectDefine.ColorType.None || (int) shufflAbleBlocks[i].hexaObjectAttribute.colorType == 0)
                         continue;
-                    if (colors.ContainsKey(shufflAbleBlocks[i].hexaObjectAttribute.colorType) == false){
-                        colors.Add(shufflAbleBlocks[i].hexaObjectAttribute.colorType, true);
+                    if (distinctColors.ContainsKey(shufflAbleBlocks[i].hexaObjectAttribute.colorType) == false){
+                        distinctColors.Add(shufflAbleBlocks[i].hexaObjectAttribute.colorType, true);
                     }
                 }
             }
@@ -351,29 +350,29 @@ public class ShuffleManager : Singleton<ShuffleManager>
                         continue;
                     if (this.shufflAbleSpecialBlocks[i].hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.Cushion)
                         continue;
-                    if (colors.ContainsKey(this.shufflAbleSpecialBlocks[i].hexaObjectAttribute.colorType) == false){
-                        colors.Add(this.shufflAbleSpecialBlocks[i].hexaObjectAttribute.colorType, true);
+                    if (distinctColors.ContainsKey(this.shufflAbleSpecialBlocks[i].hexaObjectAttribute.colorType) == false){
+                        distinctColors.Add(this.shufflAbleSpecialBlocks[i].hexaObjectAttribute.colorType, true);
                     }
                 }
             }
 
             // ? 현재 컬러를 BLOCK_COLORS_NOW에 추가시키고 처음 날짜 컬러를 BLOCK_COLORS_DEFAULT에 추가 시킨다
-            dictionary["BLOCK_COLORS_NOW"] = colors.Count;
+            dictionary["BLOCK_COLORS_NOW"] = distinctColors.Count;
             // The same dictionary is reused to count distinct default colours after the current
             // count has been stored.
-            colors.Clear();
+            distinctColors.Clear();
             if (GameGlobalData.randomColorList != null)
             {
                 for (int i = 0; i < GameGlobalData.randomColorList.Count; i++)
                 {
                     if (GameGlobalData.randomColorList[i] == HexaObjectDefine.ColorType.None || (int) GameGlobalData.randomColorList[i] == 0)
                         continue;
-                    if (colors.ContainsKey(GameGlobalData.randomColorList[i]) == false){
-                        colors.Add(GameGlobalData.randomColorList[i], true);
+                    if (distinctColors.ContainsKey(GameGlobalData.randomColorList[i]) == false){
+                        distinctColors.Add(GameGlobalData.randomColorList[i], true);
                     }
                 }
             }
-            dictionary["BLOCK_COLORS_DEFAULT"] = colors.Count;
+            dictionary["BLOCK_COLORS_DEFAULT"] = distinctColors.Count;
         }
 
         /// <summary>
@@ -477,7 +476,7 @@ public class ShuffleManager : Singleton<ShuffleManager>
         }
 
         Boolean IsShuffleAble(){
-            var flag = false;
+            var hasThreeOfAColor = false;
             // There is one counter per colour, Red through Pink. Colours outside these seven are
             // ignored. As an example, Red 3, Blue 2 passes because Red reaches three, while 2 of
             // every colour fails.
@@ -504,13 +503,13 @@ public class ShuffleManager : Singleton<ShuffleManager>
 
                 for (var j = 0; j < colorCounts.Length; j++){
                     if (colorCounts[j] >= 3){
-                        flag = true;
+                        hasThreeOfAColor = true;
                     }
                 }
             }else{
-                flag = false;
+                hasThreeOfAColor = false;
             }
-            return flag;
+            return hasThreeOfAColor;
         }
         
         void ShuffleForAbleBlock(){
