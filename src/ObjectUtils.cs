@@ -71,19 +71,19 @@ public class ObjectUtils : Singleton<ObjectUtils> {
     }
 
     public int GetNewblockAbleTopPosY() {
-        int num = Singleton<CreateManager>.Instance.maxPositionY + 1;
+        int topTileRow = Singleton<CreateManager>.Instance.maxPositionY + 1;
         for (int i = 0; i < 5; i++) {
 
             for (int j = Singleton<CreateManager>.Instance.maxPositionY + 1; j >= 0; j--) {
 
                 TileObject tileObject = Singleton<CreateManager>.Instance.SelectTileData(i, j);
-                if (tileObject != null && num > j) {
-                    num = j;
+                if (tileObject != null && topTileRow > j) {
+                    topTileRow = j;
                 }
 
             }
         }
-        return num;
+        return topTileRow;
     }
 
     /// <summary>
@@ -166,9 +166,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
             _y = y * -Singleton<GlobalDataManager>.Instance.BlockHeight + Singleton<GlobalDataManager>.Instance.TilePosAnchor_Y;
         }
 
-        Vector2 _pos = new Vector2(_x, _y);
-
-        return _pos;
+        return new Vector2(_x, _y);
     }
 
     //Tile postion 구하기
@@ -184,9 +182,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
             _y = y * -Singleton<GlobalDataManager>.Instance.TileHeight + Singleton<GlobalDataManager>.Instance.TilePosAnchor_Y;
         }
 
-        Vector2 _pos = new Vector2(_x, _y);
-
-        return _pos;
+        return new Vector2(_x, _y);
     }
 
     /// <summary>
@@ -206,8 +202,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
             _y = y * -Singleton<GlobalDataManager>.Instance.TileHeight + Singleton<GlobalDataManager>.Instance.TilePosAnchor_Y + offsetY;
         }
 
-        Vector3 _pos = new Vector3(_x, _y, -350f);
-        return _pos;
+        return new Vector3(_x, _y, -350f);
     }
 
     // 배경 Paper
@@ -223,8 +218,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
             _y = y * -Singleton<GlobalDataManager>.Instance.TileHeight + Singleton<GlobalDataManager>.Instance.TilePosAnchor_Y + offsetY;
         }
 
-        Vector3 _pos = new Vector3(_x, _y, -300f);
-        return _pos;
+        return new Vector3(_x, _y, -300f);
     }
 
     /// <summary>
@@ -246,8 +240,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
             _y = y * -Singleton<GlobalDataManager>.Instance.BlockHeight + Singleton<GlobalDataManager>.Instance.TilePosAnchor_Y + offsetY;
         }
 
-        Vector3 _pos = new Vector3(_x, _y, -750f);
-        return _pos;
+        return new Vector3(_x, _y, -750f);
     }
 
     /// <summary>
@@ -269,8 +262,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
             _y = y * -Singleton<GlobalDataManager>.Instance.BlockHeight + Singleton<GlobalDataManager>.Instance.TilePosAnchor_Y + offsetY;
         }
 
-        Vector3 _pos = new Vector3(_x, _y, -800f);
-        return _pos;
+        return new Vector3(_x, _y, -800f);
     }
 
     public Vector3 GetPosFXTuto(int x, int y, float offsetX, float offsetY) {
@@ -285,8 +277,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
             _y = y * -Singleton<GlobalDataManager>.Instance.BlockHeight + Singleton<GlobalDataManager>.Instance.TilePosAnchor_Y + offsetY;
         }
 
-        Vector3 _pos = new Vector3(_x, _y, -1401f);
-        return _pos;
+        return new Vector3(_x, _y, -1401f);
     }
 
     /// <summary>
@@ -304,8 +295,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
             _y = y * -Singleton<GlobalDataManager>.Instance.BlockHeight + Singleton<GlobalDataManager>.Instance.TilePosAnchor_Y + offsetY;
         }
 
-        Vector3 _pos = new Vector3(_x, _y, -1401f);
-        return _pos;
+        return new Vector3(_x, _y, -1401f);
     }
 
     /// <summary>
@@ -327,8 +317,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
             _y = y * -Singleton<GlobalDataManager>.Instance.BlockHeight + Singleton<GlobalDataManager>.Instance.TilePosAnchor_Y + offsetY;
         }
 
-        Vector3 _pos = new Vector3(_x, _y, -1400f);
-        return _pos;
+        return new Vector3(_x, _y, -1400f);
     }
 
     /// <summary>
@@ -1192,9 +1181,9 @@ public class ObjectUtils : Singleton<ObjectUtils> {
         // Stripe3. Random.Range(0, 3) on ints yields 0, 1 or 2.
         if (blockType == HexaObjectDefine.BlockType.Stripe1 || blockType == HexaObjectDefine.BlockType.Stripe2 || blockType == HexaObjectDefine.BlockType.Stripe3) {
             if (isNoRandom) {
-                HexaObjectDefine.BlockType[] temp2 = { HexaObjectDefine.BlockType.Stripe1, HexaObjectDefine.BlockType.Stripe2, HexaObjectDefine.BlockType.Stripe3 };
+                HexaObjectDefine.BlockType[] stripeTypes = { HexaObjectDefine.BlockType.Stripe1, HexaObjectDefine.BlockType.Stripe2, HexaObjectDefine.BlockType.Stripe3 };
 
-                blockType = temp2[UnityEngine.Random.Range(0, 3)];
+                blockType = stripeTypes[UnityEngine.Random.Range(0, 3)];
             }
         }
         temp.GetComponent<SpecialBlockSelector>().SetTypeAndColor(blockType, colorType);
@@ -1267,15 +1256,15 @@ public class ObjectUtils : Singleton<ObjectUtils> {
         // Bunnies take precedence over every goal. A bunny is returned at random as long as one is
         // not excluded.
         if (Singleton<GameManager>.Instance.BunnyObjects.Count > 0) {
-            List<HexaObject> temmmp = new List<HexaObject>();
+            List<HexaObject> bunnyCandidates = new List<HexaObject>();
             for (int i = 0; i < Singleton<GameManager>.Instance.BunnyObjects.Count; i++) {
                 if (!exceptBlock.Contains(Singleton<GameManager>.Instance.BunnyObjects[i])) {
-                    temmmp.Add(Singleton<GameManager>.Instance.BunnyObjects[i]);
+                    bunnyCandidates.Add(Singleton<GameManager>.Instance.BunnyObjects[i]);
                 }
             }
 
-            if (temmmp.Count > 0) {
-                return temmmp[UnityEngine.Random.Range(0, temmmp.Count)];
+            if (bunnyCandidates.Count > 0) {
+                return bunnyCandidates[UnityEngine.Random.Range(0, bunnyCandidates.Count)];
             }
         }
 
@@ -1373,7 +1362,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                     && tempBlock.hexaObjectAttribute.obstacleType != HexaObjectDefine.ObstacleType.PogoStick_End) {
 
                     if (tempBlock.hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Normal 
-                       && tempBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                       && tempBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                             lifeTimeList.Add(tempBlock);
                         }
 
@@ -1391,7 +1380,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                             if (tempBlock.GetComponent<Pocket_Block>().isActive) {
 
                                 collectObstacleCandidate_block.Add(tempBlock);
-                            } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                            } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                 collectObstacleCandidate_block.Add(tempBlock);
                             }
                         } else {
@@ -1400,13 +1389,13 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                     }
 
                     if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
-                        && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                        && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                         if (tempBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall) {
                             if (tempBlock.GetComponent<Pocket_Block>().isActive) {
 
                                 collectObstacleCandidate_block.Add(tempBlock);
                             } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
-                                       && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0
+                                       && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank
                                        && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Tick_1
                                        && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Tick_2
                                        ) {
@@ -1424,11 +1413,11 @@ public class ObjectUtils : Singleton<ObjectUtils> {
 
                                 pockeTballCandidate_block.Add(tempBlock);
                                 if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
-                                    && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                    && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                     collectObstacleCandidate_block.Add(tempBlock);
                                 }
                             } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
-                                       && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0
+                                       && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank
                                        && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Tick_1
                                        && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Tick_2
                                        ) {
@@ -1436,7 +1425,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                             }
                         } else if (tempBlock.hexaObjectAttribute.isObstacle && tempBlock.hexaObjectAttribute.obstacleType != HexaObjectDefine.ObstacleType.Pierrot) {
                             collectObstacleCandidate_block.Add(tempBlock);
-                        } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                        } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                             collectObstacleCandidate_block.Add(tempBlock);
                         }
 
@@ -1451,7 +1440,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                                 if (tempBlock.GetComponent<Pocket_Block>().isActive) {
 
                                     collectObstacleCandidate_block.Add(tempBlock);
-                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                     collectObstacleCandidate_block.Add(tempBlock);
                                 }
                             } else {
@@ -1459,7 +1448,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                             }
 
                         } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
-                                   && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                   && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
 
                             if (tempBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall) {
                                 if (tempBlock.GetComponent<Pocket_Block>().isActive) {
@@ -1483,7 +1472,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                                 if (tempBlock.GetComponent<Pocket_Block>().isActive) {
 
                                     collectObstacleCandidate_block.Add(tempBlock);
-                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                     collectObstacleCandidate_block.Add(tempBlock);
                                 }
                             } else {
@@ -1491,13 +1480,13 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                             }
 
                         } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
-                                   && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                   && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
 
                             if (tempBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall) {
                                 if (tempBlock.GetComponent<Pocket_Block>().isActive) {
 
                                     collectObstacleCandidate_block.Add(tempBlock);
-                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                     collectObstacleCandidate_block.Add(tempBlock);
                                 }
                             } else {
@@ -1518,7 +1507,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
 
                                     collectObstacleCandidate_block.Add(tempBlock);
                                 } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
-                                           && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                           && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                     collectObstacleCandidate_block.Add(tempBlock);
                                 }
                             } else {
@@ -1526,7 +1515,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                             }
 
                         } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
-                                   && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                   && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                             collectObstacleCandidate_block.Add(tempBlock);
                         }
                     }
@@ -1539,7 +1528,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                                 if (tempBlock.GetComponent<Pocket_Block>().isActive) {
 
                                     pogoCandidate_block.Add(tempBlock);
-                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                     collectObstacleCandidate_block.Add(tempBlock);
                                 }
                             } else if (tempBlock.hexaObjectAttribute.obstacleType != HexaObjectDefine.ObstacleType.None) {
@@ -1550,7 +1539,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                             if (tempBlock.hexaObjectAttribute.obstacleType != HexaObjectDefine.ObstacleType.None
                                 && tempBlock.hexaObjectAttribute.obstacleType != HexaObjectDefine.ObstacleType.Pierrot) {
                                 pogoCandidate_block.Add(tempBlock);
-                            } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                            } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                 pogoCandidate_block.Add(tempBlock);
                             } else {
                                 pogoCandidate_block.Add(tempBlock);
@@ -1573,7 +1562,7 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                                     if (tempBlock.GetComponent<Pocket_Block>().isActive) {
 
                                         sandCandidateList.Add(tempBlock);
-                                    } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                    } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                         collectObstacleCandidate_block.Add(tempBlock);
                                     }
                                 } else {
@@ -1584,19 +1573,19 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                                     if (tempBlock.GetComponent<Pocket_Block>().isActive) {
 
                                         collectObstacleCandidate_block.Add(tempBlock);
-                                    } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                    } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                         collectObstacleCandidate_block.Add(tempBlock);
                                     }
                                 } else {
                                     collectObstacleCandidate_block.Add(tempBlock);
                                 }
                             } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
-                                       && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                       && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                 if (tempBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall) {
                                     if (tempBlock.GetComponent<Pocket_Block>().isActive) {
 
                                         collectObstacleCandidate_block.Add(tempBlock);
-                                    } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                    } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                         collectObstacleCandidate_block.Add(tempBlock);
                                     }
                                 } else {
@@ -1609,18 +1598,18 @@ public class ObjectUtils : Singleton<ObjectUtils> {
                                 if (tempBlock.GetComponent<Pocket_Block>().isActive) {
 
                                     collectObstacleCandidate_block.Add(tempBlock);
-                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                     collectObstacleCandidate_block.Add(tempBlock);
                                 }
                             } else {
                                 collectObstacleCandidate_block.Add(tempBlock);
                             }
-                        } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                        } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                             if (tempBlock.hexaObjectAttribute.obstacleType == HexaObjectDefine.ObstacleType.PocketBall) {
                                 if (tempBlock.GetComponent<Pocket_Block>().isActive) {
 
                                     collectObstacleCandidate_block.Add(tempBlock);
-                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && (int)tempBlock.hexaObjectAttribute.obstacleLayerType != 0) {
+                                } else if (tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None && tempBlock.hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank) {
                                     collectObstacleCandidate_block.Add(tempBlock);
                                 }
                             } else {
@@ -4012,11 +4001,9 @@ public class ObjectUtils : Singleton<ObjectUtils> {
             return false;
         }
 
-        int colorIndex = _currentColor;
+        int blockColorIndex = (int)Singleton<CreateManager>.Instance.SelectBlockData(_x, _y).hexaObjectAttribute.colorType;
 
-        int colorIndex2 = (int)Singleton<CreateManager>.Instance.SelectBlockData(_x, _y).hexaObjectAttribute.colorType;
-
-        if (colorIndex == colorIndex2) {
+        if (_currentColor == blockColorIndex) {
             result = true;
         }
 
