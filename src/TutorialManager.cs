@@ -153,7 +153,7 @@ public class TutorialManager : Singleton<TutorialManager>
         {
             return false;
         }
-        bool flag = false;
+        bool shown = false;
         // The list is reused rather than reallocated, so steps from an earlier level never linger.
         if (nowTutorialList == null)
         {
@@ -172,10 +172,10 @@ public class TutorialManager : Singleton<TutorialManager>
         }
         if (nowTutorialList.Count > 0)
         {
-            flag = ShowTutorial(currentOrderId);
+            shown = ShowTutorial(currentOrderId);
             // A false result also covers the case where every step has already been shown, because
             // currentOrderId has passed the last order number.
-            if (!flag)
+            if (!shown)
             {
                 if (coordiPos != null)
                 {
@@ -208,7 +208,7 @@ public class TutorialManager : Singleton<TutorialManager>
                 Switch.SetActive(false);
             }
         }
-        return flag;
+        return shown;
     }
 
     /// <summary>
@@ -225,7 +225,7 @@ public class TutorialManager : Singleton<TutorialManager>
         {
             return false;
         }
-        bool flag = false;
+        bool shown = false;
         if (nowTutorialList == null)
         {
             nowTutorialList = new List<TutorialInfo_Json>();
@@ -243,8 +243,8 @@ public class TutorialManager : Singleton<TutorialManager>
         }
         if (nowTutorialList.Count > 0)
         {
-            flag = ShowTutorial(currentOrderId);
-            if (!flag)
+            shown = ShowTutorial(currentOrderId);
+            if (!shown)
             {
                 if (coordiPos != null)
                 {
@@ -277,7 +277,7 @@ public class TutorialManager : Singleton<TutorialManager>
                 Switch.SetActive(false);
             }
         }
-        return flag;
+        return shown;
     }
 
     /// <summary>
@@ -333,13 +333,13 @@ public class TutorialManager : Singleton<TutorialManager>
             // the popup content, from 1 to 3.
             Switch.SetActive(false);
             PopupSingleton<TutorialPlayPopup>.Instance.tutoIDX = 1;
-            List<string> list = ParsePlayTutoText(currentTutorial.text_key);
+            List<string> textKeys = ParsePlayTutoText(currentTutorial.text_key);
             // text_key holds "title^description" here. With fewer than two parts, the popup keeps
             // its previous texts.
-            if (list.Count > 1)
+            if (textKeys.Count > 1)
             {
-                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.titleText, list[0]);
-                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.descriptionText, list[1]);
+                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.titleText, textKeys[0]);
+                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.descriptionText, textKeys[1]);
             }
             PopupSingleton<TutorialPlayPopup>.Instance.ShowPopup();
         }
@@ -347,11 +347,11 @@ public class TutorialManager : Singleton<TutorialManager>
         {
             Switch.SetActive(false);
             PopupSingleton<TutorialPlayPopup>.Instance.tutoIDX = 2;
-            List<string> list2 = ParsePlayTutoText(currentTutorial.text_key);
-            if (list2.Count > 1)
+            List<string> textKeys = ParsePlayTutoText(currentTutorial.text_key);
+            if (textKeys.Count > 1)
             {
-                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.titleText, list2[0]);
-                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.descriptionText, list2[1]);
+                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.titleText, textKeys[0]);
+                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.descriptionText, textKeys[1]);
             }
             PopupSingleton<TutorialPlayPopup>.Instance.ShowPopup();
         }
@@ -359,11 +359,11 @@ public class TutorialManager : Singleton<TutorialManager>
         {
             Switch.SetActive(false);
             PopupSingleton<TutorialPlayPopup>.Instance.tutoIDX = 3;
-            List<string> list3 = ParsePlayTutoText(currentTutorial.text_key);
-            if (list3.Count > 1)
+            List<string> textKeys = ParsePlayTutoText(currentTutorial.text_key);
+            if (textKeys.Count > 1)
             {
-                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.titleText, list3[0]);
-                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.descriptionText, list3[1]);
+                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.titleText, textKeys[0]);
+                Singleton<LocaleManager>.Instance.SetString(PopupSingleton<TutorialPlayPopup>.Instance.descriptionText, textKeys[1]);
             }
             PopupSingleton<TutorialPlayPopup>.Instance.ShowPopup();
         }
@@ -377,14 +377,14 @@ public class TutorialManager : Singleton<TutorialManager>
         if (currentTutorial.boomerang_coord != null && currentTutorial.boomerang_coord != string.Empty)
         {
             isBoomerang = true;
-            string[] array = currentTutorial.boomerang_coord.Split(SEPARATOR_WITH_DROPBLOCKS, StringSplitOptions.RemoveEmptyEntries);
-            if (array.Length == 2)
+            string[] coords = currentTutorial.boomerang_coord.Split(SEPARATOR_WITH_DROPBLOCKS, StringSplitOptions.RemoveEmptyEntries);
+            if (coords.Length == 2)
             {
                 DataPos dataPos = new DataPos();
                 // int.Parse throws on a non-numeric part, which aborts this step before anything
                 // below runs.
-                dataPos.x = int.Parse(array[0]);
-                dataPos.y = int.Parse(array[1]);
+                dataPos.x = int.Parse(coords[0]);
+                dataPos.y = int.Parse(coords[1]);
                 bmData = dataPos;
             }
         }
@@ -826,14 +826,14 @@ public class TutorialManager : Singleton<TutorialManager>
     private List<DataPos> ParseBlockPosition(string data)
     {
         List<DataPos> list = new List<DataPos>();
-        foreach (string text in data.Split(SEPARATOR_OF_DROPBLOCKTYPE, StringSplitOptions.RemoveEmptyEntries))
+        foreach (string entry in data.Split(SEPARATOR_OF_DROPBLOCKTYPE, StringSplitOptions.RemoveEmptyEntries))
         {
-            string[] array = text.Split(SEPARATOR_WITH_DROPBLOCKS, StringSplitOptions.RemoveEmptyEntries);
-            if (array.Length == 2)
+            string[] coords = entry.Split(SEPARATOR_WITH_DROPBLOCKS, StringSplitOptions.RemoveEmptyEntries);
+            if (coords.Length == 2)
             {
                 DataPos dataPos = new DataPos();
-                dataPos.x = int.Parse(array[0]);
-                dataPos.y = int.Parse(array[1]);
+                dataPos.x = int.Parse(coords[0]);
+                dataPos.y = int.Parse(coords[1]);
                 list.Add(dataPos);
             }
         }
@@ -845,12 +845,12 @@ public class TutorialManager : Singleton<TutorialManager>
     /// </summary>
     private List<string> ParsePlayTutoText(string data)
     {
-        List<string> list = new List<string>();
-        string[] array = data.Split(SEPARATOR_OF_DROPBLOCKTYPE, StringSplitOptions.RemoveEmptyEntries);
-        for (int i = 0; i < array.Length; i++)
+        List<string> parts = new List<string>();
+        string[] pieces = data.Split(SEPARATOR_OF_DROPBLOCKTYPE, StringSplitOptions.RemoveEmptyEntries);
+        for (int i = 0; i < pieces.Length; i++)
         {
-            list.Add(array[i]);
+            parts.Add(pieces[i]);
         }
-        return list;
+        return parts;
     }
 }
