@@ -96,7 +96,7 @@ public class Pocket_Block : MonoBehaviour
             }
 
             // Set for Pack layers so the collect effect and idle-object reset below are skipped.
-            bool f = false;
+            bool isPackLayer = false;
 
             spriteRenderer.sprite = Singleton<ImageManager>.Instance.PoketBlock[(int)nowColor];
             dropRenderer.sprite = Singleton<ImageManager>.Instance.PoketBlock[(int)nowColor];
@@ -131,7 +131,7 @@ public class Pocket_Block : MonoBehaviour
                 hexaObjectAttribute.colorType = nowColor;
                 
 
-                f = true;
+                isPackLayer = true;
                 IdleEffect.SetActive(false);
             }
             else
@@ -211,7 +211,7 @@ public class Pocket_Block : MonoBehaviour
 
             // The idle object and drop and ready animations are hidden for 0.5 s while the spawned
             // effect plays, then restored and the block re-initialised.
-            if (pocketballIndex != 1 && f == false)
+            if (pocketballIndex != 1 && isPackLayer == false)
             {
                 Transform tween = PoolManager.Pools["PoolManager_CollectEffect"].Spawn(EffectCollect);
                 tween.SetParent(transform);
@@ -308,12 +308,12 @@ public class Pocket_Block : MonoBehaviour
             PocketBallAni2.localPosition = Singleton<ObjectUtils>.Instance.GetPosCollectFX(this.GetComponent<HexaObject>().hexaObjectAttribute.x, this.GetComponent<HexaObject>().hexaObjectAttribute.y);
             // Flight time is distance / 8 seconds, e.g. 4 units away gives 0.5 s; X and Y tweens
             // share this duration with different eases, so the path curves.
-            float num = (float)CalculateDistanceDestination() / 8f;
+            float flightDuration = (float)CalculateDistanceDestination() / 8f;
             PocketBallAni2.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-            PocketBallAni2.DOScale(new Vector3(0.6f, 0.6f, 0.6f), num).SetEase(anim2);
-            PocketBallAni2.DOMoveX(GameGlobalData.PocketBallDestinationPosition.position.x, num).SetEase(Ease.InSine);
+            PocketBallAni2.DOScale(new Vector3(0.6f, 0.6f, 0.6f), flightDuration).SetEase(anim2);
+            PocketBallAni2.DOMoveX(GameGlobalData.PocketBallDestinationPosition.position.x, flightDuration).SetEase(Ease.InSine);
 
-            PocketBallAni2.DOMoveY(GameGlobalData.PocketBallDestinationPosition.position.y, num).SetEase(Ease.Linear).OnComplete(() =>
+            PocketBallAni2.DOMoveY(GameGlobalData.PocketBallDestinationPosition.position.y, flightDuration).SetEase(Ease.Linear).OnComplete(() =>
              {
                  if (PoolManager.Pools["PoolManager_CollectEffect"].IsSpawned(PocketBallAni2))
                  {
@@ -358,8 +358,7 @@ public class Pocket_Block : MonoBehaviour
         float distanceX;
         float distanceY;
 
-        var p1 = this.transform.position;
-        distanceX = p1.x - GameGlobalData.PocketBallDestinationPosition.position.x;
+        distanceX = this.transform.position.x - GameGlobalData.PocketBallDestinationPosition.position.x;
         distanceY = this.transform.position.y - GameGlobalData.PocketBallDestinationPosition.position.y;
         rangeTemp1 = System.Math.Pow(distanceX, 2);
         rangeTemp2 = System.Math.Pow(distanceY, 2);

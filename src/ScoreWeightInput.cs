@@ -30,10 +30,8 @@ public class ScoreWeightInput : MonoBehaviour {
 		if (!disValueChanged)
 			return;
 
-        int a = 0;
-
-        a = manager.FindIndex(manager.scoreWeightTransform, this.transform);
-		manager.weightValue [a] = int.Parse(str);
+        int weightIndex = manager.FindIndex(manager.scoreWeightTransform, this.transform);
+		manager.weightValue [weightIndex] = int.Parse(str);
         disValueChanged = false;
     }
 }

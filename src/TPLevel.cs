@@ -78,15 +78,15 @@ public class TPLevel {
 		// starts at y 1. y steps by 2 so that shorter columns sit between rows. x is i/2; for
 		// example, column 3 with 8 cells gets x 1 and y 1, 3, … 15.
 		for (int i = 0; i < 9; i++) {
-			Transform tmp = manager.mapPanelContents.GetChild (i);
+			Transform column = manager.mapPanelContents.GetChild (i);
 			int j;
-			if (tmp.childCount == 9) {
+			if (column.childCount == 9) {
 				j = 0;
 			} else {
 				j = 1;
 			}
 
-			for (int k = 0; k < tmp.childCount; k++) {
+			for (int k = 0; k < column.childCount; k++) {
 				MapBoard mapBoard = new MapBoard ();
 				this.mapBoard.Add (mapBoard);
 

@@ -198,8 +198,7 @@ public class TopSpinBlock : MonoBehaviour
     {
         double _distance;
 
-        Vector3 _topSpinPos = transform.position;
-        _distance = System.Math.Sqrt(System.Math.Pow(_topSpinPos.x - GameGlobalData.TopSpinDestinationPosition.position.x, 2) + (System.Math.Pow(transform.position.y - GameGlobalData.TopSpinDestinationPosition.position.y, 2)));
+        _distance = System.Math.Sqrt(System.Math.Pow(transform.position.x - GameGlobalData.TopSpinDestinationPosition.position.x, 2) + (System.Math.Pow(transform.position.y - GameGlobalData.TopSpinDestinationPosition.position.y, 2)));
 
         return _distance;
     }
