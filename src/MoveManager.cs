@@ -114,14 +114,12 @@ public class MoveManager : Singleton<MoveManager>
     /// </summary>
     public void Add5MoveCount()
     {
-        var _tr = (GameGlobalData.isChallenge) ? "CRYSTAL_TROPHY_CHALLENGE" : "GOLD_TROPHY_CHALLENGE";
-
         if(GameGlobalData.isTreauseLevel)
             AudioManager.PlayBGM(SoundCommon.INGAME_BGM_TREASURE);
         else
             AudioManager.PlayBGM(SoundCommon.INGAME_BGM);
 
-        var tm = StartCoroutine(AddMoveShow(5));
+        StartCoroutine(AddMoveShow(5));
         // The state is set right after the coroutine starts, so the moves are still being added
         // while input or shuffle resumes.
         GameGlobalData.INGAME_STATE = GameGlobalData.GAME_PLAY;
@@ -138,7 +136,7 @@ public class MoveManager : Singleton<MoveManager>
 
     public void AddMoveCount(int count)
     {
-        var tm = StartCoroutine(AddMoveShow(count));
+        StartCoroutine(AddMoveShow(count));
         TimelineManager.Instance.SetEventType(TimelineManager.EventType.ReadyInput);
     }
 
@@ -514,7 +512,7 @@ public class MoveManager : Singleton<MoveManager>
             else
             {
                 src.transform.localPosition = new Vector3(src.transform.localPosition.x, src.transform.localPosition.y, src.transform.localPosition.z + 0.1f);
-                System.IDisposable disposable = Observable.Timer(TimeSpan.FromSeconds(PublishSetting.Instance.swapSpeed)).Subscribe(_ =>
+                Observable.Timer(TimeSpan.FromSeconds(PublishSetting.Instance.swapSpeed)).Subscribe(_ =>
                 {
                     if (type == BlockMovePositionType.Swap)
                     {

@@ -29,7 +29,6 @@ public class TweenManager : Singleton<TweenManager> {
     public Sequence MoveTextLoop(Transform tr, float delay)
     {
         var mySequence = DOTween.Sequence();
-        Vector3 targetLocPos = tr.position;
         // One loop is four legs, 1.2, 1, 1.1, 1, so a full pulse cycle takes 4 * delay seconds.
         mySequence.Append(tr.DOScale(new Vector3(1.2f, 1.2f, 1.2f), delay)).Append(tr.DOScale(new Vector3(1f, 1f, 1f), delay)).Append(tr.DOScale(new Vector3(1.1f, 1.1f, 1.1f), delay))
                 .Append(tr.DOScale(new Vector3(1f, 1f, 1f), delay)).SetLoops(-1);

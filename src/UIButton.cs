@@ -101,8 +101,7 @@ public class UIButton : Singleton<UIButton> {
 			manager.levelDropdown.options.Add (new Dropdown.OptionData ("LEVEL " + i));
 		}
 
-		string str = "Create New Stage Complete!";
-		manager.ShowConsole (str);
+		manager.ShowConsole ("Create New Stage Complete!");
 
 		//Create New Stage another StageID insert to spec_game
 		JSONObject paramsObject = new JSONObject(JSONObject.Type.OBJECT);
@@ -193,8 +192,7 @@ public class UIButton : Singleton<UIButton> {
 				if (currentLevel.line [manager.selectedLine].blocks.Count < currentLevel.line [i].blocks.Count) {
 					currentLevel.line [i].blocks.RemoveAt (currentLevel.line [i].blocks.Count - 1);
 				} else {
-					Blocks temp = new Blocks ();
-					currentLevel.line [i].blocks.Add (temp);
+					currentLevel.line [i].blocks.Add (new Blocks ());
 				}
 			}
 
