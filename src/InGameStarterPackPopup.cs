@@ -36,9 +36,9 @@ public class InGameStarterPackPopup : PopupSingleton<InGameStarterPackPopup>
 	public void InitPopup()
 	{	
 		//가격표
-		string temp = Singleton<InAppManager>.Instance.GetProductMoneyString("tpa_coin_230");
-		temp = temp.Insert(1," ");
-		if(temp.Length <= 7)
+		string priceBefore = Singleton<InAppManager>.Instance.GetProductMoneyString("tpa_coin_230");
+		priceBefore = priceBefore.Insert(1," ");
+		if(priceBefore.Length <= 7)
         {
 			priceBeforeText.fontSize = 36;
 		}
@@ -46,11 +46,11 @@ public class InGameStarterPackPopup : PopupSingleton<InGameStarterPackPopup>
         {
 			priceBeforeText.fontSize = 32;
 		}
-		priceBeforeText.text = temp;
+		priceBeforeText.text = priceBefore;
 
-		string temp2 = Singleton<InAppManager>.Instance.GetProductMoneyString("tpa_stater_pack");
-		temp2 = temp2.Insert(1," ");
-		if(temp2.Length <= 6)
+		string priceAfter = Singleton<InAppManager>.Instance.GetProductMoneyString("tpa_stater_pack");
+		priceAfter = priceAfter.Insert(1," ");
+		if(priceAfter.Length <= 6)
         {
 			priceAfterText.fontSize = 50;
 		}
@@ -58,7 +58,7 @@ public class InGameStarterPackPopup : PopupSingleton<InGameStarterPackPopup>
         {
 			priceAfterText.fontSize = 40;
 		}
-		priceAfterText.text = temp2;
+		priceAfterText.text = priceAfter;
 	}
 
     // 팝업 열린는 순간의 이벤트
@@ -101,7 +101,7 @@ public class InGameStarterPackPopup : PopupSingleton<InGameStarterPackPopup>
 	}
 	public void TweenCompClose()
 	{
-		POPUP_DEFINE.POPUP_STATE = 0;
+		POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
 		isTween = false;
 		Switch.SetActive( false );
 

@@ -41,8 +41,8 @@ public class StarterPackPopup : PopupSingleton<StarterPackPopup>
 	public void InitPopup()
 	{	
 		//가격표
-		string temp = Singleton<InAppManager>.Instance.GetProductMoneyString("tpa_coin_230");
-		if(temp.Length <= 7)
+		string priceBefore = Singleton<InAppManager>.Instance.GetProductMoneyString("tpa_coin_230");
+		if(priceBefore.Length <= 7)
         {
 			priceBeforeText.fontSize = 36;
 		}
@@ -50,10 +50,10 @@ public class StarterPackPopup : PopupSingleton<StarterPackPopup>
         {
 			priceBeforeText.fontSize = 32;
 		}
-		priceBeforeText.text = temp;
+		priceBeforeText.text = priceBefore;
 
-		string temp2 = Singleton<InAppManager>.Instance.GetProductMoneyString("tpa_stater_pack");
-		if(temp2.Length <= 6)
+		string priceAfter = Singleton<InAppManager>.Instance.GetProductMoneyString("tpa_stater_pack");
+		if(priceAfter.Length <= 6)
         {
 			priceAfterText.fontSize = 50;
 		}
@@ -61,7 +61,7 @@ public class StarterPackPopup : PopupSingleton<StarterPackPopup>
         {
 			priceAfterText.fontSize = 40;
 		}
-		priceAfterText.text = temp2;
+		priceAfterText.text = priceAfter;
 	}
 
     // 팝업 열린는 순간의 이벤트
@@ -106,7 +106,7 @@ public class StarterPackPopup : PopupSingleton<StarterPackPopup>
 	}
 	public void TweenCompClose()
 	{
-		POPUP_DEFINE.POPUP_STATE = 0;
+		POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
 		isTween = false;
 		Switch.SetActive( false );		
 	}
