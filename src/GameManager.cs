@@ -671,8 +671,8 @@ public class GameManager : Singleton<GameManager> {
     private HexaObject FindBunnyRoute(HexaObject block)
     {
         HexaObject returnBlock = null;
-        List<HexaObject> tempRoute_1 = new List<HexaObject>();
-        List<HexaObject> tempRoute_2 = new List<HexaObject>();
+        List<HexaObject> oneStepTargets = new List<HexaObject>();
+        List<HexaObject> twoStepTargets = new List<HexaObject>();
 
 		DataPos pos = null;
 		TileObject tempTile = null;
@@ -708,7 +708,7 @@ public class GameManager : Singleton<GameManager> {
 						if (!tempBlock.GetComponent<Jandi_Block>().isBunny)
 						{
 							
-							tempRoute_1.Add(tempBlock);
+							oneStepTargets.Add(tempBlock);
 						}
 
 						DataPos pos_1 = ObjectUtils.Instance.GetPositionType(tempBlock.hexaObjectAttribute.x, tempBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.Top);
@@ -733,7 +733,7 @@ public class GameManager : Singleton<GameManager> {
 										
 										if (!tempBlock_1.GetComponent<Jandi_Block>().isBunny)
 										{
-											tempRoute_2.Add(tempBlock_1);
+											twoStepTargets.Add(tempBlock_1);
 										}
 										
 									}
@@ -772,7 +772,7 @@ public class GameManager : Singleton<GameManager> {
 						if (!tempBlock.GetComponent<Jandi_Block>().isBunny)
 						{
 							
-							tempRoute_1.Add(tempBlock);
+							oneStepTargets.Add(tempBlock);
 						}
 						DataPos pos_1 = ObjectUtils.Instance.GetPositionType(tempBlock.hexaObjectAttribute.x, tempBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.RightTop);
 						tempTile = CreateManager.Instance.SelectTileData(tempBlock.hexaObjectAttribute.x, tempBlock.hexaObjectAttribute.y);
@@ -799,7 +799,7 @@ public class GameManager : Singleton<GameManager> {
 										if (!tempBlock_1.GetComponent<Jandi_Block>().isBunny)
 										{
 											
-											tempRoute_2.Add(tempBlock_1);
+											twoStepTargets.Add(tempBlock_1);
 										}
 										
 									}
@@ -834,7 +834,7 @@ public class GameManager : Singleton<GameManager> {
 						if (!tempBlock.GetComponent<Jandi_Block>().isBunny)
 						{
 							
-							tempRoute_1.Add(tempBlock);
+							oneStepTargets.Add(tempBlock);
 						}
 						DataPos pos_1 = ObjectUtils.Instance.GetPositionType(tempBlock.hexaObjectAttribute.x, tempBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.RightDown);
 						tempTile = CreateManager.Instance.SelectTileData(tempBlock.hexaObjectAttribute.x, tempBlock.hexaObjectAttribute.y);
@@ -859,7 +859,7 @@ public class GameManager : Singleton<GameManager> {
 										if (!tempBlock_1.GetComponent<Jandi_Block>().isBunny)
 										{
 											
-											tempRoute_2.Add(tempBlock_1);
+											twoStepTargets.Add(tempBlock_1);
 										}
 									}
 								}
@@ -893,7 +893,7 @@ public class GameManager : Singleton<GameManager> {
 						if (!tempBlock.GetComponent<Jandi_Block>().isBunny)
 						{
 							
-							tempRoute_1.Add(tempBlock);
+							oneStepTargets.Add(tempBlock);
 						}
 						DataPos pos_1 = ObjectUtils.Instance.GetPositionType(tempBlock.hexaObjectAttribute.x, tempBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.Down);
 						tempTile = CreateManager.Instance.SelectTileData(tempBlock.hexaObjectAttribute.x, tempBlock.hexaObjectAttribute.y);
@@ -917,7 +917,7 @@ public class GameManager : Singleton<GameManager> {
 										if (!tempBlock_1.GetComponent<Jandi_Block>().isBunny)
 										{
 											
-											tempRoute_2.Add(tempBlock_1);
+											twoStepTargets.Add(tempBlock_1);
 										}
 									}
 								}
@@ -951,7 +951,7 @@ public class GameManager : Singleton<GameManager> {
 						if (!tempBlock.GetComponent<Jandi_Block>().isBunny)
 						{
 							
-							tempRoute_1.Add(tempBlock);
+							oneStepTargets.Add(tempBlock);
 						}
 						DataPos pos_1 = ObjectUtils.Instance.GetPositionType(tempBlock.hexaObjectAttribute.x, tempBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftDown);
 						tempTile = CreateManager.Instance.SelectTileData(tempBlock.hexaObjectAttribute.x, tempBlock.hexaObjectAttribute.y);
@@ -976,7 +976,7 @@ public class GameManager : Singleton<GameManager> {
 										if (!tempBlock_1.GetComponent<Jandi_Block>().isBunny)
 										{
 											
-											tempRoute_2.Add(tempBlock_1);
+											twoStepTargets.Add(tempBlock_1);
 										}
 									}
 								}
@@ -1010,7 +1010,7 @@ public class GameManager : Singleton<GameManager> {
 						if (!tempBlock.GetComponent<Jandi_Block>().isBunny)
 						{
 							
-							tempRoute_1.Add(tempBlock);
+							oneStepTargets.Add(tempBlock);
 						}
 						
 						DataPos pos_1 = ObjectUtils.Instance.GetPositionType(tempBlock.hexaObjectAttribute.x, tempBlock.hexaObjectAttribute.y, ObjectUtils.PositionType.LeftTop);
@@ -1036,7 +1036,7 @@ public class GameManager : Singleton<GameManager> {
 										if (!tempBlock_1.GetComponent<Jandi_Block>().isBunny)
 										{
 											
-											tempRoute_2.Add(tempBlock_1);
+											twoStepTargets.Add(tempBlock_1);
 										}
 									}
 								}
@@ -1050,37 +1050,37 @@ public class GameManager : Singleton<GameManager> {
 		// When both one- and two-step targets exist, a roll in 0..99 below bunnyOneMoveProba
 		// chooses a one-step jump. For example, a value of 50 gives about an even split.
 		// bunnyTwoMoveProba is parsed but this choice reads only the one-step value.
-		if (tempRoute_1.Count > 0)
+		if (oneStepTargets.Count > 0)
         {
 
 			List<HexaObject> tempTargetList = new List<HexaObject>();
 
-			if (tempRoute_2.Count > 0)
+			if (twoStepTargets.Count > 0)
 			{
-				int isBunnyMoveCount = UnityEngine.Random.Range(0, 100);
+				int oneStepRoll = UnityEngine.Random.Range(0, 100);
 
-				if (isBunnyMoveCount < bunnyOneMoveProba)
+				if (oneStepRoll < bunnyOneMoveProba)
 				{
 					
 					// Keeps only the candidates with the highest jandiIndex met so far. A higher
 					// index clears the list, an equal index is added, and a lower index is
 					// ignored. The target is then picked at random among the ties.
-					for (int j = 0; j < tempRoute_1.Count; j++)
+					for (int j = 0; j < oneStepTargets.Count; j++)
 					{
 						if (tempTargetList.Count == 0)
 						{
-							tempTargetList.Add(tempRoute_1[j]);
+							tempTargetList.Add(oneStepTargets[j]);
 							
 						}
-						else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex == tempRoute_1[j].GetComponent<Jandi_Block>().jandiIndex)
+						else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex == oneStepTargets[j].GetComponent<Jandi_Block>().jandiIndex)
 						{
 							
-							tempTargetList.Add(tempRoute_1[j]);
+							tempTargetList.Add(oneStepTargets[j]);
 						}
-						else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex < tempRoute_1[j].GetComponent<Jandi_Block>().jandiIndex)
+						else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex < oneStepTargets[j].GetComponent<Jandi_Block>().jandiIndex)
 						{
 							tempTargetList.Clear();
-							tempTargetList.Add(tempRoute_1[j]);
+							tempTargetList.Add(oneStepTargets[j]);
 						}
 
                         
@@ -1088,22 +1088,22 @@ public class GameManager : Singleton<GameManager> {
 				}
 				else {
 					
-					for (int j = 0; j < tempRoute_2.Count; j++)
+					for (int j = 0; j < twoStepTargets.Count; j++)
 					{
 						if (tempTargetList.Count == 0)
 						{
-							tempTargetList.Add(tempRoute_2[j]);
+							tempTargetList.Add(twoStepTargets[j]);
 							
 						}
-						else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex == tempRoute_2[j].GetComponent<Jandi_Block>().jandiIndex)
+						else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex == twoStepTargets[j].GetComponent<Jandi_Block>().jandiIndex)
 						{
 							
-							tempTargetList.Add(tempRoute_2[j]);
+							tempTargetList.Add(twoStepTargets[j]);
 						}
-						else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex < tempRoute_2[j].GetComponent<Jandi_Block>().jandiIndex)
+						else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex < twoStepTargets[j].GetComponent<Jandi_Block>().jandiIndex)
 						{
 							tempTargetList.Clear();
-							tempTargetList.Add(tempRoute_2[j]);
+							tempTargetList.Add(twoStepTargets[j]);
 						}
 
 
@@ -1111,22 +1111,22 @@ public class GameManager : Singleton<GameManager> {
 				}
 			}
 			else {
-				for (int j = 0; j < tempRoute_1.Count; j++)
+				for (int j = 0; j < oneStepTargets.Count; j++)
 				{
 					if (tempTargetList.Count == 0)
 					{
-						tempTargetList.Add(tempRoute_1[j]);
+						tempTargetList.Add(oneStepTargets[j]);
 						
 					}
-					else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex == tempRoute_1[j].GetComponent<Jandi_Block>().jandiIndex)
+					else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex == oneStepTargets[j].GetComponent<Jandi_Block>().jandiIndex)
 					{
 						
-						tempTargetList.Add(tempRoute_1[j]);
+						tempTargetList.Add(oneStepTargets[j]);
 					}
-					else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex < tempRoute_1[j].GetComponent<Jandi_Block>().jandiIndex)
+					else if (tempTargetList[tempTargetList.Count - 1].GetComponent<Jandi_Block>().jandiIndex < oneStepTargets[j].GetComponent<Jandi_Block>().jandiIndex)
 					{
 						tempTargetList.Clear();
-						tempTargetList.Add(tempRoute_1[j]);
+						tempTargetList.Add(oneStepTargets[j]);
 					}
 
 
@@ -1888,7 +1888,7 @@ public class GameManager : Singleton<GameManager> {
 
 	public void GameSuccessClose()
 	{
-		POPUP_DEFINE.POPUP_STATE = 0;
+		POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
 	}
 
 	void CheckHint()
@@ -1916,7 +1916,7 @@ public class GameManager : Singleton<GameManager> {
 						{
 							if (!GameGlobalData.isTutorial)
 							{
-								if (POPUP_DEFINE.POPUP_STATE == 0)
+								if (POPUP_DEFINE.POPUP_STATE == POPUP_DEFINE.PopupState.None)
 								{
 									HINT_TIME += Time.deltaTime;
 									
@@ -1955,7 +1955,7 @@ public class GameManager : Singleton<GameManager> {
 						{
 							if (!GameGlobalData.isTutorial)
 							{
-								if (POPUP_DEFINE.POPUP_STATE == 0)
+								if (POPUP_DEFINE.POPUP_STATE == POPUP_DEFINE.PopupState.None)
 								{
 									HINT_TIME_POGO += Time.deltaTime;
 									
@@ -3757,7 +3757,7 @@ public class GameManager : Singleton<GameManager> {
             for (i = 0; i < GetRandomBlockList.Count; i++)
             {
                 CheckObastacleDrop(GetRandomBlockList[i]);
-                for (j = 0; j < (int)tempColorList.Count; j++)
+                for (j = 0; j < tempColorList.Count; j++)
                 {
                     DropObjectType temp = new DropObjectType();
                     temp.blockType = HexaObjectDefine.BlockType.Normal;
@@ -5179,13 +5179,13 @@ public class GameManager : Singleton<GameManager> {
 		AudioManager.PlayEffect(SoundCommon.START_BOOSTER);
 
 		// Range(0, 3) returns 0, 1 or 2, choosing Stripe1, 2 or 3 with the matching creation FX.
-		int randTemp = UnityEngine.Random.Range(0, 3);
+		int stripeIndex = UnityEngine.Random.Range(0, 3);
 
-		if (randTemp == 0)
+		if (stripeIndex == 0)
 		{
 			changeBlock = ObjectUtils.Instance.ChangeBlock(changeBlock, HexaObjectDefine.BlockType.Stripe1, false, false);
 		}
-		else if (randTemp == 1)
+		else if (stripeIndex == 1)
 		{
 			changeBlock = ObjectUtils.Instance.ChangeBlock(changeBlock, HexaObjectDefine.BlockType.Stripe2, false, false);
 		}
@@ -5196,13 +5196,13 @@ public class GameManager : Singleton<GameManager> {
 
 		Transform createFX = null;
 
-		if (randTemp == 0)
+		if (stripeIndex == 0)
 		{
 			createFX = PoolManager.Pools["PoolManager_GameEffect"].Spawn(GameUtils.Instance.PREFAB_ROCKET_CREATION);
 			// Rocket sprites start at index 16 and are offset by colour value.
 			createFX.Find("BlockRocet").Find("Rocet").GetComponent<SpriteRenderer>().sprite = ImageManager.Instance.SpecialBlock[16 + (int)changeBlock.hexaObjectAttribute.colorType];
 		}
-		else if (randTemp == 1)
+		else if (stripeIndex == 1)
 		{
 			createFX = PoolManager.Pools["PoolManager_GameEffect"].Spawn(GameUtils.Instance.PREFAB_ROCKET_CREATION_RIGHT);
 			createFX.Find("BlockRocet").Find("Rocet").GetComponent<SpriteRenderer>().sprite = ImageManager.Instance.SpecialBlock[16 + (int)changeBlock.hexaObjectAttribute.colorType];
