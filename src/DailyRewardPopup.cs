@@ -80,7 +80,7 @@ public class DailyRewardPopup : PopupSingleton<DailyRewardPopup> {
     void OnCloseTweenComplete()
     {
         isTween = false;
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
         Switch.SetActive(false);
 
         // Unlike the shop and option popups, this hides the blocker even if more popups are

@@ -95,7 +95,7 @@ public class ForceUpdatePopup : Singleton<ForceUpdatePopup>
     {
         this.isTween = false;
         Switch.SetActive(false);
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
 
         if (this.onCloseHandler != null)
         {

@@ -1061,7 +1061,7 @@ public class GamePlay : Singleton<GamePlay>
 
 	public void Quit()
 	{
-		POPUP_DEFINE.POPUP_STATE = 0;
+		POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
 	}
 
 	public void ShuffleTest()

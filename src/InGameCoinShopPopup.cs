@@ -65,7 +65,7 @@ public class InGameCoinShopPopup : PopupSingleton<InGameCoinShopPopup> {
     void OnCloseTweenComplete()
     {
         isTween = false;
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
         Switch.SetActive(false);
 
         // The blocker stays up if another popup is queued, to avoid a flicker between popups.

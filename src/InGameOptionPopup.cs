@@ -128,7 +128,7 @@ public class InGameOptionPopup : PopupSingleton<InGameOptionPopup> {
     void OnCloseTweenComplete()
     {
         isTween = false;
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
         Switch.SetActive(false);
 
         if (POPUP_DEFINE.IsEmpty())
@@ -149,7 +149,7 @@ public class InGameOptionPopup : PopupSingleton<InGameOptionPopup> {
             // POPUP_STATE is reset before leaving, because the static state would otherwise keep
             // the next scene's queue blocked.
             AdmobManager.ShowInterstitial();
-            POPUP_DEFINE.POPUP_STATE = 0;
+            POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
             SceneManager.LoadScene("LobbyTestScene");
         }
 
@@ -158,7 +158,7 @@ public class InGameOptionPopup : PopupSingleton<InGameOptionPopup> {
     public void RetryButton()
     {
         // Resets the static state so GamePlay does not start with a popup marked as shown.
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
         SceneManager.LoadScene("GamePlay");
     }
 }

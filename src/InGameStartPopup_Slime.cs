@@ -56,7 +56,7 @@ public class InGameStartPopup_Slime : PopupSingleton<InGameStartPopup_Slime> {
 		isTween = false;
 
 		Switch.SetActive(false);
-		POPUP_DEFINE.POPUP_STATE = 0;
+		POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
 
 		if (POPUP_DEFINE.IsEmpty())
 			GameManager.Instance.popUpBlocker.SetActive(false);

@@ -60,7 +60,7 @@ public class ItemShopPopup : PopupSingleton<ItemShopPopup> {
     void OnCloseTweenComplete()
     {
         isTween = false;
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
         Switch.SetActive(false);
 
         // The blocker stays up if another popup is queued, such as the coin shop.

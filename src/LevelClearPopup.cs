@@ -67,7 +67,7 @@ public class LevelClearPopup : PopupSingleton<LevelClearPopup> {
             Switch.SetActive(false);
             // POPUP_STATE is static, so it is reset before leaving or the next scene's queue stays
             // blocked.
-            POPUP_DEFINE.POPUP_STATE = 0;
+            POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
             GameGlobalData.NowPlayLevel = nextLevel;
             SceneManager.LoadScene("GamePlay");
         }
@@ -81,7 +81,7 @@ public class LevelClearPopup : PopupSingleton<LevelClearPopup> {
     {
         isTween = false;
         Switch.SetActive(false);
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
         SceneManager.LoadScene("LobbyTestScene");
     }
 }

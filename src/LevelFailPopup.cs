@@ -57,7 +57,7 @@ public class LevelFailPopup : PopupSingleton<LevelFailPopup> {
         Switch.SetActive(false);
         // POPUP_STATE is static, so it is reset before leaving or the next scene's queue stays
         // blocked.
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
         SceneManager.LoadScene("GamePlay");
     }
 
@@ -65,7 +65,7 @@ public class LevelFailPopup : PopupSingleton<LevelFailPopup> {
     {
         isTween = false;
         Switch.SetActive(false);
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
         SceneManager.LoadScene("LobbyTestScene");
     }
 }

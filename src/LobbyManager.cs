@@ -49,7 +49,7 @@ public class LobbyManager : Singleton<LobbyManager> {
         // The queue and the displayed-state flag are static, so leftovers from the previous scene
         // are cleared here.
         POPUP_DEFINE.Clear();
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
 
         ParseLocalGameData();
 

@@ -11,7 +11,7 @@ public class POPUP_DEFINE
     /// <summary>
     /// Any nonzero value means a popup is showing; IsDisplayed only checks for zero.
     /// </summary>
-    public static int POPUP_STATE = 0;
+    public static int POPUP_STATE = PopupState.None;
 
     /// <summary>
     /// The POPUP_STATE value for "no popup shown".
@@ -171,7 +171,7 @@ public class POPUP_DEFINE
 
 	public static bool IsDisplayed()
 	{
-		return !(POPUP_STATE == 0);
+		return !(POPUP_STATE == PopupState.None);
 	}
 
     public static bool IsContain(int popupID)

@@ -47,7 +47,7 @@ public class ReviewPopup : PopupSingleton<ReviewPopup> {
     void OnCloseTweenComplete()
     {
         isTween = false;
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
         Switch.SetActive(false);
 
         GameUtils.ShowPopupBlocker(false);

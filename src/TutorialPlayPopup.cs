@@ -242,7 +242,7 @@ public class TutorialPlayPopup : PopupSingleton<TutorialPlayPopup>
     {
         isTween = false;
         Switch.SetActive(false);
-        POPUP_DEFINE.POPUP_STATE = 0;
+        POPUP_DEFINE.POPUP_STATE = POPUP_DEFINE.PopupState.None;
         Blocker.SetActive(false);
         // Only index 1 to 3 move the tutorial on through TutorialManager; higher ones only close.
         if (tutoIDX < 4)
