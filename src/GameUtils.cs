@@ -118,11 +118,9 @@ public class GameUtils : Singleton<GameUtils>
 	public static DateTime UnixTimeStampToDateTime(double unixTimeStamp)
 	{
 		// Unix timestamp is seconds past epoch
-		System.DateTime dtDateTime = Epoch;
 		// AddSeconds rounds to the nearest millisecond. The result is already Utc-kind, so
 		// ToUniversalTime leaves it unchanged.
-		dtDateTime = dtDateTime.AddSeconds(unixTimeStamp).ToUniversalTime();
-		return dtDateTime;
+		return Epoch.AddSeconds(unixTimeStamp).ToUniversalTime();
 	}
 
 	/// <summary>
@@ -207,20 +205,19 @@ public class GameUtils : Singleton<GameUtils>
 		const char comma = ',';
 		string str = _num.ToString();
 		char[] strArr = str.ToCharArray();
-		int pt = 0;
+		int digitCount = 0;
 		System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
 		for(int i=strArr.Length-1; i>=0; i--)
 		{
 			// A comma goes in before every third digit, counting from the right. For example,
 			// 1234567 becomes "1,234,567".
-			if(pt>0 && (pt % 3) == 0)
+			if(digitCount>0 && (digitCount % 3) == 0)
 				sb.Insert(0, comma);
 			sb.Insert(0, strArr[i]);
-			pt++;
+			digitCount++;
 		}
-		string commaText = sb.ToString();
-		return commaText;
+		return sb.ToString();
 	}
 
 	/// <summary>
@@ -253,11 +250,11 @@ public class GameUtils : Singleton<GameUtils>
 	{
 		// Levels are 1-based, with 15 per stage. Levels 1–15 map to stage 1, level 16 to 2, and
 		// level 30 to 2. Level 0 gives stage 0.
-		int s = level / 15 + 1;
+		int stage = level / 15 + 1;
 		if(level%15 == 0)
-			s--;
+			stage--;
 
-		return s;
+		return stage;
 	}
 
 	#endregion
@@ -543,9 +540,9 @@ public class GameUtils : Singleton<GameUtils>
 		{
 			return "x" + rewardCount.ToString();
 		}
-		else if(rewardCount < 60 * 60)
+		else if(rewardCount < GameConstant.ONE_HOUR)
 		{
-			int min = rewardCount/60;
+			int min = rewardCount/GameConstant.ONE_MINUTE;
 			return min.ToString() + "min";
 		}
 		else

@@ -156,7 +156,7 @@ public class LocalPushManager : Singleton<LocalPushManager>
 	void SetLocalNoti()
 	{
 		ShowLocalNotification(FirstLaunchAfter4H, 14400);
-		ShowLocalNotification(AppExitAfter24H, 86400);
+		ShowLocalNotification(AppExitAfter24H, GameConstant.ONE_DAY);
 		ShowLocalNotification(AppExitAfter48H, 172800);
 		ShowLocalNotification(AppExitAfter96H, 259200);
 		if ( GameGlobalData.localpush4HourFlag && Singleton<LocalDataManager>.Instance != null )
