@@ -1061,8 +1061,7 @@ public class GoalManager : Singleton<GoalManager> {
 	{
 		double xValue = Math.Pow(_x1 - _x, 2);
 		double yValue = Math.Pow(_y1 - _y, 2);
-		double distance = Math.Sqrt(xValue + yValue);
-		return distance;
+		return Math.Sqrt(xValue + yValue);
 	}
 
 	/// <summary>

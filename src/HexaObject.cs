@@ -1327,9 +1327,7 @@ public class HexaObject : MonoBehaviour
 
     double CalculateDistanceDestination(float _x1, float _y1, float _x, float _y)
     {
-        double distance = System.Math.Sqrt(System.Math.Pow(_x1 - _x, 2) + System.Math.Pow(_y1 - _y, 2));
-
-        return distance;
+        return System.Math.Sqrt(System.Math.Pow(_x1 - _x, 2) + System.Math.Pow(_y1 - _y, 2));
     }
 
     IEnumerator ShowBubbleFX()

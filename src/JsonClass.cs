@@ -283,15 +283,7 @@ public class GameRank_Json : System.IEquatable<GameRank_Json>, System.IComparabl
 			return false;
 		}
 
-		// The parameter is already typed as GameRank_Json, so this cast cannot turn a non-null
-		// argument into null.
-		GameRank_Json item = rank as GameRank_Json;
-		if (item == null)
-		{
-			return false;
-		}
-
-		return string.Equals(ca_uid, item.ca_uid);
+		return string.Equals(ca_uid, rank.ca_uid);
 	}
 
 	/// <summary>
