@@ -68,16 +68,16 @@ public class DestroyManager : Singleton<DestroyManager>
         // Neighbours are hit only when the destroyed block is not a box and has isAround set.
         if (block.hexaObjectAttribute.obstacleType != HexaObjectDefine.ObstacleType.Lego && block.hexaObjectAttribute.isAround)
         {
-            List<DataPos> temp1 = Singleton<ObjectUtils>.Instance.GetAroundPositionList(
+            List<DataPos> aroundPositions = Singleton<ObjectUtils>.Instance.GetAroundPositionList(
                 block.hexaObjectAttribute.x, block.hexaObjectAttribute.y);
 
-            if (temp1 != null)
+            if (aroundPositions != null)
             {
-                for (int i = 0; i < temp1.Count; i++)
+                for (int i = 0; i < aroundPositions.Count; i++)
                 {
                     // Each neighbour changes state according to its cover: packs lose a layer, and
                     // the listed obstacles advance their state. Ordinary neighbours are untouched.
-                    HexaObject delayBlock = Singleton<CreateManager>.Instance.SelectBlockData(temp1[i].x, temp1[i].y);
+                    HexaObject delayBlock = Singleton<CreateManager>.Instance.SelectBlockData(aroundPositions[i].x, aroundPositions[i].y);
                     if (delayBlock != null)
                     {
                         if (delayBlock.hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Pack_1 ||
@@ -3545,7 +3545,7 @@ public class DestroyManager : Singleton<DestroyManager>
         // Hit blocks already in _deleteList are removed so the follow-up pass does not queue them
         // twice. Unlayered rainbows are reset and removed, so a bomb or stripe never sets off a
         // rainbow.
-        List<HexaObject> ex = new List<HexaObject>();
+        List<HexaObject> excludedBlocks = new List<HexaObject>();
         for (int i = 0; i < bucketList.Count; i++)
         {
             if (bucketList[i].hexaObjectAttribute.blockType == HexaObjectDefine.BlockType.Rainbow)
@@ -3553,21 +3553,21 @@ public class DestroyManager : Singleton<DestroyManager>
                 if (bucketList[i].hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.None ||
                     bucketList[i].hexaObjectAttribute.obstacleLayerType == HexaObjectDefine.ObstacleLayerType.Bubble)
                 {
-                    ex.Add(bucketList[i]);
+                    excludedBlocks.Add(bucketList[i]);
                     bucketList[i].InitBlock();
                 }
             }
 
             if (_deleteList.Contains(bucketList[i]))
             {
-                ex.Add(bucketList[i]);
+                excludedBlocks.Add(bucketList[i]);
             }
         }
-        if (ex.Count > 0)
+        if (excludedBlocks.Count > 0)
         {
-            for (int i = 0; i < ex.Count; i++)
+            for (int i = 0; i < excludedBlocks.Count; i++)
             {
-                bucketList.Remove(ex[i]);
+                bucketList.Remove(excludedBlocks[i]);
             }
         }
 

@@ -199,10 +199,10 @@ public class GoodsEarnManager : Singleton<GoodsEarnManager>
 		}
 
 		// Only active items are cancelled; pooled items that already finished are skipped.
-		foreach(Goods current in listSpawnedGoods)
+		foreach(Goods goods in listSpawnedGoods)
 		{
-			if(current != null && current.gameObject.activeSelf)
-				current.Cancel();
+			if(goods != null && goods.gameObject.activeSelf)
+				goods.Cancel();
 		}
 	}
 

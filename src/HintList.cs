@@ -40,13 +40,13 @@ public class HintList {
     public void ShowHintMotion (bool isForce) {
  
 
-        bool flag = false;
+        bool hasExtraBlocks = false;
 
         // With more than two blocks, move and target are taken out so the rest pulse, then added
         // back at the end so StopHintMotion resets them too.
         if (hintAbleList.Count > 2)
         {
-            flag = true;
+            hasExtraBlocks = true;
 
             if (hintAbleList.Contains(moveBlock))
                 hintAbleList.Remove(moveBlock);
@@ -138,7 +138,7 @@ public class HintList {
             dy = swipeSize;
         }
 
-        if (flag)
+        if (hasExtraBlocks)
         {
             if(moveBlock.hexaObjectAttribute.colorType == color)
             {

@@ -9,11 +9,11 @@ public class HotKeyManager : Singleton<HotKeyManager>
     void Awake()
     {
         // Ctrl+S键
-        var spold = Observable.EveryUpdate()
+        var saveKeyPresses = Observable.EveryUpdate()
             .Where(_ => (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl)
                 || Input.GetKey(KeyCode.LeftCommand) || Input.GetKey(KeyCode.RightCommand)) && Input.GetKeyUp(KeyCode.S));
 
-        spold.Buffer(spold.Throttle(TimeSpan.FromMilliseconds(100)))
+        saveKeyPresses.Buffer(saveKeyPresses.Throttle(TimeSpan.FromMilliseconds(100)))
             .Subscribe(_ =>
             {
                 MapToolManager.Instance.Log("HOTKEY[Ctrl+S] Pressed.");

@@ -492,27 +492,27 @@ public class LocaleManager : Singleton<LocaleManager>
                     // layout, and a non-numeric suffix throws.
                     if (key.Contains(GameConstant.JOYCE_MENTS[0]))
                     {
-                        int num = int.Parse(key.Substring(43));
-                        if (GameGlobalData.joyceFeelingDescCount[0] < num)
-                            GameGlobalData.joyceFeelingDescCount[0] = num;
+                        int descNumber = int.Parse(key.Substring(43));
+                        if (GameGlobalData.joyceFeelingDescCount[0] < descNumber)
+                            GameGlobalData.joyceFeelingDescCount[0] = descNumber;
                     }
                     else if (key.Contains(GameConstant.JOYCE_MENTS[1]))
                     {
-                        int num = int.Parse(key.Substring(37));
-                        if (GameGlobalData.joyceFeelingDescCount[1] < num)
-                            GameGlobalData.joyceFeelingDescCount[1] = num;
+                        int descNumber = int.Parse(key.Substring(37));
+                        if (GameGlobalData.joyceFeelingDescCount[1] < descNumber)
+                            GameGlobalData.joyceFeelingDescCount[1] = descNumber;
                     }
                     else if (key.Contains(GameConstant.JOYCE_MENTS[2]))
                     {
-                        int num = int.Parse(key.Substring(40));
-                        if (GameGlobalData.joyceFeelingDescCount[2] < num)
-                            GameGlobalData.joyceFeelingDescCount[2] = num;
+                        int descNumber = int.Parse(key.Substring(40));
+                        if (GameGlobalData.joyceFeelingDescCount[2] < descNumber)
+                            GameGlobalData.joyceFeelingDescCount[2] = descNumber;
                     }
                     else if (key.Contains(GameConstant.JOYCE_MENTS[3]))
                     {
-                        int num = int.Parse(key.Substring(41));
-                        if (GameGlobalData.joyceFeelingDescCount[3] < num)
-                            GameGlobalData.joyceFeelingDescCount[3] = num;
+                        int descNumber = int.Parse(key.Substring(41));
+                        if (GameGlobalData.joyceFeelingDescCount[3] < descNumber)
+                            GameGlobalData.joyceFeelingDescCount[3] = descNumber;
                     }
                     dicLocale.Add(key, value);
                 }
