@@ -85,6 +85,7 @@ namespace UnityEngine {
             QuitRequested = false;
             Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0f;
             Time.frameCount = 0;
+            Random.InitState(Random.InitialSeed());
             Time.timeScale = 1f;
             SceneManager.ResetState();
         }

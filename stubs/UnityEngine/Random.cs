@@ -1,11 +1,12 @@
-// Stand-in for Unity's UnityEngine.Random: seeded generator (seed from UNITY_RANDOM_SEED, else 1; InitState resets it).
+// Stand-in for Unity's UnityEngine.Random: seeded generator (seed from UNITY_RANDOM_SEED, else 1; InitState resets it,
+// and so does each fresh start of the player).
 using System;
 
 namespace UnityEngine {
     public static class Random {
         static System.Random rng = new System.Random(InitialSeed());
 
-        static int InitialSeed() {
+        internal static int InitialSeed() {
             string s = Environment.GetEnvironmentVariable("UNITY_RANDOM_SEED");
             return int.TryParse(s, out int seed) ? seed : 1;
         }
