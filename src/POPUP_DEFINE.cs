@@ -209,7 +209,7 @@ public class POPUP_DEFINE
 
 	/// <summary>
 	/// Works as a stack: the last entry added is shown first. Returns -1 when empty, which is
-	/// different from POPUP_NONE's value.
+	/// POPUP_NONE's value.
 	/// </summary>
 	public static int GetNextPopup()
 	{

@@ -73,7 +73,7 @@ public class TopSpinBlock : MonoBehaviour
     /// </summary>
     public void SetState()
     {
-        // A tile under any obstacle layer other than None or SquareBox ignores hits, so the layer
+        // A tile under any obstacle layer other than None or Blank ignores hits, so the layer
         // has to be cleared first.
         if (GetComponent<HexaObject>().hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.None
             && GetComponent<HexaObject>().hexaObjectAttribute.obstacleLayerType != HexaObjectDefine.ObstacleLayerType.Blank)
