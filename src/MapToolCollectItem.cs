@@ -22,14 +22,7 @@ public class MapToolCollectItem : MonoBehaviour, IPointerClickHandler {
 			// renumbered, as in Despawn.
 			Singleton<MapToolManager>.Instance.mapToolCollectObjectList.Remove(this.transform);
 			Singleton<MapToolManager>.Instance.collectList.Remove(collectObject);
-			for(int i=0; i<Singleton<MapToolManager>.Instance.mapToolCollectObjectList.Count; i++) {
-				for(int j=0; j< Singleton<MapToolManager>.Instance.collectList.Count; j++) {
-					if(Singleton<MapToolManager>.Instance.mapToolCollectObjectList[i].GetComponent<MapToolCollectItem>().collectObject.Equals(Singleton<MapToolManager>.Instance.collectList[j]))
-					{
-						Singleton<MapToolManager>.Instance.mapToolCollectObjectList[i].GetComponent<MapToolCollectItem>().index = j;
-					}
-				}
-			}
+			RenumberRows();
 			collectObject = null;
 			
 			if(PoolManager.Pools["MapTool_PoolManager"].IsSpawned(this.transform)){			
@@ -62,6 +55,13 @@ public class MapToolCollectItem : MonoBehaviour, IPointerClickHandler {
 		// Removes by index, so every surviving row's index is then realigned by matching its
 		// collectObject against the new list.
 		Singleton<MapToolManager>.Instance.collectList.RemoveAt(index);
+		RenumberRows();
+		
+		collectObject = null;
+	}
+
+	// Realigns every surviving row's index by matching its collectObject against the list.
+	void RenumberRows() {
 		for(int i=0; i<Singleton<MapToolManager>.Instance.mapToolCollectObjectList.Count; i++) {
 			for(int j=0; j< Singleton<MapToolManager>.Instance.collectList.Count; j++) {
 				if(Singleton<MapToolManager>.Instance.mapToolCollectObjectList[i].GetComponent<MapToolCollectItem>().collectObject.Equals(Singleton<MapToolManager>.Instance.collectList[j]))
@@ -70,7 +70,5 @@ public class MapToolCollectItem : MonoBehaviour, IPointerClickHandler {
 				}
 			}
 		}
-		
-		collectObject = null;
 	}
 }
