@@ -512,7 +512,7 @@ public class GameManager : Singleton<GameManager> {
         {
             for (int i = 0; i < idx; i++)
             {
-                if (i < tempChangeBubbleAbleList.Count)
+                if (tempChangeBubbleAbleList.Count > 0)
                 {
                     if (GoalManager.Instance.hasBubbleCollect)
                     {

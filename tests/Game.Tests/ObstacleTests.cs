@@ -152,6 +152,13 @@ public class ObstacleTests
         Assert.Equal(0, Goals()[0]);
         Match(1, 6);
         Assert.True(Bubbles() > 0 && !fish.GetComponent<BubbleFish_Block>().isReadyToShot);
+        // Three shots with four blocks left to take them make three bubbles.
+        int bubbles = Bubbles();
+        foreach (HexaObject b in GlobalDataManager.Instance.BlockDataList.Values.Where(b => b != null && b.hexaObjectAttribute.obstacleLayerType <= L.Blank).Skip(4))
+            b.hexaObjectAttribute.obstacleLayerType = L.Tick_1;
+        GameManager.Instance.ChangeBubble(3, fish);
+        GameHost.Run(1f);
+        Assert.Equal(bubbles + 3, Bubbles());
 
         Play(8);
         Bomb_Block bomb = At(0, 9).GetComponent<Bomb_Block>(), bomb2 = At(2, 8).GetComponent<Bomb_Block>();
