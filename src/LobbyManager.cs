@@ -94,10 +94,8 @@ public class LobbyManager : Singleton<LobbyManager> {
             {
                 if (GameGlobalData.isClear == true)
                 {
-                    // The review popup is queued on every cleared return at level 30 or above, and
-                    // the first time it is queued twice.
-                    POPUP_DEFINE.Add(POPUP_DEFINE.POPUP_REVIEW);
-
+                    // The review popup is queued once, on the first cleared return at level 30 or
+                    // above.
                     if (Singleton<LocalDataManager>.Instance.GetReviewpopup() == 0)
                     {
                         Singleton<LocalDataManager>.Instance.SetReviewpopup();

@@ -42,6 +42,23 @@ public class LevelEndTests
         Assert.Empty(EngineLoop.Exceptions);
     }
 
+    // From level 30 on, the first return from a clear asks for a review and later ones do not.
+    [Fact]
+    public void OnlyTheFirstClearFromLevel30AsksForAReview()
+    {
+        StartTests.Boot(30);
+        foreach (bool asked in new[] { true, false })
+        {
+            GameHost.Command("tap 120 730");
+            GameHost.Run(4f);
+            Drag(2, 7, 2, 6, 20f);
+            Send("LevelClearPopup", "Close");
+            Assert.Equal(asked ? POPUP_DEFINE.POPUP_REVIEW : POPUP_DEFINE.PopupState.None, POPUP_DEFINE.POPUP_STATE);
+            if (asked) Send("ReviewPopup", "Close");
+        }
+        Assert.Empty(EngineLoop.Exceptions);
+    }
+
     // Level 14 has one move and a goal out of reach; level 12 has no three blocks of a colour to shuffle.
     [Fact]
     public void LosingOutOfMovesOrWithNoShufflePossible()
