@@ -330,11 +330,11 @@ public partial class MatchManager : Singleton<MatchManager>
             baseRightUP = Singleton<ObjectUtils>.Instance.GetPositionWithPositionType_SS(baseBlockDataPos.x,
                 baseBlockDataPos.y, ObjectUtils.PositionType.LeftTop);
 
-            if (baseLeftUP.y < 0)
-                baseLeftUP = Singleton<ObjectUtils>.Instance.GetPositionWithPositionType_SS(baseBlockDataPos.x,
+            if (baseRightUP.y < 0)
+                baseRightUP = Singleton<ObjectUtils>.Instance.GetPositionWithPositionType_SS(baseBlockDataPos.x,
                     baseBlockDataPos.y, ObjectUtils.PositionType.LeftDown);
 
-            if (baseLeftUP.x >= 0)
+            if (baseRightUP.x >= 0)
             {
                 Singleton<ObjectUtils>.Instance
                     .GetPositionsOfDirection_StarStripe(baseRightUP, ObjectUtils.PositionType.Top, ref tempPosList);
@@ -698,11 +698,11 @@ public partial class MatchManager : Singleton<MatchManager>
             baseRightUP = Singleton<ObjectUtils>.Instance.GetPositionWithPositionType_SS(baseBlockDataPos.x,
                 baseBlockDataPos.y, ObjectUtils.PositionType.Down);
 
-            if (baseLeftUP.y > 16)
-                baseLeftUP = Singleton<ObjectUtils>.Instance.GetPositionWithPositionType_SS(baseBlockDataPos.x,
+            if (baseRightUP.y > 16)
+                baseRightUP = Singleton<ObjectUtils>.Instance.GetPositionWithPositionType_SS(baseBlockDataPos.x,
                     baseBlockDataPos.y, ObjectUtils.PositionType.RightDown);
 
-            if (baseLeftUP.x >= 0)
+            if (baseRightUP.x >= 0)
             {
                 Singleton<ObjectUtils>.Instance
                     .GetPositionsOfDirection_StarStripe(baseRightUP, ObjectUtils.PositionType.RightTop,
@@ -1063,11 +1063,11 @@ public partial class MatchManager : Singleton<MatchManager>
             baseRightUP = Singleton<ObjectUtils>.Instance.GetPositionWithPositionType_SS(baseBlockDataPos.x,
                 baseBlockDataPos.y, ObjectUtils.PositionType.Down);
 
-            if (baseLeftUP.y > 16)
-                baseLeftUP = Singleton<ObjectUtils>.Instance.GetPositionWithPositionType_SS(baseBlockDataPos.x,
+            if (baseRightUP.y > 16)
+                baseRightUP = Singleton<ObjectUtils>.Instance.GetPositionWithPositionType_SS(baseBlockDataPos.x,
                     baseBlockDataPos.y, ObjectUtils.PositionType.LeftDown);
 
-            if (baseLeftUP.x >= 0)
+            if (baseRightUP.x >= 0)
             {
                 Singleton<ObjectUtils>.Instance
                     .GetPositionsOfDirection_StarStripe(baseRightUP, ObjectUtils.PositionType.LeftTop, ref tempPosList);
