@@ -1266,6 +1266,10 @@ public class MapToolManager : Singleton<MapToolManager>
                         pocketBallList[i].SetText();
                     }
                 }
+                // A main-board block's data goes with it; extra-line cells keep theirs by row and
+                // column and are overwritten by their caller.
+                if (clickedObject.GetComponent<MapBoardDropInput>() == null)
+                    mapBlockDataList[mapItem.index] = null;
                 mapItem.Reset();
                 PoolManager.Pools["MapTool_PoolManager"].Despawn(child, PoolManager.Pools["MapTool_PoolManager"].transform);
             }
@@ -1519,8 +1523,8 @@ public class MapToolManager : Singleton<MapToolManager>
         bool isCanDrop = true;
         isCanDrop = mapTileDataList[topTileIndex].isDropStartPoint;
         
-        // Every column receives the same list instance as the selected column, so a later edit to
-        // one column's drops also changes all the others.
+        // Every column receives its own copy of the selected column's drops, so a later edit to one
+        // column leaves the others as they are.
         dropPointList.Clear();
 
         for (int i = 0; i < 9; i++)
@@ -1536,7 +1540,7 @@ public class MapToolManager : Singleton<MapToolManager>
             {
                 Log("column[" + selectedColumn + "] has no tile.");
             }
-            dropPointList.Add(tempDrop);
+            dropPointList.Add(tempDrop.ConvertAll(drop => new DropObjectItem { dropObjectType = drop.dropObjectType, dropRate = drop.dropRate }));
             topTileIndex = FindTopTileIndexInColumn(i);
         }
         SetDropString();
@@ -1577,10 +1581,15 @@ public class MapToolManager : Singleton<MapToolManager>
         }
 
         RefreshMapToolDropItemList();                                 
-        // Spreads what remains of 100 evenly over the other items. Example: 4 items with one
-        // edited to 40 gives 60 / 3 = 20 each. The remainder is computed but not added, so with 3
-        // items and 40 the others each get 30, totalling 100 only by luck. With a single item the
-        // divisor is zero.
+        // A single item has no others to take the rest, so it gets all 100.
+        if (dropMainMenuItems.Count == 1)
+        {
+            CalculateTotalDropRateFrom100();
+            return;
+        }
+        // Spreads what remains of 100 evenly over the other items, the remainder going to the
+        // first of them. Example: 4 items with one edited to 40 gives 60 / 3 = 20 each; with 41
+        // the others get 21, 19 and 19.
         int dropRate = (100 - changeTotalDropRate)/ (dropMainMenuItems.Count - 1);
         int residue = (100 - changeTotalDropRate) % (dropMainMenuItems.Count - 1);
         MapToolDropItem dropItem = null;
@@ -1592,7 +1601,8 @@ public class MapToolManager : Singleton<MapToolManager>
             dropItem = dropMainMenuItems[i].GetComponent<MapToolDropItem>();
             if (dropItem.dropInputField != changedInputField)
             {
-                dropItem.dropInputField.text = dropRate.ToString();
+                dropItem.dropInputField.text = (dropRate + residue).ToString();
+                residue = 0;
             }
             dropItem.dropItem.dropRate = Int16.Parse(dropMainMenuItems[i].GetComponent<MapToolDropItem>().dropInputField.text);
             dropPointList[selectedColumn].Add(dropItem.dropItem);
@@ -2176,10 +2186,19 @@ public class MapToolManager : Singleton<MapToolManager>
                                 item.GetComponent<Image>().sprite = dummySprite;
                             }
                         }
-                        else if (blockObject[i][j].obstacleType == 2)
+                        else
                         {
-                            // obstacleType : pocketballs
-                            continue;
+                            // An obstacle gets its own item as on the main board: a pocket ball
+                            // (obstacleType 2) its numbered ball, any other obstacle a map item.
+                            item = PoolManager.Pools["MapTool_PoolManager"].Spawn(blockObject[i][j].obstacleType == 2 ? "PocketBall" : "MapItem");
+                            item.SetParent(temp.transform, false);
+                            item.name = "Block";
+                            if (blockObject[i][j].obstacleType == 2)
+                            {
+                                pocketBall = item.GetComponent<MapToolPocketBall>();
+                                pocketBallList.Add(pocketBall);
+                                item.GetComponent<Image>().sprite = pocketBallSpriteList[blockObject[i][j].colorType];
+                            }
                         }
                         mapBlockExtraDataList[i][j] = blockObject[i][j];
                         item.GetComponent<MapItem>().blockDataObject = blockObject[i][j];
@@ -2226,7 +2245,7 @@ public class MapToolManager : Singleton<MapToolManager>
     {
         if (data == null)
         {
-            collectList = null;
+            collectList = new List<CollectObject>();
             return;
         }
         collectList = new List<CollectObject>();

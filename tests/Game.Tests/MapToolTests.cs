@@ -1,6 +1,8 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // Each level editor saves a level to the level server's stand-in (ServerTests.cs) and loads it back; the editor test-plays.
@@ -19,6 +21,9 @@ public class MapToolTests
     {
         MapToolManager tool = Open<MapToolManager>("Maptool");
         Assert.Equal("Loading Level[1] Complete.", tool.logText.text);
+        // A block taken off again with the remove cursor is not saved.
+        foreach (string c in new[] { "3", "tap 80 1150", "-200", "tap 80 1150" })
+            GameHost.Command(c.StartsWith("tap") ? c : "send MouseManager SetCursorItem " + c);
         GameHost.Command("send MouseManager SetCursorItem 3");
         GameHost.Command("tap 150 1118");
         GameHost.Command("send MapToolManager CreateNewDropItem 7");
@@ -36,6 +41,60 @@ public class MapToolTests
         }
         Assert.Contains("\"moves\":\"34\"", level);
         Assert.Equal(level, Open<MapToolManager>("Maptool").ParseMapDataToString());
+        Assert.DoesNotContain("Cell0/Block", GameHost.Command("dump Line1/Cell0"));
+        Assert.Empty(EngineLoop.Exceptions);
+    }
+
+    // A pocket ball and a lego on an extra line of level 2 are saved and read back.
+    [Fact]
+    public void MapToolManagerExtraLineObstaclesLoadBack()
+    {
+        MapToolManager tool = Open<MapToolManager>("Maptool");
+        GameHost.Command("send MapToolManager LoadNextLevel");
+        GameHost.Run(0.3f);
+        foreach (string c in new[] { "AddExtraLine", "301", "tap 80 384", "600", "tap 150 384" })
+            GameHost.Command(c.StartsWith("tap") ? c : c.StartsWith("A") ? "send MapToolManager " + c : "send MouseManager SetCursorItem " + c);
+        Assert.Equal(2, GameHost.Command("dump ExtraLine").Split("/Block ").Length - 1);
+        string level = tool.ParseMapDataToString();
+        GameHost.Command("send MapToolManager SaveMap");
+        GameHost.Run(0.3f);
+        tool = Open<MapToolManager>("Maptool");
+        GameHost.Command("send MapToolManager LoadNextLevel");
+        GameHost.Run(0.3f);
+        Assert.Equal(level, tool.ParseMapDataToString());
+        Assert.Empty(EngineLoop.Exceptions);
+    }
+
+    // Typed into a drop row's field and ended with Enter, as the row's field calls it.
+    static void TypeRate(MapToolManager tool, int row, string rate)
+    {
+        InputField field = tool.dropMainMenuItems[row].GetComponent<MapToolDropItem>().dropInputField;
+        tool.CheckInputFieldIsChanged(rate);
+        field.text = rate;
+        GameHost.Run(0.1f);
+        Input.PressKey(KeyCode.Return);
+        EngineLoop.Frame();
+        tool.CalculateTotalDropRate(field);
+    }
+
+    // Set-up-all gives each column its own drops; a typed rate leaves the rest of 100 to the other rows, a column's
+    // only row takes all 100. A level read with no collect data still takes collect objects.
+    [Fact]
+    public void MapToolManagerDropRatesStayPerColumnAndTotal100()
+    {
+        MapToolManager tool = Open<MapToolManager>("Maptool");
+        foreach (string c in new[] { "SelectDropColumnByIndex 1", "SetAllDropObjectItems", "SelectDropColumnByIndex 2", "CreateNewDropItem 7" })
+            GameHost.Command("send MapToolManager " + c);
+        Assert.Equal(new[] { 5, 6 }, new[] { tool.dropPointList[1].Count, tool.dropPointList[2].Count });
+        TypeRate(tool, 0, "41");
+        Assert.Equal(100, tool.dropPointList[2].Sum(drop => drop.dropRate));
+        while (tool.dropMainMenuItems.Count > 1) tool.dropMainMenuItems[0].GetComponent<MapToolDropItem>().Despawn();
+        TypeRate(tool, 0, "40");
+        Assert.Equal(100, tool.dropPointList[2][0].dropRate);
+
+        tool.ParseCollectObjectString(null);
+        Assert.Equal("", GameHost.Command("send MapToolManager CreateNewCollectObject 5"));
+        Assert.Single(tool.collectList);
         Assert.Empty(EngineLoop.Exceptions);
     }
 
