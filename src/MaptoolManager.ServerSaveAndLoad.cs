@@ -214,9 +214,9 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
         isServerNetworking = true;
         randomData = string.Empty;
         ClearAllLevelData();
-        // Existing sub-levels are dropped before loading, because LoadMapDataToShow appends
-        // sub-levels from sub_cnt and would otherwise duplicate them.
-        totalLevel[currentLevel - 1].subLevel.Clear();
+        // The target level's sub-levels are dropped before loading, because LoadMapDataToShow
+        // appends sub-levels from sub_cnt and would otherwise duplicate them.
+        totalLevel[level].subLevel.Clear();
         selectedSwitch = false;
         selectedBlockImage.gameObject.SetActive(false);
         panelBlockImage.gameObject.SetActive(false);
@@ -431,6 +431,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager>
         {
             Debug.Log("error");
             isServerNetworking = false;
+            StartCoroutine(FadeOutLoadingText());
         }
     }
 

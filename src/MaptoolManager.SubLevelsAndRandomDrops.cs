@@ -166,6 +166,7 @@ public partial class MaptoolManager : Singleton<MaptoolManager> {
         if(!IsRequestSucceeded(_request)) {
             Debug.Log("error");
             isServerNetworking = false;
+            StartCoroutine(FadeOutLoadingText());
             ShowConsole("Loading Level[" + currentLevel + " - " + selectedSubLevel + "] Failed.");
             return;
         }
