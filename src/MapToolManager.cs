@@ -2243,12 +2243,11 @@ public class MapToolManager : Singleton<MapToolManager>
 
     public void ParseCollectObjectString(string data)
     {
+        collectList = new List<CollectObject>();
         if (data == null)
         {
-            collectList = new List<CollectObject>();
             return;
         }
-        collectList = new List<CollectObject>();
 
         string[] collectObjectStrings = data.Split(SEPARATOR_WITH_DROPBLOCKS, StringSplitOptions.RemoveEmptyEntries);
 

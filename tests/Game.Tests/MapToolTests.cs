@@ -22,8 +22,8 @@ public class MapToolTests
         MapToolManager tool = Open<MapToolManager>("Maptool");
         Assert.Equal("Loading Level[1] Complete.", tool.logText.text);
         // A block taken off again with the remove cursor is not saved.
-        foreach (string c in new[] { "3", "tap 80 1150", "-200", "tap 80 1150" })
-            GameHost.Command(c.StartsWith("tap") ? c : "send MouseManager SetCursorItem " + c);
+        foreach (string c in new[] { "send MouseManager SetCursorItem 3", "tap 80 1150", "send MouseManager SetCursorItem -200", "tap 80 1150" })
+            GameHost.Command(c);
         GameHost.Command("send MouseManager SetCursorItem 3");
         GameHost.Command("tap 150 1118");
         GameHost.Command("send MapToolManager CreateNewDropItem 7");
@@ -52,8 +52,8 @@ public class MapToolTests
         MapToolManager tool = Open<MapToolManager>("Maptool");
         GameHost.Command("send MapToolManager LoadNextLevel");
         GameHost.Run(0.3f);
-        foreach (string c in new[] { "AddExtraLine", "301", "tap 80 384", "600", "tap 150 384" })
-            GameHost.Command(c.StartsWith("tap") ? c : c.StartsWith("A") ? "send MapToolManager " + c : "send MouseManager SetCursorItem " + c);
+        foreach (string c in new[] { "send MapToolManager AddExtraLine", "send MouseManager SetCursorItem 301", "tap 80 384", "send MouseManager SetCursorItem 600", "tap 150 384" })
+            GameHost.Command(c);
         Assert.Equal(2, GameHost.Command("dump ExtraLine").Split("/Block ").Length - 1);
         string level = tool.ParseMapDataToString();
         GameHost.Command("send MapToolManager SaveMap");
